@@ -1,0 +1,9 @@
+namespace GARVEREN.Infrastructure
+{
+  /// <summary>
+  /// An empty type that has no members to describe.
+  /// </summary>
+  internal sealed class BootstrapMarker
+  {
+  }
+}

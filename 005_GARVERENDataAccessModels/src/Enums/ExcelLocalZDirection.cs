@@ -1,0 +1,11 @@
+namespace GARVEREN.DataAccess.Models.Enums
+{
+    /// <summary>
+    /// Sense of the local z axis.
+    /// </summary>
+    public enum ExcelLocalZDirection
+    {
+        Positive,
+        Negative
+    }
+}

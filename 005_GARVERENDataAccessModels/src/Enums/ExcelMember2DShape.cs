@@ -1,0 +1,11 @@
+namespace GARVEREN.DataAccess.Models.Enums
+{
+    /// <summary>
+    /// Whether a 2D member is planar or curved.
+    /// </summary>
+    public enum ExcelMember2DShape
+    {
+        Flat,
+        Curved
+    }
+}

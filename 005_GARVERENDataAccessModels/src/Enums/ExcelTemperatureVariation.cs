@@ -1,0 +1,11 @@
+namespace GARVEREN.DataAccess.Models.Enums
+{
+    /// <summary>
+    /// Whether a thermal load is uniform or varies linearly.
+    /// </summary>
+    public enum ExcelTemperatureVariation
+    {
+        Constant,
+        Linear
+    }
+}

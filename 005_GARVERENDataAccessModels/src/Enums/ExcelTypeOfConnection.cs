@@ -1,0 +1,10 @@
+namespace GARVEREN.DataAccess.Models.Enums
+{
+    public enum ExcelTypeOfConnection
+    {
+        FullShearConnection,
+        PartialShearConnection,
+        WithoutCompositeAction,
+        UserDefinedEccentricity
+    }
+}

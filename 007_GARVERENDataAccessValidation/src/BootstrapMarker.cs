@@ -1,0 +1,9 @@
+namespace GARVEREN.DataAccess.Validation
+{
+    /// <summary>
+    /// An empty type with no members.
+    /// </summary>
+    internal sealed class BootstrapMarker
+    {
+    }
+}

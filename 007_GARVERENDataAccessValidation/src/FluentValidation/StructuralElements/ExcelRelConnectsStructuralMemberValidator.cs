@@ -1,0 +1,29 @@
+using FluentValidation;
+
+using GARVEREN.DataAccess.Contracts;
+using GARVEREN.DataAccess.Models.Enums;
+using GARVEREN.DataAccess.Models.StructuralElements;
+
+namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
+{
+    /// <summary>
+    /// Validates one row linking a structural member at a position.
+    /// </summary>
+    internal sealed class ExcelRelConnectsStructuralMemberValidator : ExcelBaseValidator<ExcelRelConnectsStructuralMember>
+    {
+        public ExcelRelConnectsStructuralMemberValidator(IExcelEnumToStringMapper enumMapper)
+        {
+            RuleFor(instance => instance.Member)
+                .NotEmpty();
+
+            // An empty Position is filled with PositionEnd, so later code can always rely on
+            // having a value.
+            RuleFor(instance => instance.Position)
+                .IsInEnum()
+                .HasDefaultValue(instance => instance.Position = ExcelPosition.PositionEnd);
+
+            this.ValidateConstraintType(enumMapper);
+            this.ValidateConstraints();
+        }
+    }
+}

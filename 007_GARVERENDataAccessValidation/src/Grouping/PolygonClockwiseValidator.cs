@@ -1,0 +1,60 @@
+namespace GARVEREN.DataAccess.Validation.Grouping
+{
+    using GARVEREN.DataAccess.Validation.Interfaces;
+    using System.Collections.Generic;
+    using System.Linq;
+
+    /// <summary>
+    /// Tells the winding of a polygon from the signs of its corner cross products, so a few reflex
+    /// corners do not change the result.
+    /// </summary>
+    internal class PolygonClockwiseValidator : IPolygonClockWiseValidator
+    {
+        public bool IsClockWise(IList<(double, double)> points)
+        {
+            var firstpoint = points.First();
+            var lastPoint = points.Last();
+
+            // A closing point that repeats the first one is removed from the caller's list, which
+            // changes that list. Without this, one corner would be counted with zero length.
+            if (firstpoint.Equals(lastPoint))
+            {
+                points.Remove(lastPoint);
+            }
+
+            // first determine if polygon points are Clockwise
+            int counterClockwise = 0;
+            int clockwise = 0;
+
+            int count = points.Count;
+
+            for (var i = 0; i < count; i++)
+            {
+                int a = i;
+                int b = (i + 1) % count;
+                int c = (i + 2) % count;
+
+                (double aX, double aY) = points[a];
+                (double bX, double bY) = points[b];
+                (double cX, double cY) = points[c];
+
+                // This is the z part of the cross product of AB and BC; positive is a left turn.
+                // For example (0,0), (1,0), (1,1) gives 1·1 − 0·0 = 1, a counter clockwise turn.
+                double deltaFochs = ((bX - aX) * (cY - bY)) - ((bY - aY) * (cX - bX));
+
+                if (deltaFochs > 0)
+                {
+                    counterClockwise += 1;
+                }
+                else if (deltaFochs < 0)
+                {
+                    clockwise += 1;
+                }
+            }
+
+            // Collinear corners count for neither side. A tie, including an empty set of turns, is
+            // treated as not clockwise.
+            return clockwise > counterClockwise;
+        }
+    }
+}

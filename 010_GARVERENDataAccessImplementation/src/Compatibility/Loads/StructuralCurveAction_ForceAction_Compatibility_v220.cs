@@ -1,0 +1,38 @@
+using System;
+using GARVEREN.DataAccess.Contracts.Compatibility;
+using GARVEREN.DataAccess.Contracts.Loads;
+using GARVEREN.DataAccess.Models.Enums;
+using GARVEREN.DataAccess.Models.Loads;
+
+namespace GARVEREN.DataAccess.Implementation.Compatibility.Loads
+{
+    /// <summary>
+    /// Upgrade rule for curve action force action to version 2.2.0.
+    /// </summary>
+    internal sealed class StructuralCurveAction_ForceAction_Compatibility_v220 : LineLoad_ForceAction_BaseCompatbility<ExcelStructuralCurveAction>
+    {
+        public override string PropertyName
+        {
+            get { return "ForceAction"; }
+        }
+
+        public override Version CompatibleWith
+        {
+            get
+            {
+                return new Version(2, 2, 0);
+            }
+        }
+
+        protected override ExcelCurveForceAction? ImportUpgrade(ExcelStructuralCurveAction instance, object value, ExcelSystemOfUnits unitSystem)
+        {
+            // Turns LongTerm into DailyLoad when the action has an internal edge.
+            return GetUpgradeValue(value, instance);
+        }
+
+        protected override ExcelCurveForceAction? ExportUpgrade(ExcelStructuralCurveAction instance, object value, ExcelSystemOfUnits unitSystem)
+        {
+            return GetUpgradeValue(value, instance);
+        }
+    }
+}

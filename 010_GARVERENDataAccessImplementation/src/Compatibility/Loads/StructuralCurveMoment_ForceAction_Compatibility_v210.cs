@@ -1,0 +1,51 @@
+using System;
+using System.Linq;
+using GARVEREN.DataAccess.Contracts.Compatibility;
+using GARVEREN.DataAccess.Contracts.Loads;
+using GARVEREN.DataAccess.Models.Enums;
+using GARVEREN.DataAccess.Models.Loads;
+
+namespace GARVEREN.DataAccess.Implementation.Compatibility.Loads
+{
+    /// <summary>
+    /// Downgrade rule for curve moment force action in files from the first supported version up to
+    /// 2.1.0.
+    /// </summary>
+    internal sealed class StructuralCurveMoment_ForceAction_Compatibility_v210 : LineLoad_ForceAction_BaseCompatbility<ExcelStructuralCurveMoment>
+    {
+        public override string PropertyName
+        {
+            get { return "ForceAction"; }
+        }
+
+        public override Version CompatibleWith
+        {
+            get
+            {
+                return new Version(2, 1, 0);
+            }
+        }
+
+        public override Version MinimumVersion
+        {
+            get { return GARVEREN.DataAccess.Models.Infrastructure.ExcelConstants.SupportedGarverenVersions.First(); }
+        }
+
+        public override Version MaximumVersion
+        {
+            // The upper bound follows CompatibleWith, so changing the version changes both.
+            get { return this.CompatibleWith; }
+        }
+
+        protected override ExcelCurveForceAction? ExportDowngrade(ExcelStructuralCurveMoment instance, object value, ExcelSystemOfUnits unitSystem)
+        {
+            // DailyLoad is written as LongTerm for these versions.
+            return GetDowngradeValue(value);
+        }
+
+        protected override ExcelCurveForceAction? ImportDowngrade(ExcelStructuralCurveMoment instance, object value, ExcelSystemOfUnits unitSystem)
+        {
+            return GetDowngradeValue(value);
+        }
+    }
+}

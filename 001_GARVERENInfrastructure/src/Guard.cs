@@ -15,14 +15,14 @@ namespace GARVEREN.Infrastructure
   /// </summary>
   internal static class Guard
   {
-    public static T IsNotNull<T>(T param, string paramName)
+    public static T IsNotNull<T>(this T param, string paramName)
     {
       if (param == null)  throw new StructuralAnalysisFormatException(new ArgumentNullException(paramName));
 
       return param;
     }
 
-    public static T IsDefined<T>(T enumValue, string paramName)
+    public static T IsDefined<T>(this T enumValue, string paramName)
       where T : Enum
     {
       // For a nullable enum the checks run against the underlying enum type.
@@ -35,7 +35,7 @@ namespace GARVEREN.Infrastructure
       return IsDefined(enumValue, paramName, allowedValues);
     }
 
-    public static T IsDefined<T>(T enumValue, string paramName, T[] allowedValues)
+    public static T IsDefined<T>(this T enumValue, string paramName, T[] allowedValues)
       where T : Enum
     {
       var enumType = typeof(T).GetActualType();
@@ -53,7 +53,7 @@ namespace GARVEREN.Infrastructure
       return enumValue;
     }
 
-    public static IEnumerable<T> HasAtLeastNElements<T>(IEnumerable<T> items, int count, string paramName, string message = null)
+    public static IEnumerable<T> HasAtLeastNElements<T>(this IEnumerable<T> items, int count, string paramName, string message = null)
     {
       // Count() enumerates the sequence once here; a lazy sequence is enumerated again by the
       // caller.
@@ -66,7 +66,7 @@ namespace GARVEREN.Infrastructure
       return items;
     }
 
-    public static IEnumerable<T> HasExactlyNElements<T>(IEnumerable<T> items, int count, string paramName, string message = null)
+    public static IEnumerable<T> HasExactlyNElements<T>(this IEnumerable<T> items, int count, string paramName, string message = null)
     {
       if (items.Count() != count)
       {
@@ -77,7 +77,7 @@ namespace GARVEREN.Infrastructure
       return items;
     }
 
-    public static T IsInRange<T>(T value, T min, T max, string paramName)
+    public static T IsInRange<T>(this T value, T min, T max, string paramName)
       where T : IComparable<T>
     {
       // Both bounds are inclusive, so value equal to min or max passes.
@@ -87,7 +87,7 @@ namespace GARVEREN.Infrastructure
       return value;
     }
 
-    public static double IsGreaterThan(double value, double minimum, string paramName)
+    public static double IsGreaterThan(this double value, double minimum, string paramName)
     {
       // Strict comparison: a value equal to the minimum fails. A NaN value also passes, because
       // NaN <= minimum is false.
@@ -96,20 +96,20 @@ namespace GARVEREN.Infrastructure
       return value;
     }
 
-    public static Type IsAssignableTo<TAssigner>(Type type, string paramName)
+    public static Type IsAssignableTo<TAssigner>(this Type type, string paramName)
     {
       if (!typeof(TAssigner).IsAssignableFrom(type)) throw new StructuralAnalysisFormatException(new ArgumentException("Type '" + type.Name + "' is not assignable from '" + typeof(TAssigner).Name + "'.", paramName));
 
       return type;
     }
 
-    public static T IsOfType<T>(object item, string paramName)
+    public static T IsOfType<T>(this object item, string paramName)
       where T : class
     {
       return (T)IsOfType(item, paramName, typeof(T));
     }
 
-    public static object IsOfType(object item, string paramName, Type type)
+    public static object IsOfType(this object item, string paramName, Type type)
     {
       // A null item always fails, even for a reference type.
       if (item == null || !type.IsInstanceOfType(item)) throw new StructuralAnalysisFormatException(new ArgumentException("Argument '" + paramName + "' must be of type " + type.Name + "."));
@@ -117,7 +117,7 @@ namespace GARVEREN.Infrastructure
       return item;
     }
 
-    public static Type IsInterface(Type type, string paramName)
+    public static Type IsInterface(this Type type, string paramName)
     {
       IsNotNull(type, paramName);
       if (!type.IsInterface) throw new StructuralAnalysisFormatException(new ArgumentException("Only types that are interfaces may be used", paramName));
@@ -125,7 +125,7 @@ namespace GARVEREN.Infrastructure
       return type;
     }
 
-    public static Type IsClass(Type type, string paramName)
+    public static Type IsClass(this Type type, string paramName)
     {
       IsNotNull(type, paramName);
       if (!type.IsClass) throw new StructuralAnalysisFormatException(new ArgumentException("Only types that are classes may be used", paramName));
@@ -133,7 +133,7 @@ namespace GARVEREN.Infrastructure
       return type;
     }
 
-    public static Stream IsWritable(Stream stream, string paramName)
+    public static Stream IsWritable(this Stream stream, string paramName)
     {
       IsNotNull(stream, paramName);
 
@@ -142,7 +142,7 @@ namespace GARVEREN.Infrastructure
       return stream;
     }
 
-    public static Stream IsReadable(Stream stream, string paramName)
+    public static Stream IsReadable(this Stream stream, string paramName)
     {
       IsNotNull(stream, paramName);
 
@@ -151,14 +151,14 @@ namespace GARVEREN.Infrastructure
       return stream;
     }
 
-    public static Guid IsNotEmpty(Guid guid, string paramName)
+    public static Guid IsNotEmpty(this Guid guid, string paramName)
     {
       if(guid == Guid.Empty) throw new StructuralAnalysisFormatException(new ArgumentException(paramName + " must not be an empty guid"));
 
       return guid;
     }
 
-    public static string IsNotNullOrWhiteSpace(string stringValue, string paramName)
+    public static string IsNotNullOrWhiteSpace(this string stringValue, string paramName)
     {
       if (string.IsNullOrWhiteSpace(stringValue))
       {

@@ -28,7 +28,7 @@ namespace GARVEREN.DataAccess.Models.Extensions
             {
                 try
                 {
-                    var valueValue = valueQuantity.Value;
+                    var valueValue = (double)valueQuantity.Value;
                     // Converting to the left unit lets 1 m and 100 cm compare equal; As throws
                     // ArgumentException for an incompatible unit, caught below as not equal.
                     var otherValue = otherQuantity.As(valueQuantity.Unit);
@@ -97,7 +97,7 @@ namespace GARVEREN.DataAccess.Models.Extensions
         {
             // Single throws unless exactly one registered quantity has TUnit as its value type.
             QuantityInfo quantityInfo = Quantity.Infos.Single(info => info.ValueType == typeof(TUnit));
-            IQuantity quantity = Quantity.FromQuantityType(quantityInfo.QuantityType, value);
+            IQuantity quantity = Quantity.From(value, quantityInfo.BaseUnitInfo.Value);
             TUnit unitValue = (TUnit)quantity;
             return unitValue;
         }

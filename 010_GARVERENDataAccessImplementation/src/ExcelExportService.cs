@@ -72,7 +72,7 @@ namespace GARVEREN.DataAccess.Implementation
             eventService.Publish(LogEvent.Trace($"START ExcelExportService.Export(Stream, ExcelModel, {targetVersion}, {sourceVersion})"));
             // Defaulting to NotValid means any validation error stops the write. Only AllowInvalid
             // lets an invalid model through.
-            ExcelExportResult result = Export(stream, model, targetVersion, sourceVersion, Models.Enums.ExcelModelValidity.NotValid);
+            ExcelExportResult result = Export(stream, model, targetVersion, sourceVersion, Models.Enums.ExcelModelValidity.AllowValid);
             eventService.Publish(LogEvent.Trace($"END ExcelExportService.Export(Stream, ExcelModel, {targetVersion}, {sourceVersion})"));
 
             return result;
@@ -222,10 +222,10 @@ namespace GARVEREN.DataAccess.Implementation
                     Id = Guid.NewGuid(),
                     Name = "Structural analysis model",
                     SourceApplication = "Unknown",
-                    GlobalCoordinateSystem = ExcelGlobalCoordinateSystem.Global,
+                    GlobalCoordinateSystem = ExcelGlobalCoordinateSystem.ZVertical,
                     SystemOfUnits = unitSystem,
                     Version = garverenVersion,
-                    NationalCode = ExcelNationalCode.None
+                    NationalCode = ExcelNationalCode.EC_Standard_EN
                 });
 
                 return;

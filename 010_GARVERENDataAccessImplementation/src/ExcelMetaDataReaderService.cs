@@ -4,7 +4,6 @@ using GARVEREN.DataAccess.Contracts;
 using GARVEREN.DataAccess.Excel;
 using GARVEREN.DataAccess.Models;
 using GARVEREN.DataAccess.Models.Enums;
-using GARVEREN.DataAccess.Models.Globalization;
 using GARVEREN.DataAccess.Models.Infrastructure;
 using GARVEREN.Infrastructure;
 using GARVEREN.Infrastructure.Extensions;

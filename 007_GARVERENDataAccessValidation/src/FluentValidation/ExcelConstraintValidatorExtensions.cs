@@ -192,10 +192,10 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation
             validator.RuleFor(model => model.TranslationXResistance)
                 .IsRequiredWhen(
                     instance =>
-                        instance.TranslationXType == ExcelConstraintType.FrictionalBeyondYieldStrength)
+                        instance.TranslationXType == ExcelConstraintType.NonLinear)
                 .PerformsActionWhen(
                     instance =>
-                        instance.TranslationXType != ExcelConstraintType.FrictionalBeyondYieldStrength,
+                        instance.TranslationXType != ExcelConstraintType.NonLinear,
                     instance => instance.TranslationXResistance = default)
                 .WithNameFromConfiguration();
 
@@ -203,20 +203,20 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation
             validator.RuleFor(model => model.TranslationYResistance)
                 .IsRequiredWhen(
                     instance =>
-                        instance.TranslationYType == ExcelConstraintType.FrictionalBeyondYieldStrength)
+                        instance.TranslationYType == ExcelConstraintType.NonLinear)
                 .PerformsActionWhen(
                     instance =>
-                        instance.TranslationYType != ExcelConstraintType.FrictionalBeyondYieldStrength,
+                        instance.TranslationYType != ExcelConstraintType.NonLinear,
                     instance => instance.TranslationYResistance = default)
                 .WithNameFromConfiguration();
 
             validator.RuleFor(model => model.TranslationZResistance)
                 .IsRequiredWhen(
                     instance =>
-                        instance.TranslationZType == ExcelConstraintType.FrictionalBeyondYieldStrength)
+                        instance.TranslationZType == ExcelConstraintType.NonLinear)
                 .PerformsActionWhen(
                     instance =>
-                        instance.TranslationZType != ExcelConstraintType.FrictionalBeyondYieldStrength,
+                        instance.TranslationZType != ExcelConstraintType.NonLinear,
                     instance => instance.TranslationZResistance = default)
                 .WithNameFromConfiguration();
 
@@ -225,30 +225,30 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation
             validator.RuleFor(model => model.RotationXResistance)
                 .IsRequiredWhen(
                     instance =>
-                        instance.RotationXType == ExcelConstraintType.FrictionalBeyondYieldStrength)
+                        instance.RotationXType == ExcelConstraintType.NonLinear)
                 .PerformsActionWhen(
                     instance =>
-                        instance.RotationXType != ExcelConstraintType.FrictionalBeyondYieldStrength,
+                        instance.RotationXType != ExcelConstraintType.NonLinear,
                     instance => instance.RotationXResistance = default)
                 .WithNameFromConfiguration();
 
             validator.RuleFor(model => model.RotationYResistance)
                 .IsRequiredWhen(
                     instance =>
-                        instance.RotationYType == ExcelConstraintType.FrictionalBeyondYieldStrength)
+                        instance.RotationYType == ExcelConstraintType.NonLinear)
                 .PerformsActionWhen(
                     instance =>
-                        instance.RotationYType != ExcelConstraintType.FrictionalBeyondYieldStrength,
+                        instance.RotationYType != ExcelConstraintType.NonLinear,
                     instance => instance.RotationYResistance = default)
                 .WithNameFromConfiguration();
 
             validator.RuleFor(model => model.RotationZResistance)
                 .IsRequiredWhen(
                     instance =>
-                        instance.RotationZType == ExcelConstraintType.FrictionalBeyondYieldStrength)
+                        instance.RotationZType == ExcelConstraintType.NonLinear)
                 .PerformsActionWhen(
                     instance =>
-                        instance.RotationZType != ExcelConstraintType.FrictionalBeyondYieldStrength,
+                        instance.RotationZType != ExcelConstraintType.NonLinear,
                     instance => instance.RotationZResistance = default)
                 .WithNameFromConfiguration();
         }

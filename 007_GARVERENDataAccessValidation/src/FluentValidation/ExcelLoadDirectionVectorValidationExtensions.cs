@@ -63,20 +63,20 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation
                     // The second vector's parts are required only for Trapez line loads, and a
                     // Uniform load needs one vector.
                     validator.RuleFor(instance => instance.DirectionVector2.X)
-                        .IsRequiredWhen(instance => instance.Distribution == ExcelCurveDistribution.Trapez)
+                        .IsRequiredWhen(instance => instance.Distribution == ExcelCurveDistribution.Trapezoidal)
                         .WithMessage(string.Format(vectorMessage, "Vector 2", "X"));
                     validator.RuleFor(instance => instance.DirectionVector2.Y)
-                        .IsRequiredWhen(instance => instance.Distribution == ExcelCurveDistribution.Trapez)
+                        .IsRequiredWhen(instance => instance.Distribution == ExcelCurveDistribution.Trapezoidal)
                         .WithMessage(string.Format(vectorMessage, "Vector 2", "Y"));
                     validator.RuleFor(instance => instance.DirectionVector2.Z)
-                        .IsRequiredWhen(instance => instance.Distribution == ExcelCurveDistribution.Trapez)
+                        .IsRequiredWhen(instance => instance.Distribution == ExcelCurveDistribution.Trapezoidal)
                         .WithMessage(string.Format(vectorMessage, "Vector 2", "Z"));
                     // The parallel check runs only for Trapez. For Uniform the rule replaces
                     // DirectionVector2 with an empty vector, so a second vector left in the row is
                     // dropped instead of reported.
                     validator.RuleFor(instance => instance.DirectionVector2)
                         .Must((instance, value, context) => AreDirectionVectorsParallel(instance.DirectionVector, value))
-                        .When(instance => instance.Distribution == ExcelCurveDistribution.Trapez)
+                        .When(instance => instance.Distribution == ExcelCurveDistribution.Trapezoidal)
                         .WithMessage("When distribution is 'Trapez' and Direction is 'Vector', both vectors have to be parallel to each other.")
                         .PerformsActionWhen(
                             instance => instance.Distribution == ExcelCurveDistribution.Uniform,
@@ -96,7 +96,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation
                     // Value2 is needed only for Trapez. For Uniform it is cleared to null, so a
                     // stray second magnitude is discarded.
                     validator.RuleFor(instance => instance.Value2)
-                        .IsRequiredWhen(instance => instance.Distribution == ExcelCurveDistribution.Trapez)
+                        .IsRequiredWhen(instance => instance.Distribution == ExcelCurveDistribution.Trapezoidal)
                         .PerformsActionWhen(
                             instance => instance.Distribution == ExcelCurveDistribution.Uniform,
                             instance => instance.Value2 = null);

@@ -75,21 +75,21 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation
                 .IsInEnum()
                 .HasDefaultValue(instance =>
                 {
-                    instance.GlobalCoordinateSystem = ExcelGlobalCoordinateSystem.Default;
+                    instance.GlobalCoordinateSystem = ExcelGlobalCoordinateSystem.ZVertical;
                 });
 
             this.RuleFor(instance => instance.LocalCoordinateSystem)
                 .IsInEnum()
                 .HasDefaultValue(instance =>
                 {
-                    instance.LocalCoordinateSystem = ExcelLocalCoordinateSystem.Default;
+                    instance.LocalCoordinateSystem = ExcelLocalCoordinateSystem.ZYX;
                 });
 
             this.RuleFor(element => element.SystemOfUnits)
                 .IsInEnum()
                 .HasDefaultValue(instance =>
                 {
-                    instance.SystemOfUnits = ExcelSystemOfUnits.SI;
+                    instance.SystemOfUnits = ExcelSystemOfUnits.Metric;
                 });
 
             // A null list is allowed; only duplicates in a list that is present fail.
@@ -111,7 +111,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation
                 .IsVersionedFrom(new Version(2, 0, 0))
                 .IsInEnum()
                 .IsVersionedFrom(new Version(2, 0, 0))
-                .HighestEnumIsAllowed(ExcelNationalCode.DandolliShah, enumMapper)
+                .HighestEnumIsAllowed(ExcelNationalCode.SIA_26x, enumMapper)
                 .IsVersionedTo(new Version(2, 1, 0));
         }
     }

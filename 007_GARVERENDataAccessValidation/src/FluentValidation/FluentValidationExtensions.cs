@@ -1,7 +1,8 @@
 using FluentValidation;
+using FluentValidation.Internal;
 using FluentValidation.Results;
 using GARVEREN.DataAccess.Contracts;
-using GARVEREN.DataAccess.Contracts.Attributes;
+using GARVEREN.DataAccess.Models.Attributes;
 using GARVEREN.DataAccess.Models.Enums;
 using GARVEREN.DataAccess.Models.Infrastructure;
 using GARVEREN.DataAccess.Models.StructuralElements;

@@ -7,6 +7,6 @@ namespace GARVEREN.DataAccess.Validation.Interfaces
     /// </summary>
     internal interface IPolygonClockWiseValidator
     {
-        bool IsClockWise(IList<(double, double)> points);
+        bool IsClockWise(IList<(double X, double Y)> points);
     }
 }

@@ -31,7 +31,7 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility
             // Versions below 2.1.0 know no real national codes. Any code above None collapses to
             // Default, while None and lower values keep their value.
             if (value is ExcelNationalCode code)
-                return code > ExcelNationalCode.None ? ExcelNationalCode.Default : code;
+                return code > ExcelNationalCode.EC_Standard_EN ? ExcelNationalCode.EC_Standard_EN : code;
 
             // A null value is cast and passes through as a null code.
             return (ExcelNationalCode?)value;
@@ -46,8 +46,8 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility
             // Same collapse as on import: a real code written to an older file becomes Default.
             if (value is ExcelNationalCode code)
             {
-                if (code > ExcelNationalCode.None)
-                    return ExcelNationalCode.Default;
+                if (code > ExcelNationalCode.EC_Standard_EN)
+                    return ExcelNationalCode.EC_Standard_EN;
             }
 
             // A null value, or a code at or below None, is written unchanged.

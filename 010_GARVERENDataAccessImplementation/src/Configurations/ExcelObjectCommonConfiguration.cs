@@ -52,8 +52,8 @@ namespace GARVEREN.DataAccess.Implementation.Configurations
         protected void ConfigureLengthUnitWithMetersAndFeetOrDouble(ExcelObjectUnitPropertyConfiguration<TObject, object> unitConfig)
         {
             unitConfig
-                .HasMetricUnit((instance, value) => value is Length length ? (double)length.Meters : value, (instance, value) => (instance is Models.Interfaces.IExcelHasCoordinateDefinition coordinateDefinition && coordinateDefinition.CoordinateDefinition == Models.Enums.ExcelCoordinateDefinition.Cartesian) ? Length.FromMeters((double)value) : value, "[m]")
-                .HasImperialUnit((instance, value) => value is Length length ? (double)length.Feet : value, (instance, value) => (instance is Models.Interfaces.IExcelHasCoordinateDefinition coordinateDefinition && coordinateDefinition.CoordinateDefinition == Models.Enums.ExcelCoordinateDefinition.Cartesian) ? Length.FromFeet((double)value) : value, "[ft]");
+                .HasMetricUnit((instance, value) => value is Length length ? (double)length.Meters : value, (instance, value) => (instance is Models.Interfaces.IExcelHasCoordinateDefinition coordinateDefinition && coordinateDefinition.CoordinateDefinition == Models.Enums.ExcelCoordinateDefinition.Absolute) ? Length.FromMeters((double)value) : value, "[m]")
+                .HasImperialUnit((instance, value) => value is Length length ? (double)length.Feet : value, (instance, value) => (instance is Models.Interfaces.IExcelHasCoordinateDefinition coordinateDefinition && coordinateDefinition.CoordinateDefinition == Models.Enums.ExcelCoordinateDefinition.Absolute) ? Length.FromFeet((double)value) : value, "[ft]");
         }
 
         /// <summary>

@@ -64,7 +64,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations
 		/// Both bounds must fall within the supported versions and minimum must not exceed maximum,
 		/// otherwise configuration fails.
 		/// </summary>
-		public void IsVersioned(Version minimum, Version maximum)
+		public ExcelObjectPropertyConfiguration<TObject, TValue, TConfiguration> IsVersioned(Version minimum, Version maximum)
 		{
 			Guard.IsNotNull(minimum, nameof(minimum));
 			Guard.IsNotNull(maximum, nameof(maximum));
@@ -82,18 +82,22 @@ namespace GARVEREN.DataAccess.Implementation.Configurations
 
 			MinimumVersion = minimum;
 			MaximumVersion = maximum;
+			return this;
 		}
 
-		public void IsVersionedFrom(Version minimumVersion)
+		public ExcelObjectPropertyConfiguration<TObject, TValue, TConfiguration> IsVersionedFrom(Version minimumVersion)
 		{
 			// Keeps the current maximum, so the same range checks apply to the new minimum.
-			IsVersioned(minimumVersion, MaximumVersion);
+			return IsVersioned(minimumVersion, MaximumVersion);
 		}
 
-		public void IsVersionedTo(Version maximumVersion)
+		public ExcelObjectPropertyConfiguration<TObject, TValue, TConfiguration> IsVersionedTo(Version maximumVersion)
 		{
-			IsVersioned(MinimumVersion, maximumVersion);
+			return IsVersioned(MinimumVersion, maximumVersion);
 		}
+
+		void IExcelObjectPropertyConfiguration.IsVersionedFrom(Version minimumVersion) => IsVersionedFrom(minimumVersion);
+		void IExcelObjectPropertyConfiguration.IsVersionedTo(Version maximumVersion) => IsVersionedTo(maximumVersion);
 
 		#endregion
 
@@ -280,7 +284,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations
 		/// </summary>
 		/// <param name="refersTo">The type of object which it can reference.</param>
 		/// <param name="separator">Separator used when property has multiple references, default = ';'.</param>
-		public ExcelObjectPropertyConfiguration<TObject, TValue, TConfiguration> HasReferenceTo(Type refersTo, ReferencesMode mode = ReferencesMode.AllreadyExists, char separator = ';')
+		public ExcelObjectPropertyConfiguration<TObject, TValue, TConfiguration> HasReferenceTo(Type refersTo, ReferencesMode mode = ReferencesMode.Single, char separator = ';')
 		{
 			// Reference by name works only on string or string[] properties; the separator splits
 			// multiple names in one cell.
@@ -306,6 +310,8 @@ namespace GARVEREN.DataAccess.Implementation.Configurations
 			Order = columnOrder;
 			return this;
 		}
+
+		public ExcelObjectPropertyConfiguration<TObject, TValue, TConfiguration> HasOrder(Enum columnOrder) => HasOrder(Convert.ToInt32(columnOrder));
 
 		#endregion
 

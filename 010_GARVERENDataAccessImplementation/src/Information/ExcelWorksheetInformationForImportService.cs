@@ -39,7 +39,7 @@ namespace GARVEREN.DataAccess.Implementation.Information
             var dimensions = wrapper.GetDimensionOfCurrentWorksheet();
             // Horizontal sheets keep headers in column 1, so data can start on the first row.
             // Other sheets keep headers in row 1, so data starts one row below.
-            var startIndex = configuration.WorksheetType == ExcelWorksheetType.Horizontal
+            var startIndex = configuration.WorksheetType == ExcelWorksheetType.Information
                                  ? dimensions.StartRow
                                  : dimensions.StartRow + 1;
             var info = new WorksheetInformation(startIndex, dimensions.EndRow);
@@ -89,11 +89,11 @@ namespace GARVEREN.DataAccess.Implementation.Information
         {
             switch (worksheetType)
             {
-                case ExcelWorksheetType.Vertical:
+                case ExcelWorksheetType.Default:
                     return dimensions.EndColumn;
-                case ExcelWorksheetType.Horizontal:
+                case ExcelWorksheetType.Information:
                     return dimensions.EndRow;
-                case ExcelWorksheetType.Metadata:
+                case ExcelWorksheetType.MultipleTables:
                     // Metadata sheets are scanned across one header cell per imported property,
                     // not across the sheet's used range.
                     return info.Properties.Count;
@@ -193,7 +193,7 @@ namespace GARVEREN.DataAccess.Implementation.Information
 
         private string GetHeaderValue(IExcelWrapper wrapper, int index, ExcelWorksheetType type)
         {
-            if (type == ExcelWorksheetType.Horizontal)
+            if (type == ExcelWorksheetType.Information)
             {
                 // Horizontal sheets read headers down column 1; all others read across row 1.
                 return wrapper.GetStringValue(index, 1);
@@ -330,7 +330,7 @@ namespace GARVEREN.DataAccess.Implementation.Information
 
             return new ExcelValidationResult(new ExcelWorksheetIdentifier(sheetName),
                                              new IncorrectVariableColumnIndexMessage(masterProperty.StrippedHeader, slaveProperty.StrippedHeader, originalOrder),
-                                             ExcelValidationMessageSeverity.Information);
+                                             ExcelValidationMessageSeverity.Info);
         }
 
         /// <summary>

@@ -5,7 +5,9 @@ using GARVEREN.DataAccess.Implementation.Readers.Infrastructure;
 using GARVEREN.DataAccess.Implementation.Readers.TypeReaders;
 using GARVEREN.DataAccess.Models.Enums;
 using GARVEREN.DataAccess.Models.Interfaces;
+using GARVEREN.DataAccess.Models;
 using GARVEREN.DataAccess.Models.Subtypes;
+using GARVEREN.DataAccess.Validation.Messages;
 using GARVEREN.Infrastructure;
 using GARVEREN.Infrastructure.Configuration;
 using GARVEREN.Infrastructure.Events;
@@ -242,6 +244,65 @@ namespace GARVEREN.DataAccess.Implementation.Readers
             // Even on failure, result holds the partial array rather than the source text.
             result = parsedValues.ToArray();
             return isParsed;
+        }
+
+        internal void ReadFixedColumn(IExcelModuleObject instance, List<ExcelValidationResult> validationErrors, RowStatus status, int rowIndex, int columnIndex, IPropertyInformation property, ExcelReaderSupportedTypes type, ReaderMetaData metaData)
+        {
+            if (!TryReadCellValue(out var value, metaData.ExcelWrapper, rowIndex, columnIndex, type))
+            {
+                AddInvalidFormatError(instance, validationErrors, status, property, value, metaData);
+                return;
+            }
+
+            status.ModifyValues(new RowStatus(isValid: true, isEmpty: IsEmptyValue(value)));
+            SetValue(instance, value, validationErrors, property, metaData);
+        }
+
+        internal void ReadVariableColumn(IExcelModuleObject instance, List<ExcelValidationResult> validationErrors, RowStatus status, int rowIndex, IPropertyInformation property, ExcelReaderSupportedTypes type, ReaderMetaData metaData)
+        {
+            // One array element per column, in the order of the numbered headers, as the writers lay them out.
+            var values = Array.CreateInstance(property.PropertyType, property.Columns.Count);
+            for (var index = 0; index < property.Columns.Count; index++)
+            {
+                if (!TryReadCellValue(out var value, metaData.ExcelWrapper, rowIndex, property.Columns[index].RowOrColumnIndex, type))
+                {
+                    AddInvalidFormatError(instance, validationErrors, status, property, value, metaData);
+                    return;
+                }
+
+                values.SetValue(value, index);
+            }
+
+            status.ModifyValues(new RowStatus(isValid: true, isEmpty: IsEmptyArray(values)));
+            SetValue(instance, values, validationErrors, property, metaData);
+        }
+
+        private void AddInvalidFormatError(IExcelModuleObject instance, List<ExcelValidationResult> validationErrors, RowStatus status, IPropertyInformation property, object value, ReaderMetaData metaData)
+        {
+            var header = property.Configuration.GetHeader(metaData.UnitSystem, metaData.SourceVersion);
+            validationErrors.Add(new ExcelValidationResult(instance, new InvalidFormatErrorMessage(header, value, property.PropertyType.GetActualType().Name)));
+            status.ModifyValues(new RowStatus(isValid: false, isEmpty: false));
+        }
+
+        private void SetValue(IExcelModuleObject instance, object value, List<ExcelValidationResult> validationErrors, IPropertyInformation property, ReaderMetaData metaData)
+        {
+            // The type readers mirror the type writers: an exact type first, then enums and flexible enums.
+            var propertyType = property.Configuration.PropertyType;
+            var elementType = (propertyType.IsArray ? propertyType.GetElementType() : propertyType).GetActualType();
+            if (typeReaders.ContainsKey(propertyType))
+            {
+                value = typeReaders[propertyType].SetValueToRead(instance, value, metaData.UnitSystem, property.Configuration, validationErrors);
+            }
+            else if (elementType.IsEnum)
+            {
+                value = typeReaders[typeof(Enum)].SetValueToRead(instance, value, metaData.UnitSystem, property.Configuration, validationErrors);
+            }
+            else if (typeof(ExcelBaseFlexibleEnum).IsAssignableFrom(propertyType))
+            {
+                value = typeReaders[typeof(ExcelFlexibleEnum<>)].SetValueToRead(instance, value, metaData.UnitSystem, property.Configuration, validationErrors);
+            }
+
+            property.Configuration.SetPropertyValue(instance, value, metaData.UnitSystem, metaData.SourceVersion, metaData.TargetVersion);
         }
 
         private bool IsEmptyArray(Array values)

@@ -25,7 +25,7 @@ namespace GARVEREN.DataAccess.Implementation.Readers
         {
         }
 
-        public ExcelWorksheetType ReaderFor => ExcelWorksheetType.DataDictionaryInformationGroup;
+        public ExcelWorksheetType ReaderFor => ExcelWorksheetType.Information;
 
         public ExcelModel Read(IExcelWrapper excelWrapper, Type objectType, ExcelSystemOfUnits units, Version sourceVersion, Version targetVersion)
         {

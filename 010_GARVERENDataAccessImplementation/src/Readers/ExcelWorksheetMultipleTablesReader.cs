@@ -32,7 +32,7 @@ namespace GARVEREN.DataAccess.Implementation.Readers
         {
         }
 
-        public ExcelWorksheetType ReaderFor => ExcelWorksheetType.SingleWorksheetMultipleTables;
+        public ExcelWorksheetType ReaderFor => ExcelWorksheetType.MultipleTables;
 
         public ExcelModel Read(IExcelWrapper excelWrapper, Type objectType, ExcelSystemOfUnits units, Version sourceVersion, Version targetVersion)
         {

@@ -21,7 +21,7 @@ namespace GARVEREN.DataAccess.Implementation.Readers
     /// </summary>
     internal sealed class ExcelWorksheetReader : ExcelBaseWorksheetReader, IExcelWorksheetReader
     {
-        public ExcelWorksheetType ReaderFor => ExcelWorksheetType.Data;
+        public ExcelWorksheetType ReaderFor => ExcelWorksheetType.Default;
 
         public ExcelWorksheetReader(IExcelObjectConfigurator objectConfigurator, IExcelWorksheetInformationForImportService worksheetInformationService, IEnumerable<IExcelTypeReader> typeReaders, IEventService eventService)
             : base(objectConfigurator, worksheetInformationService, typeReaders, eventService)

@@ -25,7 +25,7 @@ namespace GARVEREN.DataAccess.Implementation.Writers
         {
         }
 
-        public override ExcelWorksheetType SupportedWorksheetType => ExcelWorksheetType.MultipleTable;
+        public override ExcelWorksheetType SupportedWorksheetType => ExcelWorksheetType.MultipleTables;
 
         public void Write(IExcelWrapper wrapper, Type excelObjectType, IEnumerable<IExcelModuleObject> objects, ExcelSystemOfUnits units,
             Version sourceVersion, Version targetVersion)
@@ -64,7 +64,7 @@ namespace GARVEREN.DataAccess.Implementation.Writers
 
             if (dimensions == null || dimensions.Rows == 0)
             {
-                WriteHeaders(metaData, ExcelWorksheetType.MultipleTable, tableCount, columnCount);
+                WriteHeaders(metaData, ExcelWorksheetType.MultipleTables, tableCount, columnCount);
                 dimensions = metaData.ExcelWrapper.GetDimensionOfCurrentWorksheet();
             }
 

@@ -24,7 +24,7 @@ namespace GARVEREN.DataAccess.Implementation.Writers
         {
         }
 
-        public override ExcelWorksheetType SupportedWorksheetType => ExcelWorksheetType.Normal;
+        public override ExcelWorksheetType SupportedWorksheetType => ExcelWorksheetType.Default;
 
         public void Write(IExcelWrapper wrapper, Type excelObjectType, IEnumerable<IExcelModuleObject> objects, ExcelSystemOfUnits units,
             Version sourceVersion, Version targetVersion)
@@ -53,7 +53,7 @@ namespace GARVEREN.DataAccess.Implementation.Writers
 
             if (dimensions == null || dimensions.Rows == 0)
             {
-                WriteHeaders(metaData, ExcelWorksheetType.Normal);
+                WriteHeaders(metaData, ExcelWorksheetType.Default);
                 dimensions = metaData.ExcelWrapper.GetDimensionOfCurrentWorksheet();
             }
 

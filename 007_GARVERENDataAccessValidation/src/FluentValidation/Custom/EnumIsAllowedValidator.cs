@@ -73,5 +73,24 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Custom
             // {AllowedValues} in the message.
             return enumMapper.EnumToString(typeof(TEnum), value);
         }
+
+        public override bool IsValid(ValidationContext<TObject> context, TValue value)
+        {
+            // A missing value, or a row the condition does not hold for, is not checked.
+            if (object.Equals(value, null) || !condition(context.InstanceToValidate))
+            {
+                return true;
+            }
+
+            var enumValue = (TEnum)Enum.ToObject(typeof(TEnum), value);
+            if (allowedEnumValues.Contains(enumValue))
+            {
+                return true;
+            }
+
+            context.MessageFormatter.AppendArgument("EnumValueMapped", GetEnumValue(enumValue))
+                   .AppendArgument("AllowedValues", string.Join(", ", allowedEnumValues.Select(GetEnumValue)));
+            return false;
+        }
     }
 }

@@ -46,5 +46,16 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Custom
         /// The name of the validator.
         /// </summary>
         public override string Name => "ERR_UNKNOWN";
+
+        public override bool IsValid(ValidationContext<TObject> context, TValue value)
+        {
+            // Only an empty value is given its default, and only when the condition holds.
+            if (object.Equals(value, null) && condition(context.InstanceToValidate))
+            {
+                actionToPerform(context.InstanceToValidate);
+            }
+
+            return true;
+        }
     }
 }

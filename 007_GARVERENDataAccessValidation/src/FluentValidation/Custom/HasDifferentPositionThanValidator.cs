@@ -1,3 +1,4 @@
+using GARVEREN.DataAccess.Models.Extensions;
 using System;
 using System.Linq.Expressions;
 using FluentValidation;
@@ -37,6 +38,19 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Custom
         public HasDifferentPositionThanValidator(Expression<Func<TObject, object>> otherValue)
         {
             this.otherValue = otherValue;
+        }
+
+        public override bool IsValid(ValidationContext<TObject> context, TValue value)
+        {
+            var other = otherValue.Compile()(context.InstanceToValidate);
+            // A missing position on either side is not compared.
+            if (object.Equals(value, null) || other == null || !((object)value).UnitsNetEquals(other))
+            {
+                return true;
+            }
+
+            context.MessageFormatter.AppendArgument("OtherField", otherValue.GetDefaultDisplayName());
+            return false;
         }
     }
 }

@@ -1,3 +1,5 @@
+using UnitsNet;
+using System.Globalization;
 using System;
 using FluentValidation;
 using FluentValidation.Validators;
@@ -61,6 +63,26 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Custom
             this.condition = Guard.IsNotNull(condition, nameof(condition));
             this.lowerBound = lowerBound;
             this.upperBound = upperBound;
+        }
+
+        public override bool IsValid(ValidationContext<TObject> context, TValue value)
+        {
+            // A missing value, or a row the condition does not hold for, is not checked.
+            if (object.Equals(value, null) || !condition(context.InstanceToValidate))
+            {
+                return true;
+            }
+
+            var number = value is IQuantity quantity ? (double)quantity.Value : Convert.ToDouble(value, CultureInfo.InvariantCulture);
+            var isAboveLowerBound = IsLowerBoundInclusive ? number >= lowerBound : number > lowerBound;
+            var isBelowUpperBound = IsUpperBoundInclusive ? number <= upperBound : number < upperBound;
+            if (isAboveLowerBound && isBelowUpperBound)
+            {
+                return true;
+            }
+
+            context.MessageFormatter.AppendArgument("LowerBound", lowerBound).AppendArgument("UpperBound", upperBound);
+            return false;
         }
     }
 }

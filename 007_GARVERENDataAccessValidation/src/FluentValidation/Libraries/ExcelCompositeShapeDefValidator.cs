@@ -233,10 +233,10 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Libraries
                 var points = this.CheckContourPoints(polygonContourDefinition, unitSystem)
                     .Select(
                         point2D => (
-                            unitSystem == ExcelSystemOfUnits.SI
+                            unitSystem == ExcelSystemOfUnits.Metric
                                 ? point2D.Item1.Millimeters
                                 : point2D.Item1.Inches,
-                            unitSystem == ExcelSystemOfUnits.SI
+                            unitSystem == ExcelSystemOfUnits.Metric
                                 ? point2D.Item2.Millimeters
                                 : point2D.Item2.Inches))
                     .ToList();

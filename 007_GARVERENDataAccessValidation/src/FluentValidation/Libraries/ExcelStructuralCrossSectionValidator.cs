@@ -32,8 +32,8 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Libraries
                     })
                 .IsVersionedTo(new Version(1, 0, 6), ApplyConditionTo.CurrentValidator)
                 .PerformsActionWhen(
-                    instance => instance.CrossSectionType == ExcelCrossSectionType.Default ||
-                                instance.CrossSectionType == ExcelCrossSectionType.Depth,
+                    instance => instance.CrossSectionType == ExcelCrossSectionType.Manufactured ||
+                                instance.CrossSectionType == ExcelCrossSectionType.General,
                     instance => instance.Parameters = null)
                 .IsRequiredWhen(
                     instance => instance.CrossSectionType == ExcelCrossSectionType.Combination ||
@@ -62,7 +62,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Libraries
                     enumMapper)
                 .HasDefaultValueWhen(
                     instance => instance.CrossSectionType == ExcelCrossSectionType.Parametric,
-                    instance => instance.Shape = ExcelProfileLibraryId.GARVEREN)
+                    instance => instance.Shape = ExcelProfileLibraryId.Rectangle)
                 .IsVersionedTo(new Version(1, 0, 6), ApplyConditionTo.CurrentValidator)
                 .IsRequiredWhen(
                     instance => instance.CrossSectionType == ExcelCrossSectionType.Compound ||
@@ -70,39 +70,39 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Libraries
                 .IsVersionedFrom(new Version(1, 0, 7), ApplyConditionTo.CurrentValidator)
                 .PerformsActionWhen(
                     instance => instance.CrossSectionType == ExcelCrossSectionType.Combination ||
-                                instance.CrossSectionType == ExcelCrossSectionType.Default ||
-                                instance.CrossSectionType == ExcelCrossSectionType.Depth,
+                                instance.CrossSectionType == ExcelCrossSectionType.Manufactured ||
+                                instance.CrossSectionType == ExcelCrossSectionType.General,
                     instance => instance.Shape = default);
             // Form code only applies to Combination and Default rows, is limited to 0 through 23
             // and defaults to 0; other types have it reset to default.
             RuleFor(crossSection => crossSection.FormCode)
                 .IsInRange(
                     instance => instance.CrossSectionType == ExcelCrossSectionType.Combination ||
-                                instance.CrossSectionType == ExcelCrossSectionType.Default,
+                                instance.CrossSectionType == ExcelCrossSectionType.Manufactured,
                     0d, 23d)
                 .HasDefaultValueWhen(
                     instance => instance.CrossSectionType == ExcelCrossSectionType.Combination ||
-                                instance.CrossSectionType == ExcelCrossSectionType.Default,
+                                instance.CrossSectionType == ExcelCrossSectionType.Manufactured,
                     instance => instance.FormCode = 0)
                 .PerformsActionWhen(
                     instance => instance.CrossSectionType == ExcelCrossSectionType.Parametric ||
                                 instance.CrossSectionType == ExcelCrossSectionType.Compound ||
-                                instance.CrossSectionType == ExcelCrossSectionType.Depth,
+                                instance.CrossSectionType == ExcelCrossSectionType.General,
                     instance => instance.FormCode = default);
             // Same pattern as form code, with a range of 0 through 118.
             RuleFor(crossSection => crossSection.DescriptionId)
                 .IsInRange(
                     instance => instance.CrossSectionType == ExcelCrossSectionType.Combination ||
-                                instance.CrossSectionType == ExcelCrossSectionType.Default,
+                                instance.CrossSectionType == ExcelCrossSectionType.Manufactured,
                     0d, 118d)
                 .HasDefaultValueWhen(
                     instance => instance.CrossSectionType == ExcelCrossSectionType.Combination ||
-                                instance.CrossSectionType == ExcelCrossSectionType.Default,
+                                instance.CrossSectionType == ExcelCrossSectionType.Manufactured,
                     instance => instance.DescriptionId = 0)
                 .PerformsActionWhen(
                     instance => instance.CrossSectionType == ExcelCrossSectionType.Parametric ||
                                 instance.CrossSectionType == ExcelCrossSectionType.Compound ||
-                                instance.CrossSectionType == ExcelCrossSectionType.Depth,
+                                instance.CrossSectionType == ExcelCrossSectionType.General,
                     instance => instance.DescriptionId = default)
                 .WithNameFromConfiguration();
             // Profile is cleared for Parametric rows and required for every other type, including

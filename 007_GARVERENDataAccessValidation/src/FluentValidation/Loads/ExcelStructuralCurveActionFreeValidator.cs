@@ -23,7 +23,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
             // Type has no enum check, unlike the other defaulted fields; an unset value becomes
             // Unset rather than a concrete load type.
             RuleFor(instance => instance.Type)
-                .HasDefaultValue(instance => instance.Type = ExcelActionLoadType.Unset);
+                .HasDefaultValue(instance => instance.Type = ExcelActionLoadType.Standard);
 
             // A missing distribution is filled in as Uniform, so later rules and modelling always
             // see a value.
@@ -33,7 +33,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
 
             RuleFor(instance => instance.Direction)
                 .IsInEnum()
-                .HasDefaultValue(instance => instance.Direction = ExcelActionDirection.Global_Z);
+                .HasDefaultValue(instance => instance.Direction = ExcelActionDirection.Z);
 
             RuleFor(instance => instance.LoadCase)
                 .NotEmpty();
@@ -63,7 +63,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
             
             RuleFor(instance => instance.Location)
                 .IsInEnum()
-                .HasDefaultValue(instance => instance.Location = ExcelLocation.Span);
+                .HasDefaultValue(instance => instance.Location = ExcelLocation.Length);
 
             // Direction vectors are checked last, after Direction and CoordinateSystem have been
             // given their defaults, so an unset direction is checked as Global_Z in the Global

@@ -20,8 +20,8 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
                 .IsInEnum()
                 .EnumIsAllowed(new[]
                 {
-                    ExcelCurveForceAction.LFront,
-                    ExcelCurveForceAction.LAxis
+                    ExcelCurveForceAction.OnBeam,
+                    ExcelCurveForceAction.OnRib
                 }, enumMapper);
 
             RuleFor(instance => instance.Variation)
@@ -32,8 +32,8 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
             // variation is not Uniform, so a value typed into a column that does not apply is
             // dropped rather than reported.
             RuleFor(instance => instance.DeltaT)
-                .IsRequiredWhen(instance => instance.Variation == ExcelTemperatureVariation.Uniform)
-                .PerformsActionWhen(instance => instance.Variation != ExcelTemperatureVariation.Uniform, instance => { instance.DeltaT = null; });
+                .IsRequiredWhen(instance => instance.Variation == ExcelTemperatureVariation.Constant)
+                .PerformsActionWhen(instance => instance.Variation != ExcelTemperatureVariation.Constant, instance => { instance.DeltaT = null; });
 
             // TempL, TempR, TempT and TempB share one pattern: all four are required for a Linear
             // variation and set to null for any other, so they must change together.
@@ -57,12 +57,12 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
             // and LAxis does the reverse. The allowed list on ForceAction keeps other values out
             // of these checks.
             RuleFor(instance => instance.Member)
-                .IsRequiredWhen(instance => instance.ForceAction == ExcelCurveForceAction.LFront)
-                .PerformsActionWhen(instance => instance.ForceAction != ExcelCurveForceAction.LFront, instance => { instance.Member = null; });
+                .IsRequiredWhen(instance => instance.ForceAction == ExcelCurveForceAction.OnBeam)
+                .PerformsActionWhen(instance => instance.ForceAction != ExcelCurveForceAction.OnBeam, instance => { instance.Member = null; });
 
             RuleFor(instance => instance.MemberRib)
-                .IsRequiredWhen(instance => instance.ForceAction == ExcelCurveForceAction.LAxis)
-                .PerformsActionWhen(instance => instance.ForceAction != ExcelCurveForceAction.LAxis, instance => { instance.MemberRib = null; });
+                .IsRequiredWhen(instance => instance.ForceAction == ExcelCurveForceAction.OnRib)
+                .PerformsActionWhen(instance => instance.ForceAction != ExcelCurveForceAction.OnRib, instance => { instance.MemberRib = null; });
 
             RuleFor(instance => instance.LoadCase).NotEmpty();
 
@@ -77,14 +77,14 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
             // The 0 to 1 bounds are tied to the HardPoints coordinate definition by the predicate.
             RuleFor(instance => instance.StartPoint)
                .NotNull()
-               .IsInRange(instance => instance.CoordinateDefinition == ExcelCoordinateDefinition.HardPoints, 0, 1)
+               .IsInRange(instance => instance.CoordinateDefinition == ExcelCoordinateDefinition.Relative, 0, 1)
                .HasDifferentPositionThan(instance => instance.EndPoint);
 
             // The distinct-position check is repeated from the EndPoint side so that a coinciding
             // pair is reported against both properties.
             RuleFor(instance => instance.EndPoint)
                .NotNull()
-               .IsInRange(instance => instance.CoordinateDefinition == ExcelCoordinateDefinition.HardPoints, 0, 1)
+               .IsInRange(instance => instance.CoordinateDefinition == ExcelCoordinateDefinition.Relative, 0, 1)
                .HasDifferentPositionThan(instance => instance.StartPoint);
         }
     }

@@ -27,9 +27,9 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
             // being reported.
             this.RuleFor(instance => instance.NationalStandard)
                 .IsInEnum()
-                .IsRequiredWhen(instance => instance.Category == AccordingToNationalStandard)
+                .IsRequiredWhen(instance => instance.Category == AccordingNationalStandard)
                 .PerformsActionWhen(
-                    instance => instance.Category != AccordingToNationalStandard,
+                    instance => instance.Category != AccordingNationalStandard,
                     instance => instance.NationalStandard = null);
 
             // Each When below uses ApplyConditionTo.CurrentValidator, so it limits only the
@@ -39,8 +39,8 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
                 .IsInEnum()
                 .EnumIsAllowed(new[]
                 {
-                    ExcelLoadCaseCombinationType.Fundamental,
-                    ExcelLoadCaseCombinationType.CharacteristicSeismic
+                    ExcelLoadCaseCombinationType.Linear,
+                    ExcelLoadCaseCombinationType.Envelope
                 }, enumMapper)
                 .IsVersionedTo(new Version("2.1.0"))
                 .Null()
@@ -126,7 +126,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
             // Standard.
             this.RuleFor(instance => instance.LoadFactors)
                 .IsRequiredWhen(
-                    instance => instance.Category != AccordingToNationalStandard)
+                    instance => instance.Category != AccordingNationalStandard)
                 .WithMessage("'{PropertyName}' are required when 'Category' is not 'According National Standard'")
                 .Custom((factors, context) =>
                 {
@@ -145,7 +145,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
                     }
                 })
                 .When(
-                    instance => instance.Category != AccordingToNationalStandard &&
+                    instance => instance.Category != AccordingNationalStandard &&
                                 instance.LoadFactors != null,
                     ApplyConditionTo.CurrentValidator);
 
@@ -177,8 +177,8 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
         private readonly ExcelLoadCaseCombinationCategory?[]
             categoriesWhichMayHaveTypeValue =
             {
-                ULSUltimateLimitState,
-                SLSServiceabilityLimitState,
+                UltimateLimitState,
+                ServiceabilityLimitState,
                 NotDefined
             };
     }

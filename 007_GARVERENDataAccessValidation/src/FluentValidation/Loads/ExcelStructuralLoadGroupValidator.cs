@@ -18,9 +18,9 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
             // A LoadType group falls back to Dead when Load is missing. None and the two spectrum
             // combination types always have Load cleared, even when a value was given.
             RuleFor(instance => instance.Load)
-                .HasDefaultValueWhen(instance => instance.LoadGroupType == ExcelLoadGroupType.LoadType, instance => instance.Load = ExcelLoad.Dead)
+                .HasDefaultValueWhen(instance => instance.LoadGroupType == ExcelLoadGroupType.Variable, instance => instance.Load = ExcelLoad.Other)
                 .PerformsActionWhen(
-                    instance => instance.LoadGroupType == ExcelLoadGroupType.None || instance.LoadGroupType == ExcelLoadGroupType.SpectrumQuadraticCombination || instance.LoadGroupType == ExcelLoadGroupType.SpectrumSquareRootOfTheSumOfSquares,
+                    instance => instance.LoadGroupType == ExcelLoadGroupType.Permanent || instance.LoadGroupType == ExcelLoadGroupType.Seismic || instance.LoadGroupType == ExcelLoadGroupType.Seismic,
                     instance => instance.Load = null);
 
             // Only SRSS and LoadType groups fall back to Standard. A None group may only carry
@@ -29,10 +29,10 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
             RuleFor(instance => instance.Relation)
                 .IsInEnum()
                 .HasDefaultValueWhen(
-                    instance => instance.LoadGroupType == ExcelLoadGroupType.SpectrumSquareRootOfTheSumOfSquares || instance.LoadGroupType == ExcelLoadGroupType.LoadType,
+                    instance => instance.LoadGroupType == ExcelLoadGroupType.Seismic || instance.LoadGroupType == ExcelLoadGroupType.Variable,
                     instance => instance.Relation = ExcelRelation.Standard)
-                .EnumIsAllowed(instance => instance.LoadGroupType == ExcelLoadGroupType.None,
-                    new[] { ExcelRelation.None, ExcelRelation.OnlyIfAllPreceedingResultsArePositive }, enumMapper);
+                .EnumIsAllowed(instance => instance.LoadGroupType == ExcelLoadGroupType.Permanent,
+                    new[] { ExcelRelation.Standard, ExcelRelation.Together }, enumMapper);
         }
     }
 }

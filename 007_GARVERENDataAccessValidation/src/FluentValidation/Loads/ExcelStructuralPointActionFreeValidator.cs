@@ -12,8 +12,8 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
     {
         public ExcelStructuralPointActionFreeValidator()
         {
-            RuleFor(instance => instance.Type).HasDefaultValue(instance => instance.Type = ExcelActionLoadType.Force);
-            RuleFor(instance => instance.Direction).IsInEnum().HasDefaultValue(instance => instance.Direction = ExcelActionDirection.FZ);
+            RuleFor(instance => instance.Type).HasDefaultValue(instance => instance.Type = ExcelActionLoadType.Standard);
+            RuleFor(instance => instance.Direction).IsInEnum().HasDefaultValue(instance => instance.Direction = ExcelActionDirection.Z);
             RuleFor(instance => instance.LoadCase).NotEmpty();
             RuleFor(instance => instance.CoordinateSystem).IsInEnum().HasDefaultValue(instance => instance.CoordinateSystem = ExcelCoordinateSystem.Global);
 

@@ -11,7 +11,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
         {
             // When Direction is missing it falls back to FZ, the same default the free point
             // action uses.
-            RuleFor(instance => instance.Direction).IsInEnum().HasDefaultValue(instance => instance.Direction = ExcelActionDirection.FZ);
+            RuleFor(instance => instance.Direction).IsInEnum().HasDefaultValue(instance => instance.Direction = ExcelActionDirection.Z);
 
             // Placed after the direction rule so a defaulted direction is in place before the
             // vector is checked.

@@ -28,9 +28,9 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
         {
             RuleFor(instance => instance.LoadCase).NotEmpty();
 
-            RuleFor(instance => instance.CoordinateSystem).IsInEnum().HasDefaultValue(instance => instance.CoordinateSystem = ExcelCoordinateSystem.GCS);
+            RuleFor(instance => instance.CoordinateSystem).IsInEnum().HasDefaultValue(instance => instance.CoordinateSystem = ExcelCoordinateSystem.Global);
 
-            RuleFor(instance => instance.Type).HasDefaultValue(instance => instance.Type = ExcelActionLoadType.NotDefined);
+            RuleFor(instance => instance.Type).HasDefaultValue(instance => instance.Type = ExcelActionLoadType.Standard);
 
             RuleFor(instance => instance.ForceAction).NotNull().IsInEnum();
 
@@ -41,30 +41,30 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
 
             // Node loads need a reference node and beam loads a reference member; neither field is
             // required for other force actions.
-            RuleFor(instance => instance.ReferenceNode).IsRequiredWhen(instance => instance.ForceAction == ExcelPointForceAction.Node);
+            RuleFor(instance => instance.ReferenceNode).IsRequiredWhen(instance => instance.ForceAction == ExcelPointForceAction.InNode);
 
-            RuleFor(instance => instance.ReferenceMember).IsRequiredWhen(instance => instance.ForceAction == ExcelPointForceAction.Beam);
+            RuleFor(instance => instance.ReferenceMember).IsRequiredWhen(instance => instance.ForceAction == ExcelPointForceAction.OnBeam);
 
             // Origin, coordinate definition and repeat count are only filled in for beam loads;
             // for node loads they keep whatever the row held.
-            RuleFor(instance => instance.Origin).IsInEnum().HasDefaultValueWhen(instance => instance.ForceAction == ExcelPointForceAction.Beam, instance => instance.Origin = ExcelOrigin.FromInitialAlignment);
+            RuleFor(instance => instance.Origin).IsInEnum().HasDefaultValueWhen(instance => instance.ForceAction == ExcelPointForceAction.OnBeam, instance => instance.Origin = ExcelOrigin.FromStart);
 
-            RuleFor(instance => instance.CoordinateDefinition).IsInEnum().HasDefaultValueWhen(instance => instance.ForceAction == ExcelPointForceAction.Beam, instance => instance.CoordinateDefinition = ExcelCoordinateDefinition.Relative);
+            RuleFor(instance => instance.CoordinateDefinition).IsInEnum().HasDefaultValueWhen(instance => instance.ForceAction == ExcelPointForceAction.OnBeam, instance => instance.CoordinateDefinition = ExcelCoordinateDefinition.Relative);
 
-            RuleFor(instance => instance.Repeat).HasDefaultValueWhen(instance => instance.ForceAction == ExcelPointForceAction.Beam, instance => instance.Repeat = 1);
+            RuleFor(instance => instance.Repeat).HasDefaultValueWhen(instance => instance.ForceAction == ExcelPointForceAction.OnBeam, instance => instance.Repeat = 1);
 
             // DeltaX is only checked when a beam load repeats more than once, e.g. Repeat 3 with
             // relative DeltaX 0.5 steps half the member each time.
-            When(instance => instance.Repeat > 1 && instance.ForceAction == ExcelPointForceAction.Beam, () =>
+            When(instance => instance.Repeat > 1 && instance.ForceAction == ExcelPointForceAction.OnBeam, () =>
             {
                 RuleFor(instance => instance.DeltaX).IsRequiredWhen(IsOnBeamAndAbsoluteCondition).IsInRange(IsRelativeCoordinateDefinitionCondition, 0d, 1d)
                 .HasDefaultValueWhen(IsOnBeamAndRelativeCondition, instance => instance.DeltaX = 0.5);
             });
         }
 
-        private bool IsOnBeamAndAbsoluteCondition(TExcelObject instance) => instance.ForceAction == ExcelPointForceAction.Beam && instance.CoordinateDefinition == ExcelCoordinateDefinition.Absolute;
+        private bool IsOnBeamAndAbsoluteCondition(TExcelObject instance) => instance.ForceAction == ExcelPointForceAction.OnBeam && instance.CoordinateDefinition == ExcelCoordinateDefinition.Absolute;
 
-        private bool IsOnBeamAndRelativeCondition(TExcelObject instance) => instance.ForceAction == ExcelPointForceAction.Beam && instance.CoordinateDefinition == ExcelCoordinateDefinition.Relative;
+        private bool IsOnBeamAndRelativeCondition(TExcelObject instance) => instance.ForceAction == ExcelPointForceAction.OnBeam && instance.CoordinateDefinition == ExcelCoordinateDefinition.Relative;
 
         /// <summary>
         /// Unlike the two conditions above, this does not check the force action, so the 0 to 1

@@ -13,7 +13,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
         public ExcelStructuralPointMomentValidator()
         {
             // Each point moment is given a direction, with Z used when the row leaves it empty.
-            RuleFor(instance => instance.Direction).IsInEnum().HasDefaultValue(instance => instance.Direction = ExcelMomentDirection.Z);
+            RuleFor(instance => instance.Direction).IsInEnum().HasDefaultValue(instance => instance.Direction = ExcelMomentDirection.Mz);
         }
     }
 }

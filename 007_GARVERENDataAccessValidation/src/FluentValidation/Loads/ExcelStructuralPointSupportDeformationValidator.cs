@@ -13,16 +13,16 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
         /// </summary>
         private ExcelDeformationDirection[] AllowedDirectionsWhenUsingTranslation =
         {
-            ExcelDeformationDirection.DisplacementX,
-            ExcelDeformationDirection.DisplacementY,
-            ExcelDeformationDirection.DisplacementZ,
+            ExcelDeformationDirection.X,
+            ExcelDeformationDirection.Y,
+            ExcelDeformationDirection.Z,
         };
 
         private ExcelDeformationDirection[] AllowedDirectionsWhenUsingRotation =
         {
-            ExcelDeformationDirection.RotationX,
-            ExcelDeformationDirection.RotationY,
-            ExcelDeformationDirection.RotationZ
+            ExcelDeformationDirection.Rx,
+            ExcelDeformationDirection.Ry,
+            ExcelDeformationDirection.Rz
         };
 
         public ExcelStructuralPointSupportDeformationValidator()

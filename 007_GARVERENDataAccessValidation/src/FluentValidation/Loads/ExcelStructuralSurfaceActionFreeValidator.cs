@@ -23,8 +23,8 @@ internal sealed class ExcelStructuralSurfaceActionFreeValidator : ExcelBaseValid
         if (context.GetSourceGarverenVersion() < new Version(2, 3, 0))
         {
             // Modify obsolete properties if necessary and make them not available for validation
-            context.InstanceToValidate.Validity = ExcelValidity.PermanentOrTransient;
-            context.InstanceToValidate.LocalZDirection = ExcelLocalZDirection.Undefined;
+            context.InstanceToValidate.Validity = ExcelValidity.All;
+            context.InstanceToValidate.LocalZDirection = ExcelLocalZDirection.Positive;
         }
 
         // Returning true lets the rules run for every file version; this step only adjusts the
@@ -36,10 +36,10 @@ internal sealed class ExcelStructuralSurfaceActionFreeValidator : ExcelBaseValid
     {
         RuleFor(instance => instance.Direction)
             .IsInEnum()
-            .HasDefaultValue((instance) => instance.Direction = ExcelActionDirection.External);
+            .HasDefaultValue((instance) => instance.Direction = ExcelActionDirection.Z);
 
         RuleFor(instance => instance.Type)
-            .HasDefaultValue((instance) => instance.Type = ExcelActionLoadType.Free);
+            .HasDefaultValue((instance) => instance.Type = ExcelActionLoadType.Standard);
 
         // Distribution selects which of the Q rule blocks below applies; a missing value is filled
         // with Uniform.
@@ -167,13 +167,13 @@ internal sealed class ExcelStructuralSurfaceActionFreeValidator : ExcelBaseValid
         // A start of validity is needed only for transient loads. For other validities it may be
         // left empty.
         RuleFor(instance => instance.ValidityFrom)
-            .IsRequiredWhen(instance => instance.Validity == ExcelValidity.Transient)
+            .IsRequiredWhen(instance => instance.Validity == ExcelValidity.FromTo)
             .IsVersionedFrom(new Version(2, 3, 0), ApplyConditionTo.AllValidators);
 
         // The end of validity follows the same rule as ValidityFrom: it is required only when
         // Validity is Transient.
         RuleFor(instance => instance.ValidityTo)
-            .IsRequiredWhen(instance => instance.Validity == ExcelValidity.Transient)
+            .IsRequiredWhen(instance => instance.Validity == ExcelValidity.FromTo)
             .IsVersionedFrom(new Version(2, 3, 0), ApplyConditionTo.AllValidators);
 
         // LocalZDirection is checked only from 2.3.0; older files receive Undefined in
@@ -194,7 +194,7 @@ internal sealed class ExcelStructuralSurfaceActionFreeValidator : ExcelBaseValid
 
         RuleFor(instance => instance.Location)
             .IsInEnum()
-            .HasDefaultValue((instance) => instance.Location = ExcelLocation.Full);
+            .HasDefaultValue((instance) => instance.Location = ExcelLocation.Length);
 
         RuleFor(instance => instance.EdgeShapes)
             .NotEmpty()

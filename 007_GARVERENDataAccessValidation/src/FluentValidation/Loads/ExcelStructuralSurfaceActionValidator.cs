@@ -24,8 +24,8 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
                 // En GARVEREN 1.0.9 se añade la obligatoriedad de especificar el tipo de acción en superficie
                 context.InstanceToValidate.ForceAction =
                     string.IsNullOrWhiteSpace(context.InstanceToValidate.Member2DRegionReference)
-                        ? ExcelSurfaceForceAction.Face
-                        : ExcelSurfaceForceAction.Region;
+                        ? ExcelSurfaceForceAction.On2DMember
+                        : ExcelSurfaceForceAction.On2DMemberRegion;
             }
 
             // Returning true lets the normal rules run after the inferred kind is set.
@@ -40,7 +40,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
                 .HasDefaultValue(instance => instance.Direction = ExcelActionDirection.Z);
 
             RuleFor(instance => instance.Type)
-                .HasDefaultValue(instance => instance.Type = ExcelActionLoadType.Load);
+                .HasDefaultValue(instance => instance.Type = ExcelActionLoadType.Standard);
 
             // Only files from 1.0.9 on must give the kind; older ones rely on the value inferred
             // in PreValidate.
@@ -56,26 +56,26 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
             // Defaults to Local; on a Perimeter location only Local is allowed.
             RuleFor(instance => instance.CoordinateSystem)
                 .HasDefaultValue(instance => instance.CoordinateSystem = ExcelCoordinateSystem.Local)
-                .EnumIsAllowed(instance => instance.Location == ExcelLocation.Perimeter,
+                .EnumIsAllowed(instance => instance.Location == ExcelLocation.Projection,
                     new[] {ExcelCoordinateSystem.Local}, enumMapper);
 
             // Defaults to Global; a Global coordinate system allows only a Global location, while
             // Local also allows Perimeter.
             RuleFor(instance => instance.Location)
-                .HasDefaultValue(instance => instance.Location = ExcelLocation.Global)
+                .HasDefaultValue(instance => instance.Location = ExcelLocation.Length)
                 .EnumIsAllowed(instance => instance.CoordinateSystem == ExcelCoordinateSystem.Global,
-                    new[] {ExcelLocation.Global}, enumMapper)
+                    new[] {ExcelLocation.Length}, enumMapper)
                 .EnumIsAllowed(instance => instance.CoordinateSystem == ExcelCoordinateSystem.Local,
-                    new[] {ExcelLocation.Global, ExcelLocation.Perimeter}, enumMapper);
+                    new[] {ExcelLocation.Length, ExcelLocation.Projection}, enumMapper);
 
             // Each action kind requires its own reference: Face needs the surface member, Region
             // the region, Distribution the distribution.
             RuleFor(instance => instance.Member2DReference)
-                .IsRequiredWhen(instance => instance.ForceAction == ExcelSurfaceForceAction.Face);
+                .IsRequiredWhen(instance => instance.ForceAction == ExcelSurfaceForceAction.On2DMember);
             RuleFor(instance => instance.Member2DRegionReference)
-                .IsRequiredWhen(instance => instance.ForceAction == ExcelSurfaceForceAction.Region);
+                .IsRequiredWhen(instance => instance.ForceAction == ExcelSurfaceForceAction.On2DMemberRegion);
             RuleFor(instance => instance.Member2DDistributionReference)
-                .IsRequiredWhen(instance => instance.ForceAction == ExcelSurfaceForceAction.Distribution);
+                .IsRequiredWhen(instance => instance.ForceAction == ExcelSurfaceForceAction.On2DMemberDistribution);
         }
     }
 }

@@ -18,41 +18,41 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Results
             // Only ribs and members are accepted; other ExcelResultOn values fail here, and Member
             // and MemberRib are then both cleared and neither is required.
             RuleFor(instance => instance.ResultOn)
-                .EnumIsAllowed(new ExcelResultOn[] { ExcelResultOn.Ribs, ExcelResultOn.Members }, enumMapper);
+                .EnumIsAllowed(new ExcelResultOn[] { ExcelResultOn.OnRib, ExcelResultOn.OnBeam }, enumMapper);
 
             // PerformsActionWhen mutates the row during validation: Member is cleared whenever
             // results are not on members, so a stale name never survives, and NotEmpty then
             // applies only when ResultOn is Members.
             RuleFor(instance => instance.Member)
-                .PerformsActionWhen(instance => instance.ResultOn != ExcelResultOn.Members,
+                .PerformsActionWhen(instance => instance.ResultOn != ExcelResultOn.OnBeam,
                     instance => instance.Member = null)
                 .NotEmpty()
-                .When(instance => instance.ResultOn == ExcelResultOn.Members, ApplyConditionTo.CurrentValidator);
+                .When(instance => instance.ResultOn == ExcelResultOn.OnBeam, ApplyConditionTo.CurrentValidator);
 
             RuleFor(instance => instance.MemberRib)
-                .PerformsActionWhen(instance => instance.ResultOn != ExcelResultOn.Ribs,
+                .PerformsActionWhen(instance => instance.ResultOn != ExcelResultOn.OnRib,
                     instance => instance.MemberRib = null)
                 .NotEmpty()
-                .When(instance => instance.ResultOn == ExcelResultOn.Ribs, ApplyConditionTo.CurrentValidator);
+                .When(instance => instance.ResultOn == ExcelResultOn.OnRib, ApplyConditionTo.CurrentValidator);
 
             RuleFor(instance => instance.ResultFor)
-                .EnumIsAllowed(new ExcelResultFor[] { ExcelResultFor.LoadCases, ExcelResultFor.LoadCombinations },
+                .EnumIsAllowed(new ExcelResultFor[] { ExcelResultFor.LoadCase, ExcelResultFor.LoadCombination },
                     enumMapper);
 
             // Same pattern keyed on ResultFor: LoadCase is nulled for combination rows and
             // required only for load-case rows, so exactly one of LoadCase and LoadCombination can
             // remain set.
             RuleFor(instance => instance.LoadCase)
-                .PerformsActionWhen(instance => instance.ResultFor != ExcelResultFor.LoadCases,
+                .PerformsActionWhen(instance => instance.ResultFor != ExcelResultFor.LoadCase,
                     instance => instance.LoadCase = null)
                 .NotEmpty()
-                .When(instance => instance.ResultFor == ExcelResultFor.LoadCases, ApplyConditionTo.CurrentValidator);
+                .When(instance => instance.ResultFor == ExcelResultFor.LoadCase, ApplyConditionTo.CurrentValidator);
 
             RuleFor(instance => instance.LoadCombination)
-                .PerformsActionWhen(instance => instance.ResultFor != ExcelResultFor.LoadCombinations,
+                .PerformsActionWhen(instance => instance.ResultFor != ExcelResultFor.LoadCombination,
                     instance => instance.LoadCombination = null)
                 .NotEmpty()
-                .When(instance => instance.ResultFor == ExcelResultFor.LoadCombinations,
+                .When(instance => instance.ResultFor == ExcelResultFor.LoadCombination,
                     ApplyConditionTo.CurrentValidator);
 
             RuleFor(instance => instance.CombinationKey)

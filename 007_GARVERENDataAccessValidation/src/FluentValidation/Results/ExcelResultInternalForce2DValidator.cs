@@ -19,13 +19,13 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Results
         public ExcelResultInternalForce2DValidator(IExcelEnumToStringMapper enumMapper)
         {
             this.RuleFor(instance => instance.ResultOn)
-                .EnumIsAllowed(new[] {ExcelResultOn.Element2D}, enumMapper);
+                .EnumIsAllowed(new[] {ExcelResultOn.Unknown}, enumMapper);
 
             // The condition limits only NotEmpty, so a row whose ResultOn is not Element2D is not
             // also flagged for a missing member.
             this.RuleFor(instance => instance.Member2D)
                 .NotEmpty()
-                .When(instance => instance.ResultOn == ExcelResultOn.Element2D, ApplyConditionTo.CurrentValidator);
+                .When(instance => instance.ResultOn == ExcelResultOn.Unknown, ApplyConditionTo.CurrentValidator);
             this.RuleFor(instance => instance.Edge).NotNull()
                 .GreaterThanOrEqualTo(1);
 

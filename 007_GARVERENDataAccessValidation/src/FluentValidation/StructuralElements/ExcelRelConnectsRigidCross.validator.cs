@@ -1,3 +1,4 @@
+using UnitsNet;
 using FluentValidation;
 using GARVEREN.DataAccess.Contracts;
 using GARVEREN.DataAccess.Models.StructuralElements;
@@ -17,8 +18,8 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
                 // A rigid cross always joins exactly two members; any other count fails.
                 RuleFor(instance => instance.Members).Must(instance => instance.Length == MembersCount);
             });
-            this.ValidateConstraintType(enumMapper);
-            this.ValidateConstraints();
+            this.ValidateConstraintType<ExcelRelConnectsRigidCross, ForcePerLength?, RotationalStiffness?>(enumMapper);
+            this.ValidateConstraints<ExcelRelConnectsRigidCross, ForcePerLength?, Force?, RotationalStiffness?, Torque?>();
         }
 
         private const int MembersCount = 2;

@@ -1,3 +1,4 @@
+using UnitsNet;
 using FluentValidation;
 using GARVEREN.DataAccess.Contracts;
 using GARVEREN.DataAccess.Models.Enums;
@@ -13,9 +14,9 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
             // A rigid link needs at least one node, and NotEmpty also rejects null.
             RuleFor(instance => instance.Nodes).NotEmpty();
             // Fills in Flat when no hinge position is given, so later code sees a value.
-            RuleFor(instance => instance.HingesPosition).HasDefaultValue(instance => instance.HingesPosition = ExcelHingesPosition.Flat);
-            this.ValidateConstraintType(enumMapper);
-            this.ValidateConstraints();
+            RuleFor(instance => instance.HingesPosition).HasDefaultValue(instance => instance.HingesPosition = ExcelHingesPosition.None);
+            this.ValidateConstraintType<ExcelRelConnectsRigidLink, ForcePerLength?, RotationalStiffness?>(enumMapper);
+            this.ValidateConstraints<ExcelRelConnectsRigidLink, ForcePerLength?, Force?, RotationalStiffness?, Torque?>();
         }
     }
 }

@@ -1,3 +1,4 @@
+using UnitsNet;
 using FluentValidation;
 using FluentValidation.Results;
 
@@ -49,9 +50,9 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
                     // nothing was provided
                     if (!nodeSpecified && !specificMembers2DSpecified && !specificMembers1DSpecified)
                     {
-                        context.AddFailure(new ValidationFailure(nameof(instance.Node), AnyNodeOr1DMemberOr2DMemberIsRequiredMessage) { ErrorCode = Constants.ERR_REQUIRED });
-                        context.AddFailure(new ValidationFailure(nameof(instance.Members2D), AnyNodeOr1DMemberOr2DMemberIsRequiredMessage) { ErrorCode = Constants.ERR_REQUIRED });
-                        context.AddFailure(new ValidationFailure(nameof(instance.Members1D), AnyNodeOr1DMemberOr2DMemberIsRequiredMessage) { ErrorCode = Constants.ERR_REQUIRED });
+                        context.AddFailure(new ValidationFailure(nameof(instance.Node), AnyNodeOr1DMemberOr2DMemberIsRequiredMessage) { ErrorCode = ErrorCodes.RequiredErrorCode });
+                        context.AddFailure(new ValidationFailure(nameof(instance.Members2D), AnyNodeOr1DMemberOr2DMemberIsRequiredMessage) { ErrorCode = ErrorCodes.RequiredErrorCode });
+                        context.AddFailure(new ValidationFailure(nameof(instance.Members1D), AnyNodeOr1DMemberOr2DMemberIsRequiredMessage) { ErrorCode = ErrorCodes.RequiredErrorCode });
                     }
                     // a node was provided
                     else if (nodeSpecified)
@@ -89,8 +90,8 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
 
             // Constraint checks are separate rules, so they still run when the connection rules
             // above fail.
-            this.ValidateConstraintType(enumMapper);
-            this.ValidateConstraints();
+            this.ValidateConstraintType<ExcelRelConnectsRigidMember, Pressure?, RotationalStiffnessPerLength?>(enumMapper);
+            this.ValidateConstraints<ExcelRelConnectsRigidMember, Pressure?, ForcePerLength?, RotationalStiffnessPerLength?, TorquePerLength?>();
         }
 
         /// <summary>
@@ -113,8 +114,8 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
             // flagged.
             if (specificMembers1DSpecified && specificMembers2DSpecified || !specificMembers1DSpecified && !specificMembers2DSpecified)
             {
-                context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members1D), string.Format(RequiredTypesWhenConnectingWithMessage, "a 1D member or a 2D member with edge or internal edge", "node")) { ErrorCode = Constants.ERR_REQUIRED });
-                context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members2D), string.Format(RequiredTypesWhenConnectingWithMessage, "a 1D member or a 2D member with edge or internal edge", "node")) { ErrorCode = Constants.ERR_REQUIRED });
+                context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members1D), string.Format(RequiredTypesWhenConnectingWithMessage, "a 1D member or a 2D member with edge or internal edge", "node")) { ErrorCode = ErrorCodes.RequiredErrorCode });
+                context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members2D), string.Format(RequiredTypesWhenConnectingWithMessage, "a 1D member or a 2D member with edge or internal edge", "node")) { ErrorCode = ErrorCodes.RequiredErrorCode });
             }
 
             // a 2D member was provided with the node
@@ -123,14 +124,14 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
                 // validate Members2D - limit to 1 since attached to the node
                 if (members2D.Length > 1)
                 {
-                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members2D), string.Format(SingleMember2DAllowedWhenConnectingWithMessage, "node")) { ErrorCode = Constants.ERR_VALUE_NOT_ALLOWED });
+                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members2D), string.Format(SingleMember2DAllowedWhenConnectingWithMessage, "node")) { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });
                 }
 
                 // validate Edges/InternalEdges
                 if (!edgesSpecified && !internalEdgesSpecified || edgesSpecified && internalEdgesSpecified)
                 {
-                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Edges), EdgeOrInternalEdgeNotProvidedMessage) { ErrorCode = Constants.ERR_REQUIRED });
-                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.InternalEdges), EdgeOrInternalEdgeNotProvidedMessage) { ErrorCode = Constants.ERR_REQUIRED });
+                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Edges), EdgeOrInternalEdgeNotProvidedMessage) { ErrorCode = ErrorCodes.RequiredErrorCode });
+                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.InternalEdges), EdgeOrInternalEdgeNotProvidedMessage) { ErrorCode = ErrorCodes.RequiredErrorCode });
                 }
 
                 // The count checks run even after the exclusive check has failed, so a row can get
@@ -139,7 +140,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
                 {
                     if (edges.Length > 1)
                     {
-                        context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Edges), string.Format(OnlyOneAllowedMessage, "edge", "node")) { ErrorCode = Constants.ERR_VALUE_NOT_ALLOWED });
+                        context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Edges), string.Format(OnlyOneAllowedMessage, "edge", "node")) { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });
                     }
                 }
 
@@ -147,7 +148,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
                 {
                     if (internalEdges.Length > 1)
                     {
-                        context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.InternalEdges), string.Format(OnlyOneAllowedMessage, "internal edge", "node")) { ErrorCode = Constants.ERR_VALUE_NOT_ALLOWED });
+                        context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.InternalEdges), string.Format(OnlyOneAllowedMessage, "internal edge", "node")) { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });
                     }
                 }
             }
@@ -156,7 +157,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
             {
                 if (members1D.Length > 1)
                 {
-                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members1D), string.Format(OnlyOneAllowedMessage, "1D member", "node")) { ErrorCode = Constants.ERR_VALUE_NOT_ALLOWED });
+                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members1D), string.Format(OnlyOneAllowedMessage, "1D member", "node")) { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });
                 }
             }
         }
@@ -181,7 +182,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
             // 2 1D members are allowed
             if (members1D.Length > 2)
             {
-                context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members1D), string.Format(Maximum2AllowedMessage, "1D members")) { ErrorCode = Constants.ERR_VALUE_NOT_ALLOWED });
+                context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members1D), string.Format(Maximum2AllowedMessage, "1D members")) { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });
             }
 
             if (members1D.Length == 2)
@@ -190,19 +191,19 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
                 // spacing count as two different members.
                 if (members1D.Distinct().Count() == 1)
                 {
-                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members1D), string.Format(DuplicateNotAllowedMessage, "1D members")) { ErrorCode = Constants.ERR_VALUE_NOT_ALLOWED });
+                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members1D), string.Format(DuplicateNotAllowedMessage, "1D members")) { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });
                 }
 
                 // Two 1D members already form the link, so any node or 2D member is an extra
                 // value.
                 if (specificMembers2DSpecified)
                 {
-                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members2D), string.Format(NoValueAllowedWhenTwoExistsMessage, "2D members", "1D members")) { ErrorCode = Constants.ERR_VALUE_NOT_ALLOWED });
+                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members2D), string.Format(NoValueAllowedWhenTwoExistsMessage, "2D members", "1D members")) { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });
                 }
 
                 if (nodeSpecified)
                 {
-                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Node), string.Format(NoValueAllowedWhenTwoExistsMessage, "Node", "1D members")) { ErrorCode = Constants.ERR_VALUE_NOT_ALLOWED });
+                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Node), string.Format(NoValueAllowedWhenTwoExistsMessage, "Node", "1D members")) { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });
                 }
             }
             // single 1D member is allowed
@@ -211,8 +212,8 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
                 // node or Member2D required - xor
                 if (!nodeSpecified && !specificMembers2DSpecified || nodeSpecified && specificMembers2DSpecified)
                 {
-                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Node), string.Format(RequiredTypesWhenConnectingWithMessage, "A node or one 2D member with edge or internal edge", "1D member")) { ErrorCode = Constants.ERR_REQUIRED });
-                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members2D), string.Format(RequiredTypesWhenConnectingWithMessage, "A node or one 2D member with edge or internal edge", "1D member")) { ErrorCode = Constants.ERR_REQUIRED });
+                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Node), string.Format(RequiredTypesWhenConnectingWithMessage, "A node or one 2D member with edge or internal edge", "1D member")) { ErrorCode = ErrorCodes.RequiredErrorCode });
+                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members2D), string.Format(RequiredTypesWhenConnectingWithMessage, "A node or one 2D member with edge or internal edge", "1D member")) { ErrorCode = ErrorCodes.RequiredErrorCode });
                 }
 
                 if (specificMembers2DSpecified)
@@ -220,21 +221,21 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
                     // validate Members2D - limit to 1 since attached to a 1D Member
                     if (members2D.Length > 1)
                     {
-                        context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members2D), string.Format(SingleMember2DAllowedWhenConnectingWithMessage, "1D member")) { ErrorCode = Constants.ERR_VALUE_NOT_ALLOWED });
+                        context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members2D), string.Format(SingleMember2DAllowedWhenConnectingWithMessage, "1D member")) { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });
                     }
 
                     // validate Edges/InternalEdges - limit to 1 each since attached to a 1D Member
                     if (edgesSpecified && internalEdgesSpecified || !edgesSpecified && !internalEdgesSpecified)
                     {
-                        context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Edges), EdgeOrInternalEdgeNotProvidedMessage) { ErrorCode = Constants.ERR_REQUIRED });
-                        context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.InternalEdges), EdgeOrInternalEdgeNotProvidedMessage) { ErrorCode = Constants.ERR_REQUIRED });
+                        context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Edges), EdgeOrInternalEdgeNotProvidedMessage) { ErrorCode = ErrorCodes.RequiredErrorCode });
+                        context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.InternalEdges), EdgeOrInternalEdgeNotProvidedMessage) { ErrorCode = ErrorCodes.RequiredErrorCode });
                     }
 
                     if (edgesSpecified)
                     {
                         if (edges.Length > 1)
                         {
-                            context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Edges), string.Format(OnlyOneAllowedMessage, "edge", "1D member")) { ErrorCode = Constants.ERR_VALUE_NOT_ALLOWED });
+                            context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Edges), string.Format(OnlyOneAllowedMessage, "edge", "1D member")) { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });
                         }
                     }
 
@@ -242,7 +243,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
                     {
                         if (internalEdges.Length > 1)
                         {
-                            context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.InternalEdges), string.Format(OnlyOneAllowedMessage, "internal edge", "1D member")) { ErrorCode = Constants.ERR_VALUE_NOT_ALLOWED });
+                            context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.InternalEdges), string.Format(OnlyOneAllowedMessage, "internal edge", "1D member")) { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });
                         }
                     }
                 }
@@ -269,7 +270,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
             // 2 Member2Ds are allowed
             if (members2D.Length > 2)
             {
-                context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members2D), string.Format(Maximum2AllowedMessage, "2D members")) { ErrorCode = Constants.ERR_VALUE_NOT_ALLOWED });
+                context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members2D), string.Format(Maximum2AllowedMessage, "2D members")) { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });
             }
 
             // Two 2D members need two edge references in total, in any mix. For example, edges [1,
@@ -278,28 +279,28 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
             {
                 if (members2D.Distinct().Count() == 1)
                 {
-                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members2D), string.Format(DuplicateNotAllowedMessage, "2D members")) { ErrorCode = Constants.ERR_VALUE_NOT_ALLOWED });
+                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members2D), string.Format(DuplicateNotAllowedMessage, "2D members")) { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });
                 }
 
                 if (!edgesSpecified && !internalEdgesSpecified)
                 {
-                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Edges), EdgeOrInternalEdgeNotProvidedMessage) { ErrorCode = Constants.ERR_REQUIRED });
-                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.InternalEdges), EdgeOrInternalEdgeNotProvidedMessage) { ErrorCode = Constants.ERR_REQUIRED });
+                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Edges), EdgeOrInternalEdgeNotProvidedMessage) { ErrorCode = ErrorCodes.RequiredErrorCode });
+                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.InternalEdges), EdgeOrInternalEdgeNotProvidedMessage) { ErrorCode = ErrorCodes.RequiredErrorCode });
                 }
 
                 // No double provisions - E and E, iE and iE, or mixing
                 if (edges.Length >= 2 && internalEdgesSpecified || internalEdges.Length >= 2 && edgesSpecified)
                 {
-                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Edges), "You can only provide two edges or two internal edges or one of each.") { ErrorCode = Constants.ERR_VALUE_NOT_ALLOWED });
-                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.InternalEdges), "You can only provide two edges or two internal edges or one of each.") { ErrorCode = Constants.ERR_VALUE_NOT_ALLOWED });
+                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Edges), "You can only provide two edges or two internal edges or one of each.") { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });
+                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.InternalEdges), "You can only provide two edges or two internal edges or one of each.") { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });
                 }
 
                 // must provide E or E and iE
                 if (!edgesSpecified && internalEdges.Length == 1 
                     || edges.Length == 1 && !internalEdgesSpecified)
                 {
-                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Edges), "You must provide an edge or an additional internal edge.") { ErrorCode = Constants.ERR_VALUE_NOT_ALLOWED });
-                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.InternalEdges), "You must provide an edge or an additional internal edge.") { ErrorCode = Constants.ERR_VALUE_NOT_ALLOWED });
+                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Edges), "You must provide an edge or an additional internal edge.") { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });
+                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.InternalEdges), "You must provide an edge or an additional internal edge.") { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });
                 }
             }
             // single 2D member is allowed
@@ -308,7 +309,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
                 // if only one 2D member is provided, then we need either a node or a 1D member or both.
                 if (!nodeSpecified || !specificMembers1DSpecified)
                 {
-                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members2D), "You must provide another 2D member or a node or a 1D member") { ErrorCode = Constants.ERR_REQUIRED });
+                    context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Members2D), "You must provide another 2D member or a node or a 1D member") { ErrorCode = ErrorCodes.RequiredErrorCode });
                 }
             }
         }

@@ -1,3 +1,4 @@
+using UnitsNet;
 using FluentValidation;
 
 using GARVEREN.DataAccess.Contracts;
@@ -20,10 +21,10 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
             // having a value.
             RuleFor(instance => instance.Position)
                 .IsInEnum()
-                .HasDefaultValue(instance => instance.Position = ExcelPosition.PositionEnd);
+                .HasDefaultValue(instance => instance.Position = ExcelPosition.End);
 
-            this.ValidateConstraintType(enumMapper);
-            this.ValidateConstraints();
+            this.ValidateConstraintType<ExcelRelConnectsStructuralMember, ForcePerLength?, RotationalStiffness?>(enumMapper);
+            this.ValidateConstraints<ExcelRelConnectsStructuralMember, ForcePerLength?, RotationalStiffness?>();
         }
     }
 }

@@ -29,7 +29,7 @@ internal sealed class ExcelStructuralCurveConnectionValidator : ExcelBaseValidat
             .HasDefaultValue(instance => instance.CoordinateDefinition = ExcelCoordinateDefinition.Relative);
         this.RuleFor(instance => instance.Origin)
             .IsInEnum()
-            .HasDefaultValue(instance => instance.Origin = ExcelOrigin.Start);
+            .HasDefaultValue(instance => instance.Origin = ExcelOrigin.FromStart);
 
 
         // Relative positions default to 0 and must lie in [0, 1]; absolute positions have no

@@ -22,7 +22,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
             {
                 if (!context.InstanceToValidate.LCSAdjustmentLCS.HasValue)
                 {
-                    context.InstanceToValidate.LCSAdjustmentLCS = ExcelCurveLCSType.YByVector;
+                    context.InstanceToValidate.LCSAdjustmentLCS = ExcelCurveLCSType.VectorY;
                 }
             }
 
@@ -43,10 +43,10 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
             RuleFor(instance => instance.LCSAdjustmentLCS)
                 .IsInEnum()
                 .PerformsActionWhen(
-                    instance => instance.LCSAdjustmentLCS == ExcelCurveLCSType.UCS,
-                    instance => instance.LCSAdjustmentLCS = ExcelCurveLCSType.YByVector)
+                    instance => instance.LCSAdjustmentLCS == ExcelCurveLCSType.FromUCS,
+                    instance => instance.LCSAdjustmentLCS = ExcelCurveLCSType.VectorY)
                 .HasDefaultValue(
-                    instance => instance.LCSAdjustmentLCS = ExcelCurveLCSType.YByVector)
+                    instance => instance.LCSAdjustmentLCS = ExcelCurveLCSType.VectorY)
                 .IsVersionedTo(new Version(1, 0, 8))
                 .NotEmpty()
                 .IsVersionedFrom(new Version(1, 0, 9))
@@ -66,13 +66,13 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
                 // 1 m and Z = 0.
                 RuleFor(instance => instance.LCSAdjustmentY)
                     .HasDefaultValueWhen(
-                        instance => instance.LCSAdjustmentLCS == ExcelCurveLCSType.YByVector ||
-                                    instance.LCSAdjustmentLCS == ExcelCurveLCSType.YByPoint,
+                        instance => instance.LCSAdjustmentLCS == ExcelCurveLCSType.VectorY ||
+                                    instance.LCSAdjustmentLCS == ExcelCurveLCSType.PointY,
                         instance => instance.LCSAdjustmentY = Length.FromMeters(1))
                     .IsVersionedTo(new Version(1, 0, 8))
                     .HasDefaultValueWhen(
-                        instance => instance.LCSAdjustmentLCS == ExcelCurveLCSType.ZByVector ||
-                                    instance.LCSAdjustmentLCS == ExcelCurveLCSType.ZByPoint,
+                        instance => instance.LCSAdjustmentLCS == ExcelCurveLCSType.VectorZ ||
+                                    instance.LCSAdjustmentLCS == ExcelCurveLCSType.PointZ,
                         instance => instance.LCSAdjustmentY = Length.Zero)
                     .IsVersionedTo(new Version(1, 0, 8))
                     .NotNull()
@@ -81,13 +81,13 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
 
                 RuleFor(instance => instance.LCSAdjustmentZ)
                     .HasDefaultValueWhen(
-                        instance => instance.LCSAdjustmentLCS == ExcelCurveLCSType.YByVector ||
-                                    instance.LCSAdjustmentLCS == ExcelCurveLCSType.YByPoint,
+                        instance => instance.LCSAdjustmentLCS == ExcelCurveLCSType.VectorY ||
+                                    instance.LCSAdjustmentLCS == ExcelCurveLCSType.PointY,
                         instance => instance.LCSAdjustmentZ = Length.Zero)
                     .IsVersionedTo(new Version(1, 0, 8))
                     .HasDefaultValueWhen(
-                        instance => instance.LCSAdjustmentLCS == ExcelCurveLCSType.ZByVector ||
-                                    instance.LCSAdjustmentLCS == ExcelCurveLCSType.ZByPoint,
+                        instance => instance.LCSAdjustmentLCS == ExcelCurveLCSType.VectorZ ||
+                                    instance.LCSAdjustmentLCS == ExcelCurveLCSType.PointZ,
                         instance => instance.LCSAdjustmentZ = Length.FromMeters(1))
                     .IsVersionedTo(new Version(1, 0, 8))
                     .NotNull()
@@ -97,11 +97,11 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
 
             RuleFor(instance => instance.Type)
                 .HasDefaultValue(
-                    instance => instance.Type = ExcelMember1DType.Null);
+                    instance => instance.Type = ExcelMember1DType.General);
 
             RuleFor(instance => instance.Behaviour)
                 .HasDefaultValue(
-                    instance => instance.Behaviour = ExcelCurveBehaviour.Null)
+                    instance => instance.Behaviour = ExcelCurveBehaviour.Standard)
                 .IsInEnum()
                 .WithNameFromConfiguration();
 
@@ -109,7 +109,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
             // passes.
             RuleFor(instance => instance.SystemLine)
                 .HasDefaultValue(
-                    instance => instance.SystemLine = ExcelCurveAlignment.Center)
+                    instance => instance.SystemLine = ExcelCurveAlignment.Centre)
                 .IsInEnum();
 
             RuleFor(instance => instance.Layer)

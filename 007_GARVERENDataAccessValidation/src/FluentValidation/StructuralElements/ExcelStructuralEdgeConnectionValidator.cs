@@ -27,7 +27,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
             // as Fixed before the rules run; a value already present is left unchanged.
             if (sourceGarverenVersion < new Version(2, 0, 0) && context.InstanceToValidate.BoundaryCondition == null)
             {
-                context.InstanceToValidate.BoundaryCondition = ExcelStructuralEdgeConnectionType.Fixed;
+                context.InstanceToValidate.BoundaryCondition = ExcelStructuralEdgeConnectionType.OnEdge;
             }
 
             // Returning true lets the rules run for every row.
@@ -43,7 +43,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
             // 2.1.0.
             ExcelStructuralEdgeConnectionType[] enums =
             {
-                ExcelStructuralEdgeConnectionType.Fixed, ExcelStructuralEdgeConnectionType.PinnedWithRotationalRestraints, ExcelStructuralEdgeConnectionType.PinnedAxialRotationalFixed
+                ExcelStructuralEdgeConnectionType.OnEdge, ExcelStructuralEdgeConnectionType.OnSubregionEdge, ExcelStructuralEdgeConnectionType.OnOpeningEdge
             };
 
             // A boundary condition is required only for files from 2.0.0 on.
@@ -59,32 +59,32 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
             RuleFor(instance => instance.Member2D)
                 .NotEmpty()
                 .IsVersionedTo(new Version(1, 1, 0))
-                .IsRequiredWhen(instance => instance.BoundaryCondition == ExcelStructuralEdgeConnectionType.Fixed)
+                .IsRequiredWhen(instance => instance.BoundaryCondition == ExcelStructuralEdgeConnectionType.OnEdge)
                 .IsVersionedFrom(new Version(2, 0, 0))
-                .PerformsActionWhen(instance => instance.BoundaryCondition != ExcelStructuralEdgeConnectionType.Fixed, instance => instance.Member2D = null)
+                .PerformsActionWhen(instance => instance.BoundaryCondition != ExcelStructuralEdgeConnectionType.OnEdge, instance => instance.Member2D = null)
                 .IsVersionedFrom(new Version(2, 0, 0));
 
             // From 2.0.0 the region reference is kept only for PinnedWithRotationalRestraints; the
             // version condition applies to both the requirement and the clearing.
             RuleFor(instance => instance.Member2DRegion)
-                .IsRequiredWhen(instance => instance.BoundaryCondition == ExcelStructuralEdgeConnectionType.PinnedWithRotationalRestraints)
-                .PerformsActionWhen(instance => instance.BoundaryCondition != ExcelStructuralEdgeConnectionType.PinnedWithRotationalRestraints,
+                .IsRequiredWhen(instance => instance.BoundaryCondition == ExcelStructuralEdgeConnectionType.OnSubregionEdge)
+                .PerformsActionWhen(instance => instance.BoundaryCondition != ExcelStructuralEdgeConnectionType.OnSubregionEdge,
                     instance => instance.Member2DRegion = null)
                 .IsVersionedFrom(new Version(2, 0, 0), ApplyConditionTo.AllValidators);
 
             // From 2.0.0 the opening reference is kept only for PinnedAxialRotationalFixed and
             // cleared otherwise.
             RuleFor(instance => instance.Member2DOpening)
-                .IsRequiredWhen(instance => instance.BoundaryCondition == ExcelStructuralEdgeConnectionType.PinnedAxialRotationalFixed)
-                .PerformsActionWhen(instance => instance.BoundaryCondition != ExcelStructuralEdgeConnectionType.PinnedAxialRotationalFixed,
+                .IsRequiredWhen(instance => instance.BoundaryCondition == ExcelStructuralEdgeConnectionType.OnOpeningEdge)
+                .PerformsActionWhen(instance => instance.BoundaryCondition != ExcelStructuralEdgeConnectionType.OnOpeningEdge,
                     instance => instance.Member2DOpening = null)
                 .IsVersionedFrom(new Version(2, 0, 0), ApplyConditionTo.AllValidators);
 
             // The internal edge reference exists only from 2.2.0, and is kept only when the
             // connection type is InternalEdge.
             RuleFor(instance => instance.InternalEdge)
-                .IsRequiredWhen(instance => instance.BoundaryCondition == ExcelStructuralEdgeConnectionType.InternalEdge)
-                .PerformsActionWhen(instance => instance.BoundaryCondition != ExcelStructuralEdgeConnectionType.InternalEdge,
+                .IsRequiredWhen(instance => instance.BoundaryCondition == ExcelStructuralEdgeConnectionType.OnInternalEdge)
+                .PerformsActionWhen(instance => instance.BoundaryCondition != ExcelStructuralEdgeConnectionType.OnInternalEdge,
                     instance => instance.InternalEdge = null)
                 .IsVersionedFrom(new Version(2, 2, 0), ApplyConditionTo.AllValidators);
 
@@ -93,8 +93,8 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
             RuleFor(instance => instance.Edge)
                 .NotNull()
                 .GreaterThanOrEqualTo(1)
-                .When(instance => instance.BoundaryCondition != ExcelStructuralEdgeConnectionType.InternalEdge)
-                .PerformsActionWhen(instance => instance.BoundaryCondition == ExcelStructuralEdgeConnectionType.InternalEdge, instance => instance.Edge = null);
+                .When(instance => instance.BoundaryCondition != ExcelStructuralEdgeConnectionType.OnInternalEdge)
+                .PerformsActionWhen(instance => instance.BoundaryCondition == ExcelStructuralEdgeConnectionType.OnInternalEdge, instance => instance.Edge = null);
 
             RuleFor(instance => instance.CoordinateSystem)
                 .HasDefaultValue(instance => instance.CoordinateSystem = ExcelCoordinateSystem.Local);
@@ -103,7 +103,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
                 .HasDefaultValue(instance => instance.CoordinateDefinition = ExcelCoordinateDefinition.Relative);
 
             RuleFor(instance => instance.Origin)
-                .HasDefaultValue(instance => instance.Origin = ExcelOrigin.TopLeftCorner);
+                .HasDefaultValue(instance => instance.Origin = ExcelOrigin.FromStart);
 
             // In relative coordinates positions are fractions of the edge length, so a missing
             // start defaults to 0 and must lie within 0 to 1. Absolute positions have no default

@@ -26,7 +26,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
             if (context.GetSourceGarverenVersion() < new Version(2, 2, 0))
             {
                 context.InstanceToValidate.BoundaryCondition =
-                    ExcelStructuralPointSupportType.Node;
+                    ExcelStructuralPointSupportType.InNode;
             }
 
             return true;
@@ -52,11 +52,11 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
                 .IsVersionedTo(new Version(2, 1, 0))
                 .IsRequiredWhen(instance =>
                     instance.BoundaryCondition ==
-                        ExcelStructuralPointSupportType.Node)
+                        ExcelStructuralPointSupportType.InNode)
                 .IsVersionedFrom(new Version(2, 2, 0))
                 .PerformsActionWhen(
                     instance => instance.BoundaryCondition !=
-                        ExcelStructuralPointSupportType.Node,
+                        ExcelStructuralPointSupportType.InNode,
                     instance => instance.Node = null)
                 .IsVersionedFrom(new Version(2, 2, 0));
 
@@ -65,10 +65,10 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
             RuleFor(instance => instance.Member)
                 .IsRequiredWhen(instance =>
                     instance.BoundaryCondition ==
-                        ExcelStructuralPointSupportType.Member)
+                        ExcelStructuralPointSupportType.OnBeam)
                 .PerformsActionWhen(
                     instance => instance.BoundaryCondition !=
-                        ExcelStructuralPointSupportType.Member,
+                        ExcelStructuralPointSupportType.OnBeam,
                     instance => instance.Member = null)
                 .IsVersionedFrom(new Version(2, 2, 0),
                     ApplyConditionTo.AllValidators);
@@ -79,10 +79,10 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
                 .IsInEnum()
                 .IsRequiredWhen(instance =>
                     instance.BoundaryCondition ==
-                        ExcelStructuralPointSupportType.Member)
+                        ExcelStructuralPointSupportType.OnBeam)
                 .PerformsActionWhen(
                     instance => instance.BoundaryCondition !=
-                        ExcelStructuralPointSupportType.Member,
+                        ExcelStructuralPointSupportType.OnBeam,
                     instance => instance.CoordinateSystem =
                         ExcelCoordinateSystem.Global)
                 .IsVersionedFrom(new Version(2, 2, 0),
@@ -94,10 +94,10 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
                 .IsInEnum()
                 .IsRequiredWhen(instance =>
                     instance.BoundaryCondition ==
-                        ExcelStructuralPointSupportType.Member)
+                        ExcelStructuralPointSupportType.OnBeam)
                 .PerformsActionWhen(
                     instance => instance.BoundaryCondition !=
-                        ExcelStructuralPointSupportType.Member,
+                        ExcelStructuralPointSupportType.OnBeam,
                     instance => instance.Origin = null)
                 .IsVersionedFrom(new Version(2, 2, 0),
                     ApplyConditionTo.AllValidators);
@@ -106,10 +106,10 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
                 .IsInEnum()
                 .IsRequiredWhen(instance =>
                     instance.BoundaryCondition ==
-                        ExcelStructuralPointSupportType.Member)
+                        ExcelStructuralPointSupportType.OnBeam)
                 .PerformsActionWhen(
                     instance => instance.BoundaryCondition !=
-                        ExcelStructuralPointSupportType.Member,
+                        ExcelStructuralPointSupportType.OnBeam,
                     instance => instance.CoordinateDefinition = null)
                 .IsVersionedFrom(new Version(2, 2, 0),
                     ApplyConditionTo.AllValidators);
@@ -120,14 +120,14 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
             RuleFor(instance => instance.PositionX)
                 .IsRequiredWhen(instance =>
                     instance.BoundaryCondition ==
-                        ExcelStructuralPointSupportType.Member)
+                        ExcelStructuralPointSupportType.OnBeam)
                 .PerformsActionWhen(
                     instance => instance.BoundaryCondition !=
-                        ExcelStructuralPointSupportType.Member,
+                        ExcelStructuralPointSupportType.OnBeam,
                     instance => instance.PositionX = null)
                 .IsInRange(
                     instance => instance.BoundaryCondition ==
-                        ExcelStructuralPointSupportType.Member &&
+                        ExcelStructuralPointSupportType.OnBeam &&
                     instance.CoordinateDefinition ==
                         ExcelCoordinateDefinition.Relative,
                     0, 1)

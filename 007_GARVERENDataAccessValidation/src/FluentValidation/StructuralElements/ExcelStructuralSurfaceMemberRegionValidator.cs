@@ -19,7 +19,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
             // in as InMiddlePlane rather than reported.
             RuleFor(instance => instance.Alignment)
                 .IsInEnum()
-                .HasDefaultValue(instance => instance.Alignment = ExcelMember2DAlignment.InMiddlePlane);
+                .HasDefaultValue(instance => instance.Alignment = ExcelMember2DAlignment.Centre);
 
             RuleFor(instance => instance.Member2D)
                 .NotEmpty();

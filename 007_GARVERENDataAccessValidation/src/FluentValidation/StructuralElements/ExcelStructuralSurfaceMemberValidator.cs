@@ -14,11 +14,11 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
     {
         public ExcelStructuralSurfaceMemberValidator()
         {
-            RuleFor(instance => instance.Type).HasDefaultValue(instance => instance.Type = ExcelMember2DType.Area);
+            RuleFor(instance => instance.Type).HasDefaultValue(instance => instance.Type = ExcelMember2DType.Plate);
 
             RuleFor(instance => instance.Material).NotEmpty();
 
-            RuleFor(instance => instance.Behaviour).IsInEnum().HasDefaultValue(instance => instance.Behaviour = ExcelMember2DBehaviour.Standard);
+            RuleFor(instance => instance.Behaviour).IsInEnum().HasDefaultValue(instance => instance.Behaviour = ExcelMember2DBehaviour.Isotropic);
 
             RuleFor(instance => instance.Layer).HasDefaultValue(instance => instance.Layer = "StructuralSurfaceMember");
 
@@ -39,11 +39,11 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
 
             RuleFor(instance => instance.Color).IsColor();
 
-            RuleFor(instance => instance.Shape).IsInEnum().HasDefaultValue(instance => instance.Shape = ExcelMember2DShape.Polygon);
+            RuleFor(instance => instance.Shape).IsInEnum().HasDefaultValue(instance => instance.Shape = ExcelMember2DShape.Flat);
 
-            RuleFor(instance => instance.Alignment).IsInEnum().HasDefaultValue(instance => instance.Alignment = ExcelMember2DAlignment.Middle);
+            RuleFor(instance => instance.Alignment).IsInEnum().HasDefaultValue(instance => instance.Alignment = ExcelMember2DAlignment.Centre);
 
-            RuleFor(instance => instance.ThicknessType).IsInEnum().HasDefaultValue(instance => instance.ThicknessType = ExcelSurfaceDistributionVarying.Uniform);
+            RuleFor(instance => instance.ThicknessType).IsInEnum().HasDefaultValue(instance => instance.ThicknessType = ExcelSurfaceDistributionVarying.Constant);
 
             // Thickness is checked against its definition, which can depend on ThicknessType, so
             // that default is applied first.

@@ -92,7 +92,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.SubItemValidators
 
             // ConstantWithOuterValues needs all three point and thickness pairs, for example
             // 'N1:100;N2:200;N3:300', and none of the thicknesses may be zero.
-            if (distribution == ExcelSurfaceDistributionVarying.ConstantWithOuterValues)
+            if (distribution == ExcelSurfaceDistributionVarying.DirectionXY)
             {
                 if (string.IsNullOrWhiteSpace(value.PointFirst) || value.ThicknessFirst.UnitsNetEquals(null) || string.IsNullOrWhiteSpace(value.PointSecond) || value.ThicknessSecond.UnitsNetEquals(null) || string.IsNullOrWhiteSpace(value.PointThird) || value.ThicknessThird.UnitsNetEquals(null))
                     return $"It has an incorrect format when type is '{value.Distribution}'. Example format: 'N1:100;N2:200;N3:300'.";
@@ -103,7 +103,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.SubItemValidators
 
             // Every other distribution, including values added to the enum later, takes exactly
             // two pairs, for example 'N1:100;N2:200'; a third point or thickness is rejected.
-            if (distribution != ExcelSurfaceDistributionVarying.Constant && distribution != ExcelSurfaceDistributionVarying.ConstantWithOuterValues)
+            if (distribution != ExcelSurfaceDistributionVarying.Constant && distribution != ExcelSurfaceDistributionVarying.DirectionXY)
             {
                 if (string.IsNullOrWhiteSpace(value.PointFirst) || value.ThicknessFirst.UnitsNetEquals(null) || string.IsNullOrWhiteSpace(value.PointSecond) || value.ThicknessSecond.UnitsNetEquals(null))
                     return $"It has an incorrect format when type is '{value.Distribution}'. Expected format: 'N1:100;N2:200'.";

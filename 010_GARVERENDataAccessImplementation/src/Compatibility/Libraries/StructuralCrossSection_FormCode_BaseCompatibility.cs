@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GARVEREN.DataAccess.Contracts.Compatibility;
-using GARVEREN.DataAccess.Contracts.Libraries;
 using GARVEREN.DataAccess.Implementation.Compatibility;
-using GARVEREN.DataAccess.Models.Enums;
 using GARVEREN.DataAccess.Models.Libraries;
+using GARVEREN.DataAccess.Models.Enums;
 
 namespace GARVEREN.DataAccess.Implementation.Compatibility.Libraries
 {
@@ -135,8 +133,8 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility.Libraries
         /// </summary>
         private int? DowngradeFormCodeFrom106(ExcelStructuralCrossSection instance, int? v106FormCode)
         {
-            if (instance.CrossSectionType == ExcelCrossSectionType.M ||
-                instance.CrossSectionType == ExcelCrossSectionType.N)
+            if (instance.CrossSectionType == ExcelCrossSectionType.Manufactured ||
+                instance.CrossSectionType == ExcelCrossSectionType.Combination)
             {
                 return Getv105FormCode(v106FormCode);
             }

@@ -38,7 +38,7 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility.Libraries
         {
             // Only fastening and weld groups have form codes that changed in this version, so
             // every other cross-section type yields null.
-            if (instance.CrossSectionType == ExcelCrossSectionType.FasteningGroup || instance.CrossSectionType == ExcelCrossSectionType.WeldGroup)
+            if (instance.CrossSectionType == ExcelCrossSectionType.Manufactured || instance.CrossSectionType == ExcelCrossSectionType.Combination)
             {
                 // The raw cell value is cast to int?, so a null cell passes through as null, and a
                 // value that is not a boxed int throws.

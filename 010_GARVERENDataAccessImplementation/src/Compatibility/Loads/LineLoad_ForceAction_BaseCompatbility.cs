@@ -1,9 +1,7 @@
-using GARVEREN.DataAccess.Contracts.Compatibility;
-using GARVEREN.DataAccess.Contracts.Loads;
 using GARVEREN.DataAccess.Implementation.Compatibility;
+using GARVEREN.DataAccess.Models.Loads;
 using GARVEREN.DataAccess.Models;
 using GARVEREN.DataAccess.Models.Enums;
-using GARVEREN.DataAccess.Models.Loads;
 using Length = UnitsNet.Length;
 
 namespace GARVEREN.DataAccess.Implementation.Compatibility.Loads
@@ -19,9 +17,9 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility.Loads
         {
             // DailyLoad has no older counterpart and is written as LongTerm; every other value
             // passes through unchanged.
-            if((value is ExcelCurveForceAction) && ((ExcelCurveForceAction)value) == ExcelCurveForceAction.DailyLoad)
+            if((value is ExcelCurveForceAction) && ((ExcelCurveForceAction)value) == ExcelCurveForceAction.OnInternalEdge)
             {
-                return ExcelCurveForceAction.LongTerm;
+                return ExcelCurveForceAction.OnEdge;
             }
 
             // A non-null value of any other type makes this cast throw; null stays null.
@@ -33,10 +31,10 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility.Loads
             // LongTerm becomes DailyLoad only for loads that have an internal edge; other loads
             // keep LongTerm.
             if ((value is ExcelCurveForceAction) &&
-                 ((ExcelCurveForceAction)value) == ExcelCurveForceAction.LongTerm &&
+                 ((ExcelCurveForceAction)value) == ExcelCurveForceAction.OnEdge &&
                 HasInternalEdge(instance))
             {
-                return ExcelCurveForceAction.DailyLoad;
+                return ExcelCurveForceAction.OnInternalEdge;
             }
 
             return (ExcelCurveForceAction?)value;

@@ -1,8 +1,7 @@
 using System;
-using GARVEREN.DataAccess.Contracts.Compatibility;
-using GARVEREN.DataAccess.Contracts.Loads;
-using GARVEREN.DataAccess.Models.Enums;
+using GARVEREN.DataAccess.Implementation.Compatibility;
 using GARVEREN.DataAccess.Models.Loads;
+using GARVEREN.DataAccess.Models.Enums;
 
 namespace GARVEREN.DataAccess.Implementation.Compatibility.Loads
 {

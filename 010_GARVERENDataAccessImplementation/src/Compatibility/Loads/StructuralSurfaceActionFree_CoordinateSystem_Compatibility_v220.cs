@@ -1,8 +1,7 @@
 using System;
-using GARVEREN.DataAccess.Contracts.Compatibility;
-using GARVEREN.DataAccess.Contracts.Loads;
-using GARVEREN.DataAccess.Models.Enums;
+using GARVEREN.DataAccess.Implementation.Compatibility;
 using GARVEREN.DataAccess.Models.Loads;
+using GARVEREN.DataAccess.Models.Enums;
 using GARVEREN.Infrastructure.Exceptions;
 
 namespace GARVEREN.DataAccess.Implementation.Compatibility.Loads
@@ -54,7 +53,7 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility.Loads
 
                 // UserDefined is replaced by GCS for these versions; all other systems pass
                 // through.
-                return (coordValue == ExcelFreeLoadCoordinateSystem.UserDefined) ? ExcelFreeLoadCoordinateSystem.GCS : coordValue;
+                return (coordValue == ExcelFreeLoadCoordinateSystem.MemberLCS) ? ExcelFreeLoadCoordinateSystem.Global : coordValue;
             }
             else
             {

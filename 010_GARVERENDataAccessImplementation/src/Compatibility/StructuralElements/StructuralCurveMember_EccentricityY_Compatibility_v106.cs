@@ -87,7 +87,7 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility.StructuralElements
             // A plain number is taken in the sheet's display unit. A value of 5 becomes 5 mm in
             // metric or 5 in in imperial. The cast needs a boxed double, so other numeric types
             // throw.
-            return unitSystem == ExcelSystemOfUnits.MetricUnits
+            return unitSystem == ExcelSystemOfUnits.Metric
                 ? Length.FromMillimeters((double)value)
                 : Length.FromInches((double)value);
         }
@@ -103,7 +103,7 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility.StructuralElements
 
             // Uses the same unit rule as the downgrade: a number of 5 becomes 5 mm or 5 in,
             // depending on the unit system.
-            return unitSystem == ExcelSystemOfUnits.MetricUnits
+            return unitSystem == ExcelSystemOfUnits.Metric
                 ? Length.FromMillimeters((double)value)
                 : Length.FromInches((double)value);
         }

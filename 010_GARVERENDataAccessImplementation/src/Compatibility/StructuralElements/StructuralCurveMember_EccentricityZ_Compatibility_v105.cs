@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using UnitsNet;
-using GARVEREN.DataAccess.Contracts.Compatibility;
-using GARVEREN.DataAccess.Contracts.StructuralElements;
 using GARVEREN.DataAccess.Implementation.Compatibility;
 using GARVEREN.DataAccess.Models.StructuralElements;
 using GARVEREN.Infrastructure;

@@ -1,10 +1,8 @@
 using System;
 using UnitsNet;
-using GARVEREN.DataAccess.Contracts.Compatibility;
-using GARVEREN.DataAccess.Contracts.StructuralElements;
 using GARVEREN.DataAccess.Implementation.Compatibility;
-using GARVEREN.DataAccess.Models.Enums;
 using GARVEREN.DataAccess.Models.StructuralElements;
+using GARVEREN.DataAccess.Models.Enums;
 using GARVEREN.Infrastructure;
 
 namespace GARVEREN.DataAccess.Implementation.Compatibility.StructuralElements
@@ -76,7 +74,7 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility.StructuralElements
             {
                 // Bare numbers are millimetres in SI files and inches in any other unit system,
                 // e.g. 25 becomes 25 mm or 25 in.
-                if (unitSystem != ExcelSystemOfUnits.SI)
+                if (unitSystem != ExcelSystemOfUnits.Metric)
                 {
                     return Length.FromInches((double)value);
 
@@ -103,7 +101,7 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility.StructuralElements
             else
             {
                 // Same unit rule as the downgrade: millimetres for SI, inches otherwise.
-                result = (unitSystem == ExcelSystemOfUnits.SI) ? Length.FromMillimeters((double)value) : Length.FromInches((double)value);
+                result = (unitSystem == ExcelSystemOfUnits.Metric) ? Length.FromMillimeters((double)value) : Length.FromInches((double)value);
             }
 
             return result.Value;

@@ -26,7 +26,7 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility.StructuralElements
             var valueAsType = (ExcelCurveLCSType)value;
             // Undefined has no meaning once carried across versions, so it is swapped for
             // Rotated45; any other member passes through unchanged.
-            return (valueAsType == ExcelCurveLCSType.Undefined) ? ExcelCurveLCSType.Rotated45 : valueAsType;
+            return (valueAsType == ExcelCurveLCSType.Standard) ? ExcelCurveLCSType.VectorY : valueAsType;
         }
         protected override ExcelCurveLCSType? ImportDowngrade(ExcelStructuralCurveMember instance, object value, ExcelSystemOfUnits unitSystem)
             => GetReturnValue(value);

@@ -39,7 +39,7 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility.StructuralElements
 
                 // Bare numbers are metres in SI files and feet otherwise, unlike eccentricities,
                 // which use millimetres or inches.
-                return (unitSystem == ExcelSystemOfUnits.SI) ? Length.FromMeters(doubleValue) : Length.FromFeet(doubleValue);
+                return (unitSystem == ExcelSystemOfUnits.Metric) ? Length.FromMeters(doubleValue) : Length.FromFeet(doubleValue);
             }
             else if (value is Length)
             {

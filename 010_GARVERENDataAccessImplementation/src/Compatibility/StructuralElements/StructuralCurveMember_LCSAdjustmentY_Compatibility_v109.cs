@@ -48,7 +48,7 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility.StructuralElements
             {
                 var doubleValue = (double)value;
 
-                return (unitSystem == ExcelSystemOfUnits.SI) ? Length.FromMeters(doubleValue) : Length.FromFeet(doubleValue);
+                return (unitSystem == ExcelSystemOfUnits.Metric) ? Length.FromMeters(doubleValue) : Length.FromFeet(doubleValue);
             }
             else if (value is Length)
             {
@@ -70,11 +70,11 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility.StructuralElements
         /// </summary>
         private Length? GetUpgradeValue(ExcelStructuralCurveMember instance, ExcelSystemOfUnits unitSystem)
         {
-            if (instance.LCSAdjustmentLCS == ExcelCurveLCSType.GCS ||
-                instance.LCSAdjustmentLCS == ExcelCurveLCSType.GLCS ||
-                instance.LCSAdjustmentLCS == ExcelCurveLCSType.MemberALCS)
+            if (instance.LCSAdjustmentLCS == ExcelCurveLCSType.VectorY ||
+                instance.LCSAdjustmentLCS == ExcelCurveLCSType.PointY ||
+                instance.LCSAdjustmentLCS == ExcelCurveLCSType.Standard)
             {
-                return (unitSystem == ExcelSystemOfUnits.SI) ? Length.FromMeters(1) : Length.FromFeet(1);
+                return (unitSystem == ExcelSystemOfUnits.Metric) ? Length.FromMeters(1) : Length.FromFeet(1);
             }
             else
             {

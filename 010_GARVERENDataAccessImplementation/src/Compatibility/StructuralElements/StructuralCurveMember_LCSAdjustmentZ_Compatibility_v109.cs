@@ -48,7 +48,7 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility.StructuralElements
             {
                 var doubleValue = (double)value;
 
-                return (unitSystem == ExcelSystemOfUnits.SI) ? Length.FromMeters(doubleValue) : Length.FromFeet(doubleValue);
+                return (unitSystem == ExcelSystemOfUnits.Metric) ? Length.FromMeters(doubleValue) : Length.FromFeet(doubleValue);
             }
             else if (value is Length)
             {
@@ -69,10 +69,10 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility.StructuralElements
         /// </summary>
         private Length? GetUpgradeValue(ExcelStructuralCurveMember instance, ExcelSystemOfUnits unitSystem)
         {
-            if (instance.LCSAdjustmentLCS == ExcelCurveLCSType.LCS ||
-                instance.LCSAdjustmentLCS == ExcelCurveLCSType.MemberBLCS)
+            if (instance.LCSAdjustmentLCS == ExcelCurveLCSType.VectorZ ||
+                instance.LCSAdjustmentLCS == ExcelCurveLCSType.PointZ)
             {
-                return (unitSystem == ExcelSystemOfUnits.SI) ? Length.FromMeters(1) : Length.FromFeet(1);
+                return (unitSystem == ExcelSystemOfUnits.Metric) ? Length.FromMeters(1) : Length.FromFeet(1);
             }
             else
             {

@@ -44,7 +44,7 @@ internal sealed class ExcelStructuralCrossSectionConfiguration : ExcelObjectComm
         // failing.
         Property(x => x.Material)
             .HasOrder((int)ColumnOrder.Material)
-            .HasReferenceTo(typeof(ExcelStructuralMaterial), ReferencesMode.PreferLast);
+            .HasReferenceTo(typeof(ExcelStructuralMaterial), ReferencesMode.Single);
         Property(x => x.CrossSectionType)
             .HasOrder((int)ColumnOrder.CrossSectionType)
             .HasHeader("Cross-section Type");

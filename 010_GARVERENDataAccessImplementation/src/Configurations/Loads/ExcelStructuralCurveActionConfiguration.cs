@@ -32,31 +32,31 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.Loads
 
             Property(x => x.LoadCase)
                 .HasOrder((int)Order.LoadCase)
-                .HasReferenceTo(typeof(ExcelStructuralLoadCase), ReferencesMode.EquallyWeighted);
+                .HasReferenceTo(typeof(ExcelStructuralLoadCase), ReferencesMode.Single);
 
             Property(x => x.Member)
                 .HasOrder((int)Order.Member)
-                .HasReferenceTo(typeof(ExcelStructuralCurveMember), ReferencesMode.EquallyWeighted);
+                .HasReferenceTo(typeof(ExcelStructuralCurveMember), ReferencesMode.Single);
             Property(x => x.MemberRib)
                 .HasOrder((int)Order.MemberRib)
-                .HasReferenceTo(typeof(ExcelStructuralCurveMemberRib), ReferencesMode.EquallyWeighted);
+                .HasReferenceTo(typeof(ExcelStructuralCurveMemberRib), ReferencesMode.Single);
             // The header is set explicitly, so renaming the property does not change the column
             // title in the file.
             Property(x => x.Member2D)
                 .HasOrder((int)Order.Member2D)
                 .HasHeader("2D Member")
-                .HasReferenceTo(typeof(ExcelStructuralSurfaceMember), ReferencesMode.EquallyWeighted);
+                .HasReferenceTo(typeof(ExcelStructuralSurfaceMember), ReferencesMode.Single);
             // Region and opening references exist only from format version 2.0.0, so files of
             // older versions have no such columns.
             Property(x => x.Member2DRegion)
                 .HasOrder((int)Order.Member2DRegion)
                 .HasHeader("2D Member Region")
-                .HasReferenceTo(typeof(ExcelStructuralSurfaceMemberRegion), ReferencesMode.EquallyWeighted)
+                .HasReferenceTo(typeof(ExcelStructuralSurfaceMemberRegion), ReferencesMode.Single)
                 .IsVersionedFrom(new Version(2, 0, 0));
             Property(x => x.Member2DOpening)
                 .HasOrder((int)Order.Member2DOpening)
                 .HasHeader("2D Member Opening")
-                .HasReferenceTo(typeof(ExcelStructuralSurfaceMemberOpening), ReferencesMode.EquallyWeighted)
+                .HasReferenceTo(typeof(ExcelStructuralSurfaceMemberOpening), ReferencesMode.Single)
                 .IsVersionedFrom(new Version(2, 0, 0));
 
             // Edge is written as a whole number with format "0"; InternalEdge is instead a
@@ -66,7 +66,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.Loads
                 .HasFormat("0");
             Property(x => x.InternalEdge)
                 .HasOrder((int)Order.InternalEdge)
-                .HasReferenceTo(typeof(ExcelStructuralCurveEdge), ReferencesMode.EquallyWeighted);
+                .HasReferenceTo(typeof(ExcelStructuralCurveEdge), ReferencesMode.Single);
             // Accepted values for this column come from the compatibility resolver, which keeps
             // values that differ between format versions readable.
             Property(x => x.ForceAction)

@@ -56,7 +56,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.Loads
                 .IsVersionedFrom(new Version(2, 0, 0));
             Property(x => x.LoadCase)
                 .HasOrder((int) Order.LoadCase)
-                .HasReferenceTo(typeof(ExcelStructuralLoadCase), ReferencesMode.EquallyWeighted);
+                .HasReferenceTo(typeof(ExcelStructuralLoadCase), ReferencesMode.Single);
             // Segments are read as text, so the cell is kept as one string and is not parsed as a
             // number.
             Property(x => x.Segments)

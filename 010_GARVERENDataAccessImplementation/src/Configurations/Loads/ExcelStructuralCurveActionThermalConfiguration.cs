@@ -50,13 +50,13 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.Loads
                 .HasUnitConfiguration(ConfigureTemperatureUnitWithDegreesCelciusAndDegreesFahrenheit);
             Property(instance => instance.Member)
                 .HasOrder((int)Order.Member)
-                .HasReferenceTo(typeof(ExcelStructuralCurveMember), ReferencesMode.EquallyWeighted);
+                .HasReferenceTo(typeof(ExcelStructuralCurveMember), ReferencesMode.Single);
             Property(instance => instance.MemberRib)
                 .HasOrder((int)Order.MemberRib)
-                .HasReferenceTo(typeof(ExcelStructuralCurveMemberRib), ReferencesMode.EquallyWeighted);
+                .HasReferenceTo(typeof(ExcelStructuralCurveMemberRib), ReferencesMode.Single);
             Property(instance => instance.LoadCase)
                 .HasOrder((int) Order.LoadCase)
-                .HasReferenceTo(typeof(ExcelStructuralLoadCase), ReferencesMode.EquallyWeighted);
+                .HasReferenceTo(typeof(ExcelStructuralLoadCase), ReferencesMode.Single);
             Property(instance => instance.CoordinateDefinition)
                 .HasOrder((int) Order.CoordinateDefinition);
             Property(instance => instance.Origin)

@@ -63,33 +63,33 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.Loads
             // fixes where each column lands.
             this.Property(x => x.LoadCase)
                 .HasOrder((int)Order.LoadCase)
-                .HasReferenceTo(typeof(ExcelStructuralLoadCase), ReferencesMode.SingleValue);
+                .HasReferenceTo(typeof(ExcelStructuralLoadCase), ReferencesMode.Single);
 
             // Versioned from 2.0.0, so files of an older version have no such column.
             this.Property(x => x.Member2DRegion)
                 .HasOrder((int)Order.Member2DRegion)
                 .HasHeader("2D Member Region")
-                .HasReferenceTo(typeof(ExcelStructuralSurfaceMemberRegion), ReferencesMode.SingleValue)
+                .HasReferenceTo(typeof(ExcelStructuralSurfaceMemberRegion), ReferencesMode.Single)
                 .IsVersionedFrom(new Version(2, 0, 0));
 
             this.Property(x => x.Member2DOpening)
                 .HasOrder((int)Order.Member2DOpening)
                 .HasHeader("2D Member Opening")
-                .HasReferenceTo(typeof(ExcelStructuralSurfaceMemberOpening), ReferencesMode.SingleValue)
+                .HasReferenceTo(typeof(ExcelStructuralSurfaceMemberOpening), ReferencesMode.Single)
                 .IsVersionedFrom(new Version(2, 0, 0));
 
             this.Property(x => x.Member)
                 .HasOrder((int)Order.Member)
-                .HasReferenceTo(typeof(ExcelStructuralCurveMember), ReferencesMode.SingleValue);
+                .HasReferenceTo(typeof(ExcelStructuralCurveMember), ReferencesMode.Single);
 
             this.Property(x => x.MemberRib)
                 .HasOrder((int)Order.MemberRib)
-                .HasReferenceTo(typeof(ExcelStructuralCurveMemberRib), ReferencesMode.SingleValue);
+                .HasReferenceTo(typeof(ExcelStructuralCurveMemberRib), ReferencesMode.Single);
 
             this.Property(x => x.Member2D)
                 .HasOrder((int)Order.Member2D)
                 .HasHeader("2D Member")
-                .HasReferenceTo(typeof(ExcelStructuralSurfaceMember), ReferencesMode.SingleValue);
+                .HasReferenceTo(typeof(ExcelStructuralSurfaceMember), ReferencesMode.Single);
 
             // Edge is written as a whole number and, unlike InternalEdge, references no other
             // sheet.
@@ -99,7 +99,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.Loads
 
             this.Property(x => x.InternalEdge)
                 .HasOrder((int)Order.InternalEdge)
-                .HasReferenceTo(typeof(ExcelStructuralCurveEdge), ReferencesMode.SingleValue);
+                .HasReferenceTo(typeof(ExcelStructuralCurveEdge), ReferencesMode.Single);
 
             this.Property(x => x.Type)
                 .HasOrder((int)Order.Type);

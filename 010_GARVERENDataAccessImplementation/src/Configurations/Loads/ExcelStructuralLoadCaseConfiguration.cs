@@ -31,7 +31,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.Loads
 
             this.Property(x => x.LoadGroup)
                 .HasOrder((int)Order.LoadGroup)
-                .HasReferenceTo(typeof(ExcelStructuralLoadGroup), ReferencesMode.SingleValue);
+                .HasReferenceTo(typeof(ExcelStructuralLoadGroup), ReferencesMode.Single);
 
             this.Property(x => x.LoadType).HasOrder((int)Order.LoadType);
             this.Property(x => x.Duration).HasOrder((int)Order.Duration);

@@ -53,7 +53,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.Loads
                 .HasOrder((int)Order.LoadCases)
                 .HasHeader("Load Case name {index}")
                 .IsVariable(true, true)
-                .HasReferenceTo(typeof(ExcelStructuralLoadCase), ReferencesMode.MultipleValues);
+                .HasReferenceTo(typeof(ExcelStructuralLoadCase), ReferencesMode.Multiple);
         }
     }
 }

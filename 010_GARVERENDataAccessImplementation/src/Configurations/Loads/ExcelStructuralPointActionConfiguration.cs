@@ -23,7 +23,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.Loads
             this.Property(x => x.DirectionVector)
                 .HasOrder(8)
                 .HasHeader("Vector (X;Y;Z) {unit}")
-                .HasUnitConfiguration(config => config.HasUnitHeader("[kN]", "[k]"))
+                .HasUnitConfiguration((ExcelObjectUnitPropertyConfiguration<ExcelLoadDirectionVector<Force>> config) => config.HasUnitHeader("[kN]", "[k]"))
                 .ShouldBeReadAs(typeof(string))
                 .IsVersionedFrom(new Version(2, 0, 0));
         }

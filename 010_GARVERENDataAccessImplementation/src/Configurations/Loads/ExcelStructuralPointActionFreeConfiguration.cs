@@ -53,13 +53,13 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.Loads
             this.Property(x => x.DirectionVector)
                 .HasOrder((int)Order.DirectionVector)
                 .HasHeader("Vector (X;Y;Z) {unit}")
-                .HasUnitConfiguration(unitConfig => unitConfig.HasUnitHeader("[kN]", "[k]"))
+                .HasUnitConfiguration((ExcelObjectUnitPropertyConfiguration<ExcelLoadDirectionVector<Force>> unitConfig) => unitConfig.HasUnitHeader("[kN]", "[k]"))
                 .ShouldBeReadAs(typeof(string))
                 .IsVersionedFrom(new Version(2, 0, 0));
 
             this.Property(x => x.LoadCase)
                 .HasOrder((int)Order.LoadCase)
-                .HasReferenceTo(typeof(ExcelStructuralLoadCase), ReferencesMode.SingleValue);
+                .HasReferenceTo(typeof(ExcelStructuralLoadCase), ReferencesMode.Single);
 
             // The coordinates use the metres and feet unit setup without "OrDouble", unlike the
             // start and end points of line moments.

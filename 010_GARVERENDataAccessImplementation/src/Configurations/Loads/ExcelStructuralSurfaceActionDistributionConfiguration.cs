@@ -47,7 +47,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.Loads
             // cell.
             Property(instance => instance.Nodes)
                 .HasOrder(Order.Nodes)
-                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.EachStoredInSeperateProperty);
+                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Multiple);
 
             // Edges are read back as a string and not as their declared property type.
             Property(instance => instance.Edges)
@@ -91,7 +91,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.Loads
             Property(instance => instance.Members1D)
                 .HasOrder(Order.LoadAppliedTo)
                 .HasHeader("Load applied to")
-                .HasReferenceTo(typeof(ExcelStructuralCurveMember), ReferencesMode.EachStoredInSeperateProperty);
+                .HasReferenceTo(typeof(ExcelStructuralCurveMember), ReferencesMode.Multiple);
         }
     }
 }

@@ -110,7 +110,7 @@ internal sealed class ExcelStructuralSurfaceActionFreeConfiguration : ExcelObjec
         Property(x => x.Q)
             .HasOrder((int)Order.Q)
             .HasHeader("q {unit}")
-            .HasUnitConfiguration(unitConfig => unitConfig.HasUnitHeader("[kN/m2]", "[k/ft2]"))
+            .HasUnitConfiguration((ExcelObjectUnitPropertyConfiguration<ExcelStructuralSurfaceActionFreeLoadDefinition> unitConfig) => unitConfig.HasUnitHeader("[kN/m2]", "[k/ft2]"))
             .ShouldBeReadAs(typeof(string));
 
         // The value and index parts of q are never written or read as columns of their own. They
@@ -119,31 +119,31 @@ internal sealed class ExcelStructuralSurfaceActionFreeConfiguration : ExcelObjec
             .ShouldExport(false)
             .ShouldImport(false)
             .HasHeader("q {unit}")
-            .HasUnitConfiguration(unitConfig => unitConfig.HasUnitHeader("[kN/m2]", "[k/ft2]"));
+            .HasUnitConfiguration((ExcelObjectUnitPropertyConfiguration<UnitsNet.Pressure?> unitConfig) => unitConfig.HasUnitHeader("[kN/m2]", "[k/ft2]"));
         Property(x => x.Q.ValueSecond)
             .ShouldExport(false)
             .ShouldImport(false)
             .HasHeader("q {unit}")
-            .HasUnitConfiguration(unitConfig => unitConfig.HasUnitHeader("[kN/m2]", "[k/ft2]"));
+            .HasUnitConfiguration((ExcelObjectUnitPropertyConfiguration<UnitsNet.Pressure?> unitConfig) => unitConfig.HasUnitHeader("[kN/m2]", "[k/ft2]"));
         Property(x => x.Q.ValueThird)
             .ShouldExport(false)
             .ShouldImport(false)
             .HasHeader("q {unit}")
-            .HasUnitConfiguration(unitConfig => unitConfig.HasUnitHeader("[kN/m2]", "[k/ft2]"));
+            .HasUnitConfiguration((ExcelObjectUnitPropertyConfiguration<UnitsNet.Pressure?> unitConfig) => unitConfig.HasUnitHeader("[kN/m2]", "[k/ft2]"));
         Property(x => x.Q.IndexFirst)
             .ShouldExport(false)
             .ShouldImport(false)
             .HasHeader("q {unit}")
-            .HasUnitConfiguration(unitConfig => unitConfig.HasUnitHeader("[kN/m2]", "[k/ft2]"));
+            .HasUnitConfiguration((ExcelObjectUnitPropertyConfiguration<int?> unitConfig) => unitConfig.HasUnitHeader("[kN/m2]", "[k/ft2]"));
         Property(x => x.Q.IndexSecond)
             .ShouldExport(false)
             .ShouldImport(false)
             .HasHeader("q {unit}")
-            .HasUnitConfiguration(unitConfig => unitConfig.HasUnitHeader("[kN/m2]", "[k/ft2]"));
+            .HasUnitConfiguration((ExcelObjectUnitPropertyConfiguration<int?> unitConfig) => unitConfig.HasUnitHeader("[kN/m2]", "[k/ft2]"));
         Property(x => x.Q.IndexThird)
             .ShouldExport(false)
             .ShouldImport(false)
             .HasHeader("q {unit}")
-            .HasUnitConfiguration(unitConfig => unitConfig.HasUnitHeader("[kN/m2]", "[k/ft2]"));
+            .HasUnitConfiguration((ExcelObjectUnitPropertyConfiguration<int?> unitConfig) => unitConfig.HasUnitHeader("[kN/m2]", "[k/ft2]"));
     }
 }

@@ -1,5 +1,5 @@
 using System;
-using GARVEREN.DataAccess.Implementation.ClassConfigurations;
+using GARVEREN.DataAccess.Implementation.Configurations;
 using GARVEREN.DataAccess.Implementation.Compatibility;
 using GARVEREN.DataAccess.Models;
 using GARVEREN.DataAccess.Models.Enums;
@@ -16,8 +16,8 @@ internal sealed class ExcelModelInformationConfiguration : ExcelObjectCommonConf
     {
         HasWorksheetName("Model");
         // Placed directly after the project sheet so the information sheets lead the workbook.
-        HasWorksheetOrder(ExcelWorksheetEnum.AfterProjectInformation);
-        HasWorksheetType(ExcelWorksheetType.InformationKeyValue);
+        HasWorksheetOrder(ExcelWorksheetEnum.ExcelModel);
+        HasWorksheetType(ExcelWorksheetType.Information);
 
         Property(x => x.Description).HasOrder((int)Order.Description);
         Property(x => x.Discipline).HasOrder((int)Order.Discipline);

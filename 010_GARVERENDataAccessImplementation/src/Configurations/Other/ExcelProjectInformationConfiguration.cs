@@ -1,5 +1,5 @@
 using System;
-using GARVEREN.DataAccess.Implementation.ClassConfigurations;
+using GARVEREN.DataAccess.Implementation.Configurations;
 using GARVEREN.DataAccess.Models;
 using GARVEREN.DataAccess.Models.Infrastructure;
 
@@ -13,8 +13,8 @@ internal sealed class ExcelProjectInformationConfiguration : ExcelObjectCommonCo
     public ExcelProjectInformationConfiguration()
     {
         HasWorksheetName("Project");
-        HasWorksheetOrder(ExcelWorksheetEnum.ProjectInformation);
-        HasWorksheetType(ExcelWorksheetType.InformationKeyValue);
+        HasWorksheetOrder(ExcelWorksheetEnum.ExcelProject);
+        HasWorksheetType(ExcelWorksheetType.Information);
 
         Property(x => x.Description).HasOrder((int)Order.Description);
         // Files up to format 1.0.7 use the header "Project nr."; newer files use "Project nr", and

@@ -1,5 +1,5 @@
 using System;
-using GARVEREN.DataAccess.Implementation.ClassConfigurations;
+using GARVEREN.DataAccess.Implementation.Configurations;
 using GARVEREN.DataAccess.Models.Infrastructure;
 using GARVEREN.DataAccess.Models.Loads;
 using GARVEREN.DataAccess.Models.Results;
@@ -20,7 +20,7 @@ internal sealed class ExcelResultInternalForce1DConfiguration : ExcelObjectConfi
         // read from or written to files at that version or later.
         IsVersionedFrom(new Version(major: 2, minor: 1, build: 0));
 
-        HasWorksheetType(ExcelWorksheetType.Result);
+        HasWorksheetType(ExcelWorksheetType.MultipleTables);
         // Member, rib, load case and combination sheets must be processed first, because columns
         // here hold references to their rows.
         HasDependencyOn(typeof(ExcelStructuralCurveMember), typeof(ExcelStructuralCurveMemberRib), typeof(ExcelStructuralLoadCase), typeof(ExcelStructuralLoadCombination));

@@ -1,5 +1,5 @@
 using System;
-using GARVEREN.DataAccess.Implementation.ClassConfigurations;
+using GARVEREN.DataAccess.Implementation.Configurations;
 using GARVEREN.DataAccess.Models.Infrastructure;
 using GARVEREN.DataAccess.Models.Loads;
 using GARVEREN.DataAccess.Models.Results;
@@ -21,7 +21,7 @@ internal sealed class ExcelResultInternalForce2DConfiguration : ExcelObjectConfi
         // Introduced in format 2.2.0, one version after the 1D result sheet.
         IsVersionedFrom(new Version(major: 2, minor: 2, build: 0));
 
-        HasWorksheetType(ExcelWorksheetType.Result);
+        HasWorksheetType(ExcelWorksheetType.MultipleTables);
         // Only surface members are referenced here, so no rib sheet has to be processed first.
         HasDependencyOn(typeof(ExcelStructuralSurfaceMember), typeof(ExcelStructuralLoadCase), typeof(ExcelStructuralLoadCombination));
 

@@ -19,7 +19,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.StructuralElements
 
             // The members cell lists several curve member names separated by a comma and a space,
             // each of which must exist in the curve member sheet.
-            Property(x => x.Members).HasOrder(Order.Members).HasHeader("1D Members").HasReferenceTo(typeof(ExcelStructuralCurveMember), ReferencesMode.ManySeparatedByCommaAndSpace);
+            Property(x => x.Members).HasOrder(Order.Members).HasHeader("1D Members").HasReferenceTo(typeof(ExcelStructuralCurveMember), ReferencesMode.Multiple);
             Property(x => x.Type).HasOrder(Order.Type);
             // The headers u1, u2, u and fi1, fi2, fi name the local directions, while the
             // properties are named X, Y and Z; the headers are what appears in the sheet, so

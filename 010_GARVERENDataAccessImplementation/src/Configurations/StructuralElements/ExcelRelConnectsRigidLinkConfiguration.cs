@@ -30,7 +30,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.StructuralElements
 
             // The nodes cell holds several point connection names separated by a comma and a
             // space.
-            Property(x => x.Nodes).HasOrder(Order.Nodes).HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.ManySeparatedByCommaAndSpace);
+            Property(x => x.Nodes).HasOrder(Order.Nodes).HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Multiple);
             Property(x => x.HingesPosition).HasOrder(Order.HingesPosition).HasHeader("Hinge position");
             Property(x => x.TranslationXType).HasOrder(Order.TranslationXType).HasHeader("ux");
             Property(x => x.TranslationYType).HasOrder(Order.TranslationYType).HasHeader("uy");

@@ -1,8 +1,8 @@
 using GARVEREN.DataAccess.Models.StructuralElements;
 using System;
 using GARVEREN.DataAccess.Models.Attributes;
-using GARVEREN.DataAccess.Models.SaveOptions;
-using GARVEREN.DataAccess.Models.SchemaVersioning;
+using GARVEREN.DataAccess.Models.Enums;
+using GARVEREN.DataAccess.Models.Infrastructure;
 
 namespace GARVEREN.DataAccess.Implementation.Configurations.StructuralElements
 {

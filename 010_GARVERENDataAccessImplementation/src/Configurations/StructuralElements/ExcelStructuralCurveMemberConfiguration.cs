@@ -32,7 +32,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.StructuralElements
             // Define the name and constraints of the properties
             this.Property(x => x.CrossSection)
                 .HasOrder((int)Order.CrossSection)
-                .HasReferenceTo(typeof(ExcelStructuralCrossSection), ReferencesMode.AllProjectObjects, ';');
+                .HasReferenceTo(typeof(ExcelStructuralCrossSection), ReferencesMode.Single, ';');
             // The column position comes from the Order enum, not from the order of these calls, so
             // registering a property here in a different sequence does not move its column.
             this.Property(x => x.Type)
@@ -42,7 +42,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.StructuralElements
             // by ';'.
             this.Property(x => x.Nodes)
                 .HasOrder((int)Order.Nodes)
-                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.SpreadSheetLookup, ';');
+                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Multiple, ';');
             // Segments is read from the cell as a string instead of in its property type.
             this.Property(x => x.Segments)
                 .HasOrder((int)Order.Segments)
@@ -61,7 +61,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.StructuralElements
 
             this.Property(x => x.InternalNodes)
                 .HasOrder((int)Order.InternalNodes)
-                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.SpreadSheetLookup, ';');
+                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Multiple, ';');
             // Lengths and LCS coordinates are in meters or feet with three decimals, while
             // eccentricities are in millimeters or inches written as whole numbers, so
             // sub-millimeter eccentricity is rounded on export.
@@ -190,7 +190,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.StructuralElements
             this.Property(x => x.ArbitraryDefinition)
                 .HasOrder((int)Order.ArbitraryDefinition)
                 .HasHeader("Arbitrary definition")
-                .HasReferenceTo(typeof(ExcelStructuralCurveMemberVarying), ReferencesMode.AllProjectObjects, ';')
+                .HasReferenceTo(typeof(ExcelStructuralCurveMemberVarying), ReferencesMode.Single, ';')
                 .IsVersionedFrom(new Version(1, 0, 5));
             this.Property(x => x.ParentId)
                 .HasOrder((int)Order.ParentId)

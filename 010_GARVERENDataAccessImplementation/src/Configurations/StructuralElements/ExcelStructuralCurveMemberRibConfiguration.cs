@@ -24,17 +24,17 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.StructuralElements
             this.Property(x => x.Member2D)
                 .HasOrder((int)Order.Member2D)
                 .HasHeader("2D member")
-                .HasReferenceTo(typeof(ExcelStructuralSurfaceMember), ReferencesMode.AllProjectObjects, ';');
+                .HasReferenceTo(typeof(ExcelStructuralSurfaceMember), ReferencesMode.Single, ';');
             // From format 1.0.5 this header is "Cross-section"; other versions keep "Cross
             // section".
             this.Property(x => x.CrossSection)
                 .HasOrder((int)Order.CrossSection)
-                .HasReferenceTo(typeof(ExcelStructuralCrossSection), ReferencesMode.AllProjectObjects, ';')
+                .HasReferenceTo(typeof(ExcelStructuralCrossSection), ReferencesMode.Single, ';')
                 .HasHeader("Cross section")
                 .HasHeader("Cross-section", new Version(1, 0, 5));
             this.Property(x => x.Nodes)
                 .HasOrder((int)Order.Nodes)
-                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.SpreadSheetLookup, ';');
+                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Multiple, ';');
             this.Property(x => x.Segments)
                 .HasOrder((int)Order.Segments)
                 .ShouldBeReadAs(typeof(string));
@@ -50,7 +50,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.StructuralElements
 
             this.Property(x => x.InternalNodes)
                 .HasOrder((int)Order.InternalNodes)
-                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.SpreadSheetLookup, ';');
+                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Multiple, ';');
             this.Property(x => x.Length)
                 .HasOrder((int)Order.Length)
                 .HasHeader("Length {unit}")
@@ -141,7 +141,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.StructuralElements
                  // On import a cell becomes a millimeter Length only when EffectiveWidth is
                  // CustomWidth, so EffectiveWidth has to be assigned before the widths. The cast
                  // needs a double cell value, otherwise it throws.
-                 if (instance.EffectiveWidth == ExcelRibWidth.CustomWidth)
+                 if (instance.EffectiveWidth == ExcelRibWidth.Width)
                  {
                      return new Length((double)value, LengthUnit.Millimeter);
                  }
@@ -163,7 +163,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.StructuralElements
                  },
            (instance, value) =>
            {
-               if (instance.EffectiveWidth == ExcelRibWidth.CustomWidth)
+               if (instance.EffectiveWidth == ExcelRibWidth.Width)
                {
                    return new Length((double)value, LengthUnit.Inch);
                }

@@ -26,20 +26,20 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.StructuralElements
             // Define the name and constraints of the properties
             this.Property(instance => instance.CrossSections)
                 .HasOrder((int)Order.CrossSections)
-                .HasReferenceTo(typeof(ExcelStructuralCrossSection), ReferencesMode.SpreadSheetLookup, ',')
-                .IsVariable(hasNumbering: true, hasNumberingAsHeader: true)
+                .HasReferenceTo(typeof(ExcelStructuralCrossSection), ReferencesMode.Multiple, ',')
+                .IsVariable(true, true)
                 .HasHeader("Cross section {index}", new Version(1, 0, 0))
                 .HasHeader("Cross sections {index}");
             // Spans and Alignments are numbered columns like the cross-sections, but the number is
             // not used as the header.
             this.Property(instance => instance.Spans)
                 .HasOrder((int)Order.Spans)
-                .IsVariable(hasNumbering: true, hasNumberingAsHeader: false)
+                .IsVariable(true, false)
                 .HasHeader("Span {index}")
                 .HasFormat("0.00");
             this.Property(instance => instance.Alignments)
                 .HasOrder((int)Order.Alignments)
-                .IsVariable(hasNumbering: true, hasNumberingAsHeader: false)
+                .IsVariable(true, false)
                 .HasHeader("Alignment {index}");
         }
 

@@ -28,10 +28,10 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.StructuralElements
       // Exactly one member name is allowed per cell; ';' is the list separator the reference
       // parser splits on.
       this.Property(x => x.Member2D).HasOrder((int)Order.Member2D).HasHeader("2D Member").HasReferenceTo(
-        typeof(ExcelStructuralSurfaceMember), ReferencesMode.OnlyOne, ';');
+        typeof(ExcelStructuralSurfaceMember), ReferencesMode.Single, ';');
 
       this.Property(x => x.Member2DRegion).HasOrder((int)Order.Member2DRegion).HasHeader("2D Member Region")
-        .HasReferenceTo(typeof(ExcelStructuralSurfaceMemberRegion), ReferencesMode.OnlyOne, ';');
+        .HasReferenceTo(typeof(ExcelStructuralSurfaceMemberRegion), ReferencesMode.Single, ';');
 
       this.Property(x => x.SubsoilName).HasOrder((int)Order.SubsoilName).HasHeader("Subsoil");
 

@@ -23,7 +23,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.StructuralElements
       this.HasDependencyOn(typeof(ExcelStructuralPointConnection), typeof(ExcelStructuralMaterial));
 
       this.Property(x => x.Material).HasOrder((int)Order.Material).HasReferenceTo(typeof(ExcelStructuralMaterial),
-        ReferencesMode.OnlyOne, ';');
+        ReferencesMode.Single, ';');
 
       this.Property(x => x.Type).HasOrder((int)Order.Type);
 
@@ -33,29 +33,29 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.StructuralElements
       // unit header switches between [mm] and [in].
       this.Property(x => x.Thickness).HasOrder((int)Order.Thickness).HasHeader("Thickness {unit}")
         .HasUnitConfiguration(
-          unitConfig => { unitConfig.HasUnitHeader("[mm]", "[in]"); })
+          (ExcelObjectUnitPropertyConfiguration<ExcelMemberThickness> unitConfig) => { unitConfig.HasUnitHeader("[mm]", "[in]"); })
         .ShouldBeReadAs(typeof(string));
 
       // The three thickness points take no column of their own. They are never imported or
       // exported directly and only declare the point references held inside the thickness value.
       this.Property(x => x.Thickness.PointFirst).HasHeader("Thickness").ShouldImport(false).ShouldExport(false)
-        .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.OnlyOne, ';');
+        .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Single, ';');
 
       this.Property(x => x.Thickness.PointSecond).HasHeader("Thickness").ShouldImport(false).ShouldExport(false)
-        .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.OnlyOne, ';');
+        .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Single, ';');
 
       this.Property(x => x.Thickness.PointThird).HasHeader("Thickness").ShouldImport(false).ShouldExport(false)
-        .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.OnlyOne, ';');
+        .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Single, ';');
 
       this.Property(x => x.Alignment).HasOrder((int)Order.Alignment).HasHeader("System plane at");
 
       // OneOrMore means a member needs at least one node name, and several names are separated by
       // ';'.
       this.Property(x => x.Nodes).HasOrder((int)Order.Nodes)
-        .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.OneOrMore, ';');
+        .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Multiple, ';');
 
       this.Property(x => x.InternalNodes).HasOrder((int)Order.InternalNodes)
-        .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.OneOrMore, ';');
+        .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Multiple, ';');
 
       this.Property(x => x.EdgeShapes).HasOrder((int)Order.EdgeShapes).HasHeader("Edges").ShouldBeReadAs(
         typeof(string));

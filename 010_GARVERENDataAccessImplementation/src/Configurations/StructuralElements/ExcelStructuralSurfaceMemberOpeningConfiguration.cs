@@ -21,11 +21,11 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.StructuralElements
       this.HasDependencyOn(typeof(ExcelStructuralSurfaceMember), typeof(ExcelStructuralPointConnection));
 
       this.Property(x => x.Member2D).HasOrder((int)Order.Member2D).HasHeader("2D Member").HasReferenceTo(
-        typeof(ExcelStructuralSurfaceMember), ReferencesMode.OnlyOne, ';');
+        typeof(ExcelStructuralSurfaceMember), ReferencesMode.Single, ';');
 
       // An opening outline needs at least one node, and multiple node names are separated by ';'.
       this.Property(x => x.Nodes).HasOrder((int)Order.Nodes)
-        .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.OneOrMore, ';');
+        .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Multiple, ';');
 
       this.Property(x => x.EdgeShapes).HasOrder((int)Order.EdgeShapes).HasHeader("Edges").ShouldBeReadAs(
         typeof(string));

@@ -19,7 +19,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.StructuralElements
       this.HasDependencyOn(typeof(ExcelStructuralSurfaceMember), typeof(ExcelStructuralMaterial), typeof(ExcelStructuralPointConnection));
 
       this.Property(x => x.Material).HasOrder((int)Order.Material).HasReferenceTo(typeof(ExcelStructuralMaterial),
-        ReferencesMode.OnlyOne, ';');
+        ReferencesMode.Single, ';');
 
       // Region thickness uses mm or in with no decimals, so 12.6 mm exports as "13". This differs
       // from the member's string-read thickness.
@@ -30,10 +30,10 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.StructuralElements
       this.Property(x => x.Alignment).HasOrder((int)Order.Alignment).HasHeader("System plane at");
 
       this.Property(x => x.Member2D).HasOrder((int)Order.Member2D).HasHeader("2D Member").HasReferenceTo(
-        typeof(ExcelStructuralSurfaceMember), ReferencesMode.OnlyOne, ';');
+        typeof(ExcelStructuralSurfaceMember), ReferencesMode.Single, ';');
 
       this.Property(x => x.Nodes).HasOrder((int)Order.Nodes)
-        .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.OneOrMore, ';');
+        .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Multiple, ';');
 
       this.Property(x => x.EdgeShapes).HasOrder((int)Order.EdgeShapes).HasHeader("Edges").ShouldBeReadAs(
         typeof(string));

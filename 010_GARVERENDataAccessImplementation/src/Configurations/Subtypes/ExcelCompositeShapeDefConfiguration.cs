@@ -23,7 +23,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.Subtypes
             // Each material cell may hold several names joined by a comma and a space, and each
             // name must match a row in the materials sheet.
             Property(x => x.Materials).HasOrder(Order.Materials).HasHeader("Material name {index}")
-                .HasReferenceTo(typeof(ExcelStructuralMaterial), ReferencesMode.ManySeparatedByCommaAndSpace)
+                .HasReferenceTo(typeof(ExcelStructuralMaterial), ReferencesMode.Multiple)
                 .IsVariable(true, true);
         }
 

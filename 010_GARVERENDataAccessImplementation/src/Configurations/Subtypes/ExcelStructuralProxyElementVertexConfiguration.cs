@@ -20,7 +20,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations.Subtypes
             HasWorksheetName("StructuralProxyElementVertices");
             // This sheet is laid out horizontally with merged cells, unlike the default layout of
             // the other sheets.
-            HasWorksheetType(ExcelWorksheetType.HorizontalWithMergedCells);
+            HasWorksheetType(ExcelWorksheetType.MultipleTables);
             HasDependencyOn(typeof(ExcelStructuralProxyElement));
             Property(instance => instance.StructuralProxyElement).HasOrder(Order.StructuralProxyElement)
                 .HasReferenceTo(typeof(ExcelStructuralProxyElement), ReferencesMode.Single);

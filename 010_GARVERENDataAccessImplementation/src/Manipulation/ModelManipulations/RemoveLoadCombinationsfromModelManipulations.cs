@@ -46,7 +46,7 @@ namespace GARVEREN.DataAccess.Implementation.Manipulation.ModelManipulations
             foreach (var excelModuleObject in objects.OfType<ExcelStructuralLoadCombination>().ToArray())
             {
                 //design situation combinations are not supported up to and including GARVEREN 2.1.0
-                if (excelModuleObject.Type == ExcelLoadCaseCombinationType.DesignSituation && targetVersion <= new Version(2, 1, 0))
+                if (excelModuleObject.Type == ExcelLoadCaseCombinationType.NonLinear && targetVersion <= new Version(2, 1, 0))
                 {
                     eventService.Publish(LogEvent.Warn($"Removing object of type 'StructuralLoadCombination' with name '{excelModuleObject.Name}' because it is not supported in GARVEREN '{targetVersion}'"));
 

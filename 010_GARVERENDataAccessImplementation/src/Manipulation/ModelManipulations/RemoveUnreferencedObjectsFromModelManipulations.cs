@@ -87,7 +87,7 @@ namespace GARVEREN.DataAccess.Implementation.Manipulation.ModelManipulations
             }
 
             // because of the min version  we know that the property is not allowed to have a value
-            if (config.ReferenceMode == ReferencesMode.ByName)
+            if (config.ReferenceMode == ReferencesMode.Single)
             {
                 string value = config.GetPropertyValue(instance) as string;
                 return string.IsNullOrWhiteSpace(value);
@@ -106,7 +106,7 @@ namespace GARVEREN.DataAccess.Implementation.Manipulation.ModelManipulations
                 return true;
             }
 
-            if (config.ReferenceMode == ReferencesMode.ByName)
+            if (config.ReferenceMode == ReferencesMode.Single)
             {
                 var name = config.GetPropertyValue(instance) as string;
                 // Name matching is exact and case-sensitive, following the default HashSet

@@ -25,8 +25,8 @@ namespace GARVEREN.DataAccess.Implementation.Manipulation.ObjectManipulations
         {
             var cross = excelObject as ExcelStructuralCrossSection;
             if (cross?.Definition != null &&
-                (cross.CrossSectionType == ExcelCrossSectionType.VariableContour ||
-                 cross.CrossSectionType == ExcelCrossSectionType.Contour))
+                (cross.CrossSectionType == ExcelCrossSectionType.General ||
+                 cross.CrossSectionType == ExcelCrossSectionType.General))
             {
                 return new IExcelModuleObject[] {cross, cross.Definition};
             }
@@ -39,8 +39,8 @@ namespace GARVEREN.DataAccess.Implementation.Manipulation.ObjectManipulations
         {
             var css = excelObject as ExcelStructuralCrossSection;
             // css is not null-checked, so a non-section input throws here.
-            if (css.CrossSectionType != ExcelCrossSectionType.VariableContour &&
-                css.CrossSectionType != ExcelCrossSectionType.Contour) return css;
+            if (css.CrossSectionType != ExcelCrossSectionType.General &&
+                css.CrossSectionType != ExcelCrossSectionType.General) return css;
 
             // SingleOrDefault throws if two shape definitions share the profile name.
             var shapeDefinition = allObjects.OfType<ExcelCompositeShapeDef>().SingleOrDefault(definition => definition.Name == css.Profile);

@@ -54,7 +54,7 @@ namespace GARVEREN.DataAccess.Implementation.Readers.TypeReaders
 
                 if (!shape.HasValue)
                 {
-                    validationResults.Add(new ExcelValidationResult((IExcelModuleObject)instance, new ExcelValidationMessageBase(property.PropertyName, $"Failed to parse '{part}' as geometrical shape.", "EnumIsDefinedValidator"), ExcelValidationMessageSeverity.Information));
+                    validationResults.Add(new ExcelValidationResult((IExcelModuleObject)instance, new ExcelValidationMessageBase(property.PropertyName, $"Failed to parse '{part}' as geometrical shape.", "EnumIsDefinedValidator"), ExcelValidationMessageSeverity.Info));
                     // Parsing stops at the first unknown token and returns the shapes read so far,
                     // so a partial array can reach the object.
                     return results.ToArray();
@@ -62,7 +62,7 @@ namespace GARVEREN.DataAccess.Implementation.Readers.TypeReaders
 
                 // A multi token consumes the next token as its count, so the loop skips it;
                 // int.Parse throws if that token is absent or not a number.
-                var item = ((shape == ExcelCurveGeometricalShape.multi)
+                var item = ((shape == ExcelCurveGeometricalShape.Spline)
                     ? new ExcelCurveShape(new int?(int.Parse(parts[++i])))
                     : new ExcelCurveShape(shape));
 

@@ -58,7 +58,7 @@ namespace GARVEREN.DataAccess.Implementation.Readers.TypeReaders
             // null.
             if (!property.PropertyType.IsNullable() && result == null)
             {
-                validationResults.Add(new ExcelValidationResult(instance as IExcelModuleObject, new ExcelValidationMessageBase(property.PropertyName, $"Unable to parse '{strValue}' as '{property.GetHeader(unitSystem)}' ({property.PropertyType.Name})", "ERR_ENUM_UNDEFINED"), ExcelValidationMessageSeverity.Information));
+                validationResults.Add(new ExcelValidationResult(instance as IExcelModuleObject, new ExcelValidationMessageBase(property.PropertyName, $"Unable to parse '{strValue}' as '{property.GetHeader(unitSystem)}' ({property.PropertyType.Name})", "ERR_ENUM_UNDEFINED"), ExcelValidationMessageSeverity.Info));
             }
 
             return result;
@@ -92,7 +92,7 @@ namespace GARVEREN.DataAccess.Implementation.Readers.TypeReaders
 
                 if (!type.IsNullable() && result == null)
                 {
-                    validationResults.Add(new ExcelValidationResult(instance as IExcelModuleObject, new ExcelValidationMessageBase(property.PropertyName, $"Unable to parse '{rawItem}' as '{property.GetHeader(unitSystem)}' ({property.PropertyType.Name})", "ERR_ENUM_UNDEFINED"), ExcelValidationMessageSeverity.Information));
+                    validationResults.Add(new ExcelValidationResult(instance as IExcelModuleObject, new ExcelValidationMessageBase(property.PropertyName, $"Unable to parse '{rawItem}' as '{property.GetHeader(unitSystem)}' ({property.PropertyType.Name})", "ERR_ENUM_UNDEFINED"), ExcelValidationMessageSeverity.Info));
                 }
                 else
                 {

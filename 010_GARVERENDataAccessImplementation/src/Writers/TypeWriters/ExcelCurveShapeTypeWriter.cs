@@ -31,7 +31,7 @@ namespace GARVEREN.DataAccess.Implementation.Writers.TypeWriters
             ExcelCurveShape[] shapes = (ExcelCurveShape[])value;
             // Only an outside polyline carries its node count, written as "<shape>-<nodes>". Every
             // other shape is written as the mapped name alone.
-            string[] curveShapes = shapes.Select(shape => shape.Shape == ExcelCurveGeometricalShape.OutsidePolyline ? $"{enumMapper.EnumToString(shape.Shape)}-{shape.NumberOfNodes}" : enumMapper.EnumToString(shape.Shape)).ToArray();
+            string[] curveShapes = shapes.Select(shape => shape.Shape == ExcelCurveGeometricalShape.Spline ? $"{enumMapper.EnumToString(shape.Shape)}-{shape.NumberOfNodes}" : enumMapper.EnumToString(shape.Shape)).ToArray();
             // An empty array gives an empty string, whereas a null value gives null.
             return string.Join(";", curveShapes);
         }

@@ -28,7 +28,7 @@ namespace GARVEREN.DataAccess.Implementation.Writers.TypeWriters
             // gives an empty string, not null.
             if (value != null && !AllAreNull(loadDirectionVector) && ((IExcelHasLoadDirectionVector<ForcePerLength>)instance).Direction == ExcelActionDirection.Vector)
             {
-                if (unitSystem != ExcelSystemOfUnits.SI)
+                if (unitSystem != ExcelSystemOfUnits.Metric)
                 {
                     // Every unit system other than SI is treated as imperial. A missing component
                     // leaves its slot empty, as in "(1.5;;2)".

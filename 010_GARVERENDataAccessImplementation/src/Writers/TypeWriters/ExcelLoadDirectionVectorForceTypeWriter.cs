@@ -28,7 +28,7 @@ namespace GARVEREN.DataAccess.Implementation.Writers.TypeWriters
             // all components null, give an empty string.
             if ((value != null && !AllAreNull(loadDirectionVector)) && ((IExcelHasLoadDirectionVector<Force>)instance).Direction == ExcelActionDirection.Vector)
             {
-                if (unitSystem != ExcelSystemOfUnits.SI)
+                if (unitSystem != ExcelSystemOfUnits.Metric)
                 {
                     // A null component becomes an empty slot between the semicolons.
                     return $"({loadDirectionVector.X?.KilopoundsForce.ToFormattedInvariantCultureString(format)};{loadDirectionVector.Y?.KilopoundsForce.ToFormattedInvariantCultureString(format)};{loadDirectionVector.Z?.KilopoundsForce.ToFormattedInvariantCultureString(format)})";

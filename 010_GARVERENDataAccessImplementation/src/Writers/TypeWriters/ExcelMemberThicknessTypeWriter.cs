@@ -45,10 +45,10 @@ namespace GARVEREN.DataAccess.Implementation.Writers.TypeWriters
             // "1:200;2:250".
             switch (convertedValue.Distribution)
             {
-                case ExcelSurfaceDistributionVarying.Uniform:
+                case ExcelSurfaceDistributionVarying.Constant:
                     // The cast to Length throws if the needed thickness is null.
                     return ConversionImperialMetricForExport((Length)convertedValue.ThicknessFirst, unitSystem).ToInvariantCultureString();
-                case ExcelSurfaceDistributionVarying.Trilinear:
+                case ExcelSurfaceDistributionVarying.DirectionXY:
                     return
                         convertedValue.PointFirst + ":" + ConversionImperialMetricForExport((Length) convertedValue.ThicknessFirst, unitSystem).ToInvariantCultureString() + ";" +
                      convertedValue.PointSecond + ":" + ConversionImperialMetricForExport((Length)convertedValue.ThicknessSecond, unitSystem).ToInvariantCultureString() + ";" +
@@ -63,7 +63,7 @@ namespace GARVEREN.DataAccess.Implementation.Writers.TypeWriters
 
         private double ConversionImperialMetricForExport(Length input, ExcelSystemOfUnits unit)
         {
-            return unit == ExcelSystemOfUnits.SI ? input.Millimeters : input.Inches;
+            return unit == ExcelSystemOfUnits.Metric ? input.Millimeters : input.Inches;
         }
     }
 }

@@ -55,7 +55,7 @@ namespace GARVEREN.DataAccess.Implementation.Writers.TypeWriters
         {
             Guard.IsNotNull(value, nameof(value));
 
-            if (units != ExcelSystemOfUnits.SI)
+            if (units != ExcelSystemOfUnits.Metric)
             {
                 return value.Value.Inches;
             }

@@ -45,7 +45,7 @@ namespace GARVEREN.DataAccess.Implementation.Writers.TypeWriters
             var str = $"C{loadDefinition.IndexFirst}:{GetValue(loadDefinition.ValueFirst, unitSystem).ToInvariantCultureString()};C{loadDefinition.IndexSecond}:{GetValue(loadDefinition.ValueSecond, unitSystem).ToInvariantCultureString()}";
 
             // Trapezoidal load
-            if (surfaceLoad.Distribution == ExcelSurfaceDistribution.Trapezoidal)
+            if (surfaceLoad.Distribution == ExcelSurfaceDistribution.DirectionXY)
             {
                 // Trapezoidal appends a third pair, e.g. "C1:2.5;C2:4;C3:3".
                 str += $";C{loadDefinition.IndexThird}:{GetValue(loadDefinition.ValueThird, unitSystem).ToInvariantCultureString()}";
@@ -57,7 +57,7 @@ namespace GARVEREN.DataAccess.Implementation.Writers.TypeWriters
         private double? GetValue(UnitsNet.Pressure? value, ExcelSystemOfUnits units)
         {
             // SI writes kN/m², any other unit system writes kip/ft²; a null pressure stays null.
-            return units == ExcelSystemOfUnits.SI ? value?.KilonewtonsPerSquareMeter : value?.KilopoundsForcePerSquareFoot;
+            return units == ExcelSystemOfUnits.Metric ? value?.KilonewtonsPerSquareMeter : value?.KilopoundsForcePerSquareFoot;
         }
 
         #endregion

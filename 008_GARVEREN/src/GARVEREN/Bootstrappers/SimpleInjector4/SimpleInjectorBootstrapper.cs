@@ -68,6 +68,7 @@ namespace GARVEREN.Bootstrappers.SimpleInjector4
                 { typeof(IEnumMapperTranslationLocator), "Requires scoped lifetime" },
                 { typeof(IEventService), "Requires scoped lifetime" },
                 { typeof(IEvent), "Data object, no injection required" },
+                { typeof(GARVEREN.DataAccess.Models.Interfaces.IExcelModuleObject), "Data object, no injection required" },
                 { typeof(IEventSubscription), "Data object, no injection required." },
                 { typeof(IExcelObjectManipulator), "Needs to be registered as collection" },
                 { typeof(IExcelModelManipulation), "Needs to be registered as collection" },

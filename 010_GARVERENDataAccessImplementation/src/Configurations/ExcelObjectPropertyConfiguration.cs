@@ -284,7 +284,7 @@ namespace GARVEREN.DataAccess.Implementation.Configurations
 		/// </summary>
 		/// <param name="refersTo">The type of object which it can reference.</param>
 		/// <param name="separator">Separator used when property has multiple references, default = ';'.</param>
-		public ExcelObjectPropertyConfiguration<TObject, TValue, TConfiguration> HasReferenceTo(Type refersTo, ReferencesMode mode = ReferencesMode.Single, char separator = ';')
+		public ExcelObjectPropertyConfiguration<TObject, TValue, TConfiguration> HasReferenceTo(Type refersTo, ReferencesMode? mode = null, char separator = ';')
 		{
 			// Reference by name works only on string or string[] properties; the separator splits
 			// multiple names in one cell.
@@ -294,7 +294,8 @@ namespace GARVEREN.DataAccess.Implementation.Configurations
 			}
 
 			RefersTo = refersTo;
-			ReferenceMode = mode;
+			// Without a mode, the property's type says it: a name array holds several references.
+			ReferenceMode = mode ?? (PropertyType == typeof(string[]) ? ReferencesMode.Multiple : ReferencesMode.Single);
 			ReferencesSeparator = separator;
 			return this;
 		}

@@ -131,6 +131,12 @@ namespace GARVEREN.DataAccess.Implementation.Information
 
                 if (property == null)
                 {
+                    // Columns that are written but never read, such as the derived node names, are skipped quietly.
+                    if (config.Properties.Any(prop => !prop.Import && new PropertyInformation(prop).IsHeaderMatch(headerValue, compatibilityVersion) != null))
+                    {
+                        continue;
+                    }
+
                     validationErrors.Add(new ExcelValidationResult(new ExcelWorksheetIdentifier(wrapper.CurrentWorksheetName),
                                                                    new InvalidColumnHeaderMessage(headerValue),
                                                                    ExcelValidationMessageSeverity.Error));
@@ -143,7 +149,7 @@ namespace GARVEREN.DataAccess.Implementation.Information
                 // the target and the matched header's version lie within the supported versions.
                 // Newer headers pass without a message, and the column is still imported.
                 if (matchedHeaderConfiguration != null &&
-                    matchedHeaderConfiguration.Version != compatibilityVersion &&
+                    matchedHeaderConfiguration != property.Configuration.GetHeaderConfiguration(compatibilityVersion) &&
                     compatibilityVersion <= lastSupportedGarverenVersion &&
                     matchedHeaderConfiguration.Version < lastSupportedGarverenVersion)
                 {

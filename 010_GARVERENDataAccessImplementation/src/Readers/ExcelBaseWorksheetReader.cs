@@ -260,8 +260,9 @@ namespace GARVEREN.DataAccess.Implementation.Readers
 
         internal void ReadVariableColumn(IExcelModuleObject instance, List<ExcelValidationResult> validationErrors, RowStatus status, int rowIndex, IPropertyInformation property, ExcelReaderSupportedTypes type, ReaderMetaData metaData)
         {
-            // One array element per column, in the order of the numbered headers, as the writers lay them out.
-            var values = Array.CreateInstance(property.PropertyType, property.Columns.Count);
+            // One array element per column, in the order of the numbered headers, as the writers lay them out;
+            // enum texts stay text until the enum reader maps them.
+            var values = Array.CreateInstance(type == ExcelReaderSupportedTypes.Enumeration ? typeof(string) : property.PropertyType, property.Columns.Count);
             for (var index = 0; index < property.Columns.Count; index++)
             {
                 if (!TryReadCellValue(out var value, metaData.ExcelWrapper, rowIndex, property.Columns[index].RowOrColumnIndex, type))

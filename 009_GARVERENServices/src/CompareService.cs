@@ -9,6 +9,7 @@ namespace GARVEREN.Services
     using DesignData.SDS2.Setup;
     using UnitsNet;
     using DesignData.SDS2.Model;
+    using Job = DesignData.SDS2.Database.Job;
     using System;
     using System.Collections.Generic;
     using System.Linq;

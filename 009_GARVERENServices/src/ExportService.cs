@@ -18,6 +18,7 @@ using UnitsNet.Units;
 using DesignData.SDS2.Setup;
 using DesignData.SDS2.i18n;
 using GARVEREN.DataAccess.Contracts;
+using Job = DesignData.SDS2.Database.Job;
 
 namespace GARVEREN.Services
 {
@@ -243,7 +244,7 @@ namespace GARVEREN.Services
         {//According to the memberType add Curve Start line
             // Two nodes give a straight line, and three (start, arc point, end) give a circular
             // arc. One segment covers the whole member.
-            ExcelCurveGeometricalShape segmentType = nodes.Count > 2 ? ExcelCurveGeometricalShape.CircularArc : ExcelCurveGeometricalShape.Line;
+            ExcelCurveGeometricalShape segmentType = nodes.Count > 2 ? ExcelCurveGeometricalShape.Arc3P : ExcelCurveGeometricalShape.Line;
             // The adjustment vector is read in global coordinates, because LCSAdjustmentLCS is
             // Global. Members other than beams use (-1, 0, 0) in millimeters and beams use (0, 0,
             // 1).
@@ -271,7 +272,7 @@ namespace GARVEREN.Services
                 Color = mat.Color.ToString(),
                 SystemLine = GetMaterialPosition(member.MemberType.Name),
                 LCSAdjustmentRotation = GetRotation(member),
-                LCSAdjustmentLCS = ExcelCurveLCSType.Global,
+                LCSAdjustmentLCS = ExcelCurveLCSType.VectorZ,
                 LCSAdjustmentX = LCSAdjustmentX,
                 LCSAdjustmentY = LCSAdjustmentY,
                 LCSAdjustmentZ = LCSAdjustmentZ,
@@ -341,54 +342,10 @@ namespace GARVEREN.Services
             {
                 case "Beam":
                 case "Joist":
-                    return ExcelCurveAlignment.BelowNeutralAxis;
+                    return ExcelCurveAlignment.Top;
                 default:
-                    return ExcelCurveAlignment.AboveNeutralAxis;
+                    return ExcelCurveAlignment.Bottom;
             }
-        }
-
-        /// <summary> Validating the memberType
-        /// </summary>
-        /// <param name="member"></param>
-        private static bool ValidateMemberType(Member member)
-        {
-            // Member kinds not listed here are accepted.
-            return member switch
-            {
-                LegacyMiscellaneous => false,
-                Miscellaneous => false,
-                PythonMember => false,
-                Joist => false,
-                _ => true,
-            };
-        }
-        /// <summary>
-        /// Validation for member should exclude welded box, welded wide flange, cruciform and round bar shapes
-        /// </summary>
-        /// <param name="member"></param>
-        /// <returns></returns>
-        private static bool ValidateMainMaterialShape(Member member)
-        {
-            // A member without a shape fails validation. Welded box, welded wide flange, cruciform
-            // and round bar shapes are excluded, and all other shapes pass.
-            if (member.Shape != null)
-            {
-                var shape = member.Shape;
-                switch (shape)
-                {
-                    case WeldedBoxShape weldedBoxShape:
-                        return false;
-                    case WeldedWideFlangeShape weldedWideFlangeShape:
-                        return false;
-                    case CruciformShape cruciformShape:
-                        return false;
-                    case RoundBarShape roundBarShape:
-                        return false;
-                    default:
-                        return true;
-                }
-            }
-            return false;
         }
 
         /// <summary> Getting crosssection type
@@ -399,7 +356,7 @@ namespace GARVEREN.Services
         private ExcelCrossSectionType GetCrossSectionType(Member member)
         {
             // Every cross section is written as IProfile, whatever the member's shape.
-            return ExcelCrossSectionType.IProfile;
+            return ExcelCrossSectionType.Manufactured;
         }
 
         private string GetCurvePointName(GARVERENMemberInformation memberInformation)

@@ -10,7 +10,6 @@ using GARVEREN.DataAccess.Models.Results;
 using GARVEREN.DataAccess.Models.StructuralElements;
 using GARVEREN.Infrastructure.Extensions;
 using DesignData.SDS2.i18n;
-using GARVEREN.Services.Math;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -268,7 +267,7 @@ namespace GARVEREN.Services
                                 // Geometry is moved only when the comparison flagged it. Members
                                 // with more than two points are queued again so UpdateMembers
                                 // recomputes their roll.
-                                if (memberToUpdate.MemberDetails.Where(x=>x.SDS2Type == SDS2Type.GEOMETRY && x.Status == STATUS.MODIFIED).Any())
+                                if (memberToUpdate.MemberDetails.Where(x=>x.SDS2Type == SDS2Type.NODES && x.Status == STATUS.MODIFIED).Any())
                                 {
                                     startJoint.Location = points.FirstOrDefault();
                                     endJoint.Location = points.LastOrDefault();

@@ -1,4 +1,4 @@
-using GARVEREN.Bootstrappers.SimpleInjector5;
+using GARVEREN.Bootstrappers.SimpleInjector4;
 using GARVEREN.Infrastructure.Bootstrapping;
 
 namespace GARVEREN.Services

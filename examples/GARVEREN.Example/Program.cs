@@ -1,11 +1,15 @@
 // The library's caller: reads a workbook through the container, prints its objects per kind and the validation
-// messages, and writes it back out in the version given.
+// messages, and writes it back out in the version given. Then the plug-in's part: it exports a job of the
+// steel-detailing stand-in to workbook bytes.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using GARVEREN.Bootstrappers.SimpleInjector4;
 using GARVEREN.DataAccess.Contracts;
 using GARVEREN.DataAccess.Models;
+using GARVEREN.Example;
+using GARVEREN.Services;
 using GARVEREN.Infrastructure.Events;
 using GARVEREN.Infrastructure.Extensions;
 
@@ -44,5 +48,14 @@ using (var output = File.Create(args[2]))
     });
     var result = services.GetService<IExcelExportService>().Export(output, model, Version.Parse(args[1]));
     Console.WriteLine(result.IsSuccess ? $"wrote {args[2]} as version {args[1]}" : $"export refused:{Environment.NewLine}{ExcelValidationResult.Format(result.ValidationResults)}");
-    return result.IsSuccess ? 0 : 2;
+    if (!result.IsSuccess) return 2;
 }
+
+var job = StandInJob.Create();
+var mapping = new Dictionary<string, string> { { "Beam", "beam" }, { "Column", "column" }, { "HorizontalBrace", "roof bracing" }, { "VerticalBrace", "wall bracing" } };
+var exported = new ExportService().ExportDataWithBytes(job, 2, 3, 0, mapping);
+var jobWorkbook = Path.ChangeExtension(args[2], ".job.xlsx");
+if (exported.Success) File.WriteAllBytes(jobWorkbook, exported.ExportData);
+Console.WriteLine(exported.Success ? $"exported the stand-in job's {job.Members.Count} members to {jobWorkbook}" : "the stand-in job's export failed");
+foreach (var error in exported.Errors) Console.WriteLine($"  {error}");
+return exported.Success ? 0 : 3;

@@ -299,7 +299,7 @@ namespace GARVEREN.Services
             if (member.MemberType.Name == MemberType.Column.ToString())
             {
                 // Rotation is taken only when the member type name is Column or Beam, and it is
-                // read as degrees; other types get 0. The cast relies on the type name matching
+                // read as radians; other types get 0. The cast relies on the type name matching
                 // the object's class.
                 rotation = ((Column)member).Rotation;
             }
@@ -308,7 +308,7 @@ namespace GARVEREN.Services
                 rotation = ((Beam)member).Rotation;
             }
 
-            return new Angle(rotation, AngleUnit.Degree);
+            return new Angle(rotation, AngleUnit.Radian);
         }
 
         /// <summary> Gets the supported Profile size
@@ -397,9 +397,9 @@ namespace GARVEREN.Services
                     var excelStructuralPointConnection = new ExcelStructuralPointConnection()
                     {
                         Name = nodeName,
-                        X = new Length(memberEnd.Location.X, LengthUnit.Millimeter),
-                        Y = new Length(memberEnd.Location.Y, LengthUnit.Millimeter),
-                        Z = new Length(memberEnd.Location.Z, LengthUnit.Millimeter),
+                        X = new Length(memberEnd.Location.X, LengthUnit.Inch),
+                        Y = new Length(memberEnd.Location.Y, LengthUnit.Inch),
+                        Z = new Length(memberEnd.Location.Z, LengthUnit.Inch),
                     };
                     excelModuleObjects.Add(excelStructuralPointConnection);
                 }
@@ -426,9 +426,9 @@ namespace GARVEREN.Services
                     var excelStructuralPointConnection = new ExcelStructuralPointConnection()
                     {
                         Name = nodeName,
-                        X = new Length(location.X, LengthUnit.Millimeter),
-                        Y = new Length(location.Y, LengthUnit.Millimeter),
-                        Z = new Length(location.Z, LengthUnit.Millimeter),
+                        X = new Length(location.X, LengthUnit.Inch),
+                        Y = new Length(location.Y, LengthUnit.Inch),
+                        Z = new Length(location.Z, LengthUnit.Inch),
 
                     };
                     excelModuleObjects.Add(excelStructuralPointConnection);

@@ -1,6 +1,6 @@
 // The library's caller: reads a workbook through the container, prints its objects per kind and the validation
-// messages, and writes it back out in the version given. Then the plug-in's part: it exports a job of the
-// steel-detailing stand-in to workbook bytes.
+// messages, and writes it back out in the version given. Then the plug-in's part on jobs of the steel-detailing
+// stand-in: import, compare, apply, export.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -51,11 +51,40 @@ using (var output = File.Create(args[2]))
     if (!result.IsSuccess) return 2;
 }
 
-var job = StandInJob.Create();
+// The host's part on jobs of the stand-in: the workbook imported into an empty job as it is, then compared with another
+// empty job, the comparison applied to that job and compared again, and that job exported.
+StandInJob.SetUp();
+var importService = new ImportService();
+var importedJob = new DesignData.SDS2.Database.Job();
+var imported = importService.ImportData(args[0], importedJob);
+Console.WriteLine($"imported {importedJob.Members.Count} member(s) into an empty job{(imported.Success ? "" : ", with errors:")}");
+foreach (var error in imported.Errors) Console.WriteLine($"  {error}");
+
+var job = new DesignData.SDS2.Database.Job();
+var memberTypes = new Dictionary<string, string> { { "Beam", "Beam" }, { "Column", "Column" }, { "RoofBracing", "Horizontal Brace" }, { "WallBracing", "Vertical Brace" } };
+var gradeMapping = new List<GradeMatchingModel>();
+var guidMapping = new Dictionary<string, string>();
+List<ComparisonResultDetails> Compare()
+{
+    var rows = new CompareService().GetComparisonResult(1, args[0], job, new Dictionary<string, string>(), memberTypes, guidMapping, gradeMapping, 1, 1, 1, "Bolted", "Shear");
+    Console.WriteLine($"compared the workbook with a job of {job.Members.Count} member(s):");
+    foreach (var row in rows)
+    {
+        var changes = row.MemberDetails.Where(d => d.Status == STATUS.MODIFIED).Select(d => d.SDS2Type).Distinct();
+        Console.WriteLine($"  {row.MemberStatus} {row.MemberType} {row.PieceMark} {(row.MemberStatus == STATUS.MODIFIED ? string.Join(" ", changes) : "")}");
+    }
+    return rows;
+}
+
+var (applied, guids) = importService.ImportDataWithFilter(job, Compare(), new Dictionary<string, string>(), gradeMapping, new List<ComparisonResultDetails>(), job, guidMapping, 1, 1, 1, "Bolted", "Shear");
+Console.WriteLine($"applied the comparison: {guids.Count} member(s) added{(applied.Success ? "" : ", with errors:")}");
+foreach (var error in applied.Errors) Console.WriteLine($"  {error}");
+Compare();
+
 var mapping = new Dictionary<string, string> { { "Beam", "beam" }, { "Column", "column" }, { "HorizontalBrace", "roof bracing" }, { "VerticalBrace", "wall bracing" } };
 var exported = new ExportService().ExportDataWithBytes(job, 2, 3, 0, mapping);
 var jobWorkbook = Path.ChangeExtension(args[2], ".job.xlsx");
 if (exported.Success) File.WriteAllBytes(jobWorkbook, exported.ExportData);
-Console.WriteLine(exported.Success ? $"exported the stand-in job's {job.Members.Count} members to {jobWorkbook}" : "the stand-in job's export failed");
+Console.WriteLine(exported.Success ? $"exported the job to {jobWorkbook}" : "the job's export failed");
 foreach (var error in exported.Errors) Console.WriteLine($"  {error}");
 return exported.Success ? 0 : 3;

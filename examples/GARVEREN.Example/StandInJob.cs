@@ -7,6 +7,7 @@ using DesignData.SDS2.Setup;
 
 namespace GARVEREN.Example
 {
+    /// <summary>Lengths are in inches, as the host keeps them.</summary>
     public static class StandInJob
     {
         public static readonly Grade A992 = new Grade { Name = "A992" };
@@ -37,21 +38,21 @@ namespace GARVEREN.Example
         {
             SetUp();
             var job = new DesignData.SDS2.Database.Job();
-            var curved = Member<Beam>("W12X26", A992, new Point3D(0, 6000, 3000), new Point3D(6000, 6000, 3000));
+            var curved = Member<Beam>("W12X26", A992, new Point3D(0, 240, 120), new Point3D(240, 240, 120));
             curved.RollType = RollType.InCamber;
-            curved.MidOrdinateRoll = 300;
-            var noMainMaterial = Member<Beam>("W12X26", A36, new Point3D(0, 0, 6000), new Point3D(6000, 0, 6000));
+            curved.MidOrdinateRoll = 12;
+            var noMainMaterial = Member<Beam>("W12X26", A36, new Point3D(0, 0, 240), new Point3D(240, 0, 240));
             noMainMaterial.Materials.Add(new Material { IsMain = false, Grade = A36 });
             var members = new Member[]
             {
-                Member<Beam>("W12X26", A992, new Point3D(0, 0, 3000), new Point3D(6000, 0, 3000)),
-                Member<Beam>("W12X26", A36, new Point3D(6000, 0, 3000), new Point3D(12000, 0, 3000)),
-                Member<Column>("W10X33", A992, new Point3D(0, 0, 0), new Point3D(0, 0, 3000)),
-                Member<VerticalBrace>("L4X4X1/2", A36, new Point3D(6000, 0, 0), new Point3D(0, 0, 3000)),
-                Member<HorizontalBrace>("L4X4X1/2", A36, new Point3D(0, 0, 3000), new Point3D(6000, 6000, 3000)),
+                Member<Beam>("W12X26", A992, new Point3D(0, 0, 120), new Point3D(240, 0, 120)),
+                Member<Beam>("W12X26", A36, new Point3D(240, 0, 120), new Point3D(480, 0, 120)),
+                Member<Column>("W10X33", A992, new Point3D(0, 0, 0), new Point3D(0, 0, 120)),
+                Member<VerticalBrace>("L4X4X1/2", A36, new Point3D(240, 0, 0), new Point3D(0, 0, 120)),
+                Member<HorizontalBrace>("L4X4X1/2", A36, new Point3D(0, 0, 120), new Point3D(240, 240, 120)),
                 curved,
                 noMainMaterial,
-                Member<Column>("WB500", A992, new Point3D(12000, 0, 0), new Point3D(12000, 0, 3000)),
+                Member<Column>("WB500", A992, new Point3D(480, 0, 0), new Point3D(480, 0, 120)),
             };
             using (var transaction = new Transaction(job, new ImmediateLockHandler(), ignoreWarnings: false))
             {

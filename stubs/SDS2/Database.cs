@@ -91,6 +91,8 @@ namespace DesignData.SDS2.Database
 
             foreach (var member in members.Where(member => member.Guid == null))
             {
+                // A member added without a grade takes the setup's first grade, as the host gives it its default.
+                member.Grade ??= DesignData.SDS2.Setup.Job.Get().SteelGrades.Values.SelectMany(grades => grades).FirstOrDefault();
                 job.LastMemberNumber++;
                 member.AddTo(job, job.LastMemberNumber);
             }

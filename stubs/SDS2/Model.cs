@@ -53,7 +53,18 @@ namespace DesignData.SDS2.Model
 
         public Grade Grade { get; set; }
 
-        public bool SwapEnds { get; set; }
+        /// <summary>Swapping the ends of a member of the job swaps what its two ends hold.</summary>
+        public bool SwapEnds
+        {
+            get => swapEnds;
+            set
+            {
+                if (Guid != null && value != swapEnds) (Ends[0], Ends[1]) = (Ends[1], Ends[0]);
+                swapEnds = value;
+            }
+        }
+
+        private bool swapEnds;
 
         public MemberEnd[] Ends { get; }
 
@@ -82,9 +93,19 @@ namespace DesignData.SDS2.Model
             }
         }
 
-        /// <summary>Called by a committing transaction: the member joins the job.</summary>
+        /// <summary>Called by a committing transaction: the member joins the job, its ends numbered as the host numbers
+        /// them: a column's from the bottom up, any other member's from the end of smaller x, then y, then z; a beam's or
+        /// brace's the other way round when its ends are swapped.</summary>
         internal void AddTo(Database.Job job, int number)
         {
+            var (start, end) = (Ends[0].Location, Ends[1].Location);
+            var reversed = this is Column ? start.Z > end.Z : start.X != end.X ? start.X > end.X : start.Y != end.Y ? start.Y > end.Y : start.Z > end.Z;
+            if (reversed != (SwapEnds && (this is Beam || this is HorizontalBrace || this is VerticalBrace)))
+            {
+                Ends[0].Location = end;
+                Ends[1].Location = start;
+            }
+
             Handle = new MemberHandle(++lastHandle);
             Number = number;
             Piecemark ??= $"{MemberType.Name[0]}{number}";

@@ -41,7 +41,7 @@ namespace GARVEREN.Tests
             var curved = members.Single(m => m.Nodes.Length == 3);
             Assert.Equal(ExcelCurveGeometricalShape.Arc3P, curved.Segments.Single().Shape);
             var arcPoint = model.Objects.OfType<ExcelStructuralPointConnection>().Single(n => n.Name == curved.Nodes[1]);
-            Assert.Equal(3.3, arcPoint.Z.Value.Meters, 6);
+            Assert.Equal(132, arcPoint.Z.Value.Inches, 6);
             // The member without main material and the welded box column are left out; only the first is an error.
             Assert.Contains("has no main material and was not exported.", Assert.Single(details.Errors));
         }

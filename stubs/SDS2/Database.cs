@@ -103,4 +103,10 @@ namespace DesignData.SDS2.Database
 
         public void Dispose() => items.Clear();
     }
+
+    /// <summary>The host's data folder.</summary>
+    public static class DataDirectory
+    {
+        public static string Default { get; set; } = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SDS2");
+    }
 }

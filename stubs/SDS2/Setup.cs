@@ -60,4 +60,20 @@ namespace DesignData.SDS2.Setup
 
         public static Job Get() => Current;
     }
+
+    public enum UIAppearance
+    {
+        Light,
+        Dark
+    }
+
+    /// <summary>The user's settings of the host.</summary>
+    public sealed class UserSettings
+    {
+        private static readonly UserSettings Current = new UserSettings();
+
+        public UIAppearance UserInterfaceAppearance { get; set; }
+
+        public static UserSettings Get() => Current;
+    }
 }

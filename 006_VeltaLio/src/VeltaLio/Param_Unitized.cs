@@ -1,7 +1,5 @@
-using Grasshopper;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Parameters;
-using Grasshopper.Plugin;
 using Rhino.Geometry;
 using System;
 using System.Windows.Forms;

@@ -1,6 +1,4 @@
 using Grasshopper.Kernel;
-using Grasshopper.Kernel.Data;
-using Grasshopper.Kernel.Special;
 using Grasshopper.Kernel.Types;
 using System;
 using System.Collections.Generic;
@@ -10,13 +8,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using IdeaParametric.Connection;
 using IdeaParametric.Modifications;
-using IdeaParametric.OpenModel;
-using IdeaParametric.Serialization;
-using PrideZa.BimApi;
-using PrideZa.CrossSectionRecognition;
-using PrideZa.CrossSectionRecognition.Geometry;
-using IOM = IdeaRS.OpenModel;
-using PrideZa.OpenModel.Connection;
 using VeltaLio.GHGoo;
 
 namespace PrideZa.Grasshopper

@@ -1,4 +1,3 @@
-using Grasshopper;
 using Grasshopper.Kernel;
 using System;
 using System.Drawing;

@@ -1,27 +1,17 @@
 using System;
 
-using Grasshopper;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Parameters;
 using Grasshopper.Kernel.Types;
 
 using Rhino.Geometry;
 
-using IdeaRS.OpenModel;
-using IdeaRS.OpenModel.Interface;
-using IdeaRS.OpenModel.Geometry3D;
-using IdeaRS.OpenModel.Connection;
-using IdeaRS.OpenModel.Code;
-using IdeaRS.OpenModel.CodeParameter;
-using IdeaRS.OpenModel.Loading;
-using IdeaRS.OpenModel.Result;
 using PrideZa.IOM2Rhino.RhinoObjects;
 using PrideZa.Grasshopper;
 using static VeltaLio.Properties.Resources;
 using PrideZa.IOM2Rhino.RhinoObjects.RhinoWeld;
 
 using VeltaLio.GHGoo;
-using Grasshopper.Kernel.Parameters.Hints;
 
 namespace VeltaLio.Components.OpenModelCreate
 {

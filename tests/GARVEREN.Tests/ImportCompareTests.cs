@@ -98,7 +98,7 @@ namespace GARVEREN.Tests
             var members = job.Members.Select(Member.Get).ToList();
             Assert.Equal(new[] { "Beam", "Beam", "Column", "Beam" }, members.Select(m => m.MemberType.Name));
             Assert.Equal(new[] { "W12X26", "W12X26", "W10X33", "W12X26" }, members.Select(m => m.Shape.SectionSize));
-            Assert.Equal(new Point3D(240, 0, 120).CalculateDistanceTo(members[0].Ends[1].Location), 0, 6);
+            Assert.Equal(0, new Point3D(240, 0, 120).CalculateDistanceTo(members[0].Ends[1].Location), 6);
             var curved = (Beam)members[3];
             Assert.Equal((RollType.InCamber, 12.0), (curved.RollType, Math.Round(curved.MidOrdinateRoll, 6)));
             Assert.Equal(new[] { "Curving members: 100%" }, progress);

@@ -61,12 +61,11 @@ Console.WriteLine($"imported {importedJob.Members.Count} member(s) into an empty
 foreach (var error in imported.Errors) Console.WriteLine($"  {error}");
 
 var job = new DesignData.SDS2.Database.Job();
-var memberTypes = new Dictionary<string, string> { { "Beam", "Beam" }, { "Column", "Column" }, { "RoofBracing", "Horizontal Brace" }, { "WallBracing", "Vertical Brace" } };
 var gradeMapping = new List<GradeMatchingModel>();
 var guidMapping = new Dictionary<string, string>();
 List<ComparisonResultDetails> Compare()
 {
-    var rows = new CompareService().GetComparisonResult(1, args[0], job, new Dictionary<string, string>(), memberTypes, guidMapping, gradeMapping, 1, 1, 1, "Bolted", "Shear");
+    var rows = new CompareService().GetComparisonResult(1, args[0], job, new Dictionary<string, string>(), StandInJob.ImportedTypes, guidMapping, gradeMapping, 1, 1, 1, "Bolted", "Shear");
     Console.WriteLine($"compared the workbook with a job of {job.Members.Count} member(s):");
     foreach (var row in rows)
     {
@@ -81,8 +80,7 @@ Console.WriteLine($"applied the comparison: {guids.Count} member(s) added{(appli
 foreach (var error in applied.Errors) Console.WriteLine($"  {error}");
 Compare();
 
-var mapping = new Dictionary<string, string> { { "Beam", "beam" }, { "Column", "column" }, { "HorizontalBrace", "roof bracing" }, { "VerticalBrace", "wall bracing" } };
-var exported = new ExportService().ExportDataWithBytes(job, 2, 3, 0, mapping);
+var exported = new ExportService().ExportDataWithBytes(job, 2, 3, 0, StandInJob.ExportedTypes);
 var jobWorkbook = Path.ChangeExtension(args[2], ".job.xlsx");
 if (exported.Success) File.WriteAllBytes(jobWorkbook, exported.ExportData);
 Console.WriteLine(exported.Success ? $"exported the job to {jobWorkbook}" : "the job's export failed");

@@ -13,6 +13,18 @@ namespace GARVEREN.Example
         public static readonly Grade A992 = new Grade { Name = "A992" };
         public static readonly Grade A36 = new Grade { Name = "A36" };
 
+        /// <summary>The workbook member type each member kind is exported as, as the export window maps them.</summary>
+        public static readonly Dictionary<string, string> ExportedTypes = new Dictionary<string, string>
+        {
+            { "Beam", "beam" }, { "Column", "column" }, { "HorizontalBrace", "roof bracing" }, { "VerticalBrace", "wall bracing" }
+        };
+
+        /// <summary>The member kind, by the name the comparison shows, each workbook member type is read as.</summary>
+        public static readonly Dictionary<string, string> ImportedTypes = new Dictionary<string, string>
+        {
+            { "Beam", "Beam" }, { "Column", "Column" }, { "RoofBracing", "Horizontal Brace" }, { "WallBracing", "Vertical Brace" }
+        };
+
         /// <summary>The shapes of the material file and the grades of the job's setup.</summary>
         public static void SetUp()
         {

@@ -19,10 +19,7 @@ namespace GARVEREN.Tests
 {
     public class ExportServiceTests
     {
-        internal static readonly Dictionary<string, string> Mapping = new Dictionary<string, string>
-        {
-            { "Beam", "beam" }, { "Column", "column" }, { "HorizontalBrace", "roof bracing" }, { "VerticalBrace", "wall bracing" }
-        };
+        internal static readonly Dictionary<string, string> Mapping = StandInJob.ExportedTypes;
 
         [Fact]
         public void A_job_exports_to_workbook_bytes_that_hold_what_the_members_make()

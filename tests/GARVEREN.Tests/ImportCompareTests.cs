@@ -22,10 +22,7 @@ namespace GARVEREN.Tests
 {
     public class ImportCompareTests
     {
-        private static readonly Dictionary<string, string> MemberTypes = new Dictionary<string, string>
-        {
-            { "Beam", "Beam" }, { "Column", "Column" }, { "RoofBracing", "Horizontal Brace" }, { "WallBracing", "Vertical Brace" }
-        };
+        private static readonly Dictionary<string, string> MemberTypes = StandInJob.ImportedTypes;
 
         private static readonly List<GradeMatchingModel> Grades = new List<GradeMatchingModel>
         {

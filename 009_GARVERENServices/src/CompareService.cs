@@ -122,6 +122,12 @@ namespace GARVEREN.Services
                                 compareIndex.Add(matchedCurveMemberPointDetails.GARVERENId);
                                 comparisonResultDetails.GARVERENId = matchedCurveMemberPointDetails.GARVERENId;
                                 var loads = garverenExcelResultInternalForce1Ds.Where(x => x.Member == matchedCurveMemberPointDetails.CurveMemberName).OrderBy(x => x.Index);
+                                // Loads and nodes are reordered here to match the end order of the
+                                // detailing member; the shear lists below are taken from that order.
+                                var tuple = UtilMethods.OrganizeEndDataPerSDS2(matchedCurveMemberPointDetails, loads, mappedValue);
+                                matchedCurveMemberPointDetails = tuple.curveMemberPointDetails;
+                                loads = tuple.organizedExcelResultInternalForce1Ds;
+
                                 // Load rows of index 1 form the start end. A member with only one
                                 // row (Count of 1) gets empty start and end lists, so every load
                                 // check below stays UNCHANGED for it.
@@ -130,13 +136,6 @@ namespace GARVEREN.Services
                                 // ordering. With rows at indices 1, 2 and 3, shearLoadsTo holds
                                 // the index-3 rows.
                                 var shearLoadsTo = loads.Count() > 1 ? loads.Where(x => x.Index == loads.Last().Index).ToList() : new List<ExcelResultInternalForce1D>();
-
-                                // Loads and nodes are reordered here to match the end order of the
-                                // detailing member. The shear lists above were taken before this
-                                // step and keep the spreadsheet's own ordering.
-                                var tuple = UtilMethods.OrganizeEndDataPerSDS2(matchedCurveMemberPointDetails, loads, mappedValue);
-                                matchedCurveMemberPointDetails = tuple.curveMemberPointDetails;
-                                loads = tuple.organizedExcelResultInternalForce1Ds;
 
                                 // More than two nodes marks a curved member. Only the middle node
                                 // (Nodes[1]) is checked against the curve's lowest point, and no

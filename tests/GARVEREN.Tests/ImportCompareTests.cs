@@ -188,6 +188,27 @@ namespace GARVEREN.Tests
         }
 
         [Fact]
+        public void A_column_listed_top_down_gets_its_end_loads_at_the_host_ends()
+        {
+            // The workbook lists C3 top, then bottom: 150 kN tension at the top, 150 kN compression at the bottom.
+            var (job, path) = JobAndWorkbook(objects =>
+            {
+                var column = Curve(objects, "C3");
+                column.Nodes = column.Nodes.Reverse().ToArray();
+                EndLoads(objects, column.Name, 0, 0, 150);
+            });
+
+            var rows = Compare(job, path);
+            var (log, _) = new ImportService().ImportDataWithFilter(job, rows, new Dictionary<string, string>(), Grades, new List<ComparisonResultDetails>(), job, new Dictionary<string, string>(), 1, 1, 1, "Bolted", "Shear");
+
+            Assert.True(log.Success, string.Join(" | ", log.Errors));
+            var c3 = job.Members.Select(Member.Get).Single(m => m.Piecemark == "C3");
+            Assert.Equal((0.0, 33.7), (c3.Ends[0].Location.Z, Math.Round(c3.Ends[0].CompressionLoad, 1)));
+            Assert.Equal((120.0, 33.7), (c3.Ends[1].Location.Z, Math.Round(c3.Ends[1].TensionLoad, 1)));
+            Assert.Equal(STATUS.UNCHANGED, Compare(job, path).Single(r => r.PieceMark == "C3").MemberStatus);
+        }
+
+        [Fact]
         public void A_beam_with_swapped_ends_matches_and_moves_the_end_it_names()
         {
             var (job, path) = JobAndWorkbook(objects =>

@@ -124,6 +124,18 @@ namespace GARVEREN.Tests
         }
 
         [Fact]
+        public void An_emptied_id_cell_is_given_a_new_id()
+        {
+            var workbook = Export(SampleModel.Objects(), new Version(2, 3, 0));
+
+            var model = Import(Spoil(workbook, "StructuralPointConnection", 2, "Id", null));
+
+            var nodes = model.Objects.OfType<ExcelStructuralPointConnection>().ToList();
+            Assert.NotEqual(Guid.Empty, nodes.Single(node => node.Name == "N1").Id);
+            Assert.Equal(nodes.Count, nodes.Select(node => node.Id).Distinct().Count());
+        }
+
+        [Fact]
         public void A_model_is_validated_alone_for_export_and_for_import()
         {
             var objects = SampleModel.Objects();

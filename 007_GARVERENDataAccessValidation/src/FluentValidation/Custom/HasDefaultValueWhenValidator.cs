@@ -2,6 +2,7 @@ using FluentValidation;
 using FluentValidation.Validators;
 using GARVEREN.Infrastructure;
 using System;
+using System.Collections.Generic;
 
 namespace GARVEREN.DataAccess.Validation.FluentValidation.Custom
 {
@@ -49,8 +50,9 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Custom
 
         public override bool IsValid(ValidationContext<TObject> context, TValue value)
         {
-            // Only an empty value is given its default, and only when the condition holds.
-            if (object.Equals(value, null) && condition(context.InstanceToValidate))
+            // Only an empty value (its type's default: null, or Guid.Empty for an id) is given its default,
+            // and only when the condition holds.
+            if (EqualityComparer<TValue>.Default.Equals(value, default) && condition(context.InstanceToValidate))
             {
                 actionToPerform(context.InstanceToValidate);
             }

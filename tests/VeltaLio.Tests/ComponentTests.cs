@@ -55,6 +55,28 @@ namespace VeltaLio.Tests
             Assert.Equal((0.02, "S355", RhinoPlate.PerimeterInputPosition.Middle, "P1"), (plate.Thickness, plate.Material, plate.Position, plate.Name));
         }
 
+        /// <summary>The area a closed planar outline in the XY plane encloses, from points along each of its segments.</summary>
+        private static double Area(PolyCurve outline)
+        {
+            var points = Enumerable.Range(0, outline.SegmentCount).SelectMany(i => Enumerable.Range(0, 64).Select(k => outline.SegmentCurve(i).PointAt(outline.SegmentCurve(i).Domain.ParameterAt(k / 64.0)))).ToList();
+            return Math.Abs(points.Select((p, i) => p.X * points[(i + 1) % points.Count].Y - points[(i + 1) % points.Count].X * p.Y).Sum()) / 2;
+        }
+
+        [Fact]
+        public void Openings_keep_their_corners_and_a_small_closed_one_stays_closed()
+        {
+            var triangle = new PolylineCurve(new[] { new Point3d(0.1, 0.1, 0), new Point3d(0.2, 0.1, 0), new Point3d(0.1, 0.2, 0), new Point3d(0.1, 0.1, 0) });
+            var ellipse = new Ellipse(new Plane(new Point3d(0.3, 0.2, 0), Vector3d.ZAxis), 0.04, 0.02).ToNurbsCurve();
+
+            var openings = Run<GH_IdeaPlate>(new IomCreatePlate(), Rectangle(), new object[] { triangle, ellipse }, null, null, new GH_IdeaMaterial("S355")).Value.Openings;
+
+            Assert.Equal(3, openings[0].SegmentCount);
+            Assert.All(Enumerable.Range(0, 3), i => Assert.True(openings[0].SegmentCurve(i).IsLinear()));
+            Assert.Equal(0.005, Area(openings[0]), 12);
+            Assert.True(openings[1].IsClosed);
+            Assert.Equal(1, Area(openings[1]) / (Math.PI * 0.04 * 0.02), 1);
+        }
+
         [Fact]
         public void Perimeters_that_are_not_planar_or_not_polylines_and_a_missing_material()
         {

@@ -112,6 +112,8 @@ namespace VeltaLio.Tests
             // Neither plate nor plane: the plane through three or more positions.
             var own = Run<GH_IdeaPinGrid>(new IomCreatePinGrid(), new object[] { new Point3d(0, 0, 1), new Point3d(1, 0, 1), new Point3d(0, 1, 1) }, new GH_IdeaMaterial("S355"), new GH_IdeaPin("M16"), parts).Value;
             Assert.Equal(1, own.Plane.OriginZ, 9);
+            var noPlane = Run<GH_IdeaPinGrid>(new IomCreatePinGrid(), new object[] { new Point3d(0, 0, 1), new Point3d(1, 0, 1), new Point3d(0, 1, 1), new Point3d(1, 1, 1) }, null, new GH_IdeaPin("M16"), parts).Value;
+            Assert.Equal((1, 1.0), (noPlane.Plane.OriginZ, Math.Abs(noPlane.Plane.Normal.Z)));
         }
 
         [Fact]

@@ -43,6 +43,7 @@ namespace VeltaLio.Components.OpenModelCreate
             pManager.AddBooleanParameter("Is Replaceable", "R", "Is Replaceable", GH_ParamAccess.item, false);
             pManager.AddNumberParameter("Length", "L", "Pin Length", GH_ParamAccess.item, 0.05);
             pManager.AddTextParameter("Name", "N", "Name of Pin Grid", GH_ParamAccess.item, "");
+            pManager[1].Optional = true;
 
         }
 

@@ -67,9 +67,9 @@ namespace GARVEREN.Infrastructure.Events
       Dictionary<Guid, object> eventTypeDictionary = registrations[typeof(TEvent)];
       if (eventTypeDictionary.Count == 0) return;
 
-      // A callback that unsubscribes during dispatch modifies the dictionary being enumerated,
-      // which throws.
-      foreach (var pair in eventTypeDictionary)
+      // Dispatch enumerates a copy of the dictionary, so a callback may unsubscribe during
+      // dispatch.
+      foreach (var pair in new List<KeyValuePair<Guid, object>>(eventTypeDictionary))
       {
         var action = (Action<TEvent>) pair.Value;
         action.Invoke(e);

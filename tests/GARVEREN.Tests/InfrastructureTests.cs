@@ -49,6 +49,7 @@ namespace GARVEREN.Tests
             Assert.Null("abc".ParseDoubleAsInvariant());
             Assert.Null("-1".ParseIntAsInvariant());
             Assert.Equal(new Version(1, 2), "V1.2.".ParseAsVersion());
+            Assert.Null("1e10".ParseAsDateTimeInvariant());
             Assert.Equal("Arc 3 P", "Arc3P".AddSpacesBetweenCases());
             Assert.Equal("Global coordinate system", "GlobalCoordinateSystem".AddSpacesBetweenCases(true));
         }

@@ -129,7 +129,15 @@ namespace GARVEREN.Infrastructure.Extensions
       // UTC without any conversion.
       if (double.TryParse(value, out double daysSince1900))
       {
-        DateTime dt = DateTime.FromOADate(daysSince1900);
+        DateTime dt;
+        try
+        {
+          dt = DateTime.FromOADate(daysSince1900);
+        }
+        catch (ArgumentException)
+        {
+          return null;
+        }
         dt = DateTime.SpecifyKind(dt, DateTimeKind.Utc);
         return dt;
       }

@@ -155,9 +155,12 @@ namespace GARVEREN.DataAccess.Excel.Wrappers
         public void AutoFitColumns()
         {
             var dimension = this.worksheet.Dimension;
-            // Uses the row and column counts as end indices, which matches the used area only when
-            // it starts at A1; an empty sheet has a null Dimension here.
-            AutoFitColumns(1, 1, dimension.Rows, dimension.Columns);
+            // Fits the used area; an empty sheet has a null Dimension and nothing to fit.
+            if (dimension == null)
+            {
+                return;
+            }
+            AutoFitColumns(dimension.Start.Row, dimension.Start.Column, dimension.End.Row, dimension.End.Column);
         }
 
         public void AutoFitColumns(Int32 startRowIndex, Int32 startColumnIndex, Int32 endRowIndex, Int32 endColumnIndex)
@@ -179,13 +182,18 @@ namespace GARVEREN.DataAccess.Excel.Wrappers
         public void ConvertCurrentSheetToTable()
         {
             var dimension = this.worksheet.Dimension;
-            ConvertRangeToTable(1, 1, dimension.Rows, dimension.Columns);
+            if (dimension == null)
+            {
+                return;
+            }
+            ConvertRangeToTable(dimension.Start.Row, dimension.Start.Column, dimension.End.Row, dimension.End.Column);
         }
 
         public void ConvertRangeToTable(Int32 startRowIndex, Int32 startColumnIndex, Int32 endRowIndex, Int32 endColumnIndex)
         {            
             var range = this.worksheet.Cells[startRowIndex, startColumnIndex, endRowIndex, endColumnIndex];
-            var tableName = "tbl" + this.worksheet.Name;
+            var tableName = "tbl" + new String(this.worksheet.Name
+                .Where(c => Char.IsLetterOrDigit(c) || c == '_' || c == '.').ToArray());
 
             // Counts tables whose name starts with the prefix; with one existing table the new
             // name gets suffix 2, e.g. "tblData2".

@@ -35,11 +35,11 @@ namespace GARVEREN.App.Utils
         /// ICommand.Execute implementation
         /// </summary>
         /// <param name="parameter"></param>
-        public void Execute(object parameter)
+        public async void Execute(object parameter)
         {
-            // The returned task is not awaited, so Execute returns as soon as the delegate hands
-            // back its task.
-            _action.Invoke();
+            // The returned task is awaited in an async void method, so Execute returns once the
+            // delegate's task first yields, and any failure is raised on the calling context.
+            await _action.Invoke();
         }
 
         public bool CanExecute(object parameter)

@@ -26,7 +26,7 @@ namespace GARVEREN.App.Utils
 
         public bool CanExecute(object parameter)
         {
-            return true;
+            return _canExecute == null || _canExecute((T)parameter);
         }
         /// <summary>
         /// Forwarding to RequerySuggested lets WPF re-query commands on input changes without

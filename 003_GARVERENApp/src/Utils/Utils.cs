@@ -16,8 +16,10 @@ namespace GARVEREN.App.Utils
         {
             string name = openImport ? "garveren-import" : "garveren-export";
             var http = new HttpClient { BaseAddress = new Uri("https://help.vendor.example/main/Toolbox/") };
-            // A network failure throws here and no page is opened.
-            var response = await http.GetAsync($"{name}.htm");
+            // A network failure leaves the response null, so the local copy is tried.
+            HttpResponseMessage response = null;
+            try { response = await http.GetAsync($"{name}.htm"); }
+            catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException) { }
             // RequestUri reflects redirects, so landing on a page-not-found URL counts as missing;
             // a null result also falls through.
             if (response?.RequestMessage?.RequestUri?.ToString().ToLower().Contains("pagenotfound") == false)

@@ -375,10 +375,14 @@ namespace GARVEREN.App.ViewModels
 
                 if (exportDetails != null && exportDetails.Success)
                 {
-                    // The file is written only on success. A null or unsuccessful result gives no
-                    // message. For example, location "out" and name "model" give "out\model.xlsx".
+                    // The file is written only on success. A null or unsuccessful result shows an
+                    // error message. For example, location "out" and name "model" give "out\model.xlsx".
                     File.WriteAllBytes(Path.Combine(FileLocation, FileName + ".xlsx"),exportDetails.ExportData);
-                }                              
+                }
+                else
+                {
+                    MessageBox.Show(string.Format(Resources.Message_UnknownError, string.Empty));
+                }
             }
             catch (Exception ex)
             {

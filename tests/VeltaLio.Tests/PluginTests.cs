@@ -94,6 +94,7 @@ namespace VeltaLio.Tests
             var copy = (GH_ConnectionTemplateAssign)assign.Duplicate();
             Assert.Same(assign.Value, copy.Value);
             Assert.Equal("IdeaTemplateAssignFull frame.contemp", assign.ToString());
+            Assert.Equal("Null", new GH_ConnectionTemplateAssign().ToString());
             Assert.False(assign.Read(null));
 
             var info = new VeltaLioInfo();

@@ -24,8 +24,8 @@ namespace VeltaLio.GHGoo
 
         public override string ToString()
         {
-            // Throws when Value is null.
-            return Value.ToString();
+            // Returns "Null" when Value is null.
+            return Value == null ? "Null" : Value.ToString();
         }
 
         public override IGH_Goo Duplicate()

@@ -94,12 +94,16 @@ namespace Grasshopper.Kernel.Parameters
 
 namespace GH_IO.Serialization
 {
-    /// <summary>Where a document object writes its state; the objects here keep none of their own.</summary>
+    /// <summary>Where a document object writes its state as named items, and reads them back.</summary>
     public interface GH_IWriter
     {
+        void SetString(string itemName, string itemValue);
     }
 
     public interface GH_IReader
     {
+        bool ItemExists(string itemName);
+
+        string GetString(string itemName);
     }
 }

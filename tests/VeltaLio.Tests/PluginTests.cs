@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
+using GH_IO.Serialization;
 using IdeaParametric.Connection;
 using IdeaParametric.Modifications;
 using PrideZa.Grasshopper;
@@ -17,6 +18,18 @@ namespace VeltaLio.Tests
 {
     public class PluginTests
     {
+        /// <summary>A document's store of named items, as Grasshopper hands it to a parameter.</summary>
+        private sealed class Chunk : GH_IWriter, GH_IReader
+        {
+            private readonly Dictionary<string, string> items = new Dictionary<string, string>();
+
+            public void SetString(string itemName, string itemValue) => items[itemName] = itemValue;
+
+            public bool ItemExists(string itemName) => items.ContainsKey(itemName);
+
+            public string GetString(string itemName) => items[itemName];
+        }
+
         [Fact]
         public void The_unit_menu_lists_the_units_and_a_click_selects_one()
         {
@@ -35,6 +48,14 @@ namespace VeltaLio.Tests
             var checkedUnits = ((ToolStripMenuItem)again.Items[0]).DropDownItems.Cast<ToolStripMenuItem>().Where(i => i.Checked).Select(i => i.Text);
             Assert.Equal(new[] { "Foot" }, checkedUnits);
             Assert.Equal(GH_ObjectEventType.Options, Assert.Single(parameter.ObjectChanges));
+
+            var saved = new Chunk();
+            parameter.Write(saved);
+            var reopened = new Param_Unitized(UnitType.Length);
+            reopened.Read(saved);
+            var reopenedMenu = new ContextMenuStrip();
+            reopened.AppendAdditionalMenuItems(reopenedMenu);
+            Assert.Equal("Foot", ((ToolStripMenuItem)reopenedMenu.Items[0]).DropDownItems.Cast<ToolStripMenuItem>().Single(i => i.Checked).Text);
         }
 
         [Fact]

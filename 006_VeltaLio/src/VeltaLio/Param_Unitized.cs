@@ -149,12 +149,33 @@ namespace VeltaLio
 
         public override bool Write(GH_IO.Serialization.GH_IWriter writer)
         {
-            // Only base data is written, so the selected units are not saved with the document.
+            // The selected units are saved by name alongside the base data.
+            writer.SetString("SelectedLengthUnit", selectedLengthUnit.ToString());
+            writer.SetString("SelectedForceUnit", selectedForceUnit.ToString());
+            writer.SetString("SelectedMomentUnit", selectedMomentUnit.ToString());
+            writer.SetString("SelectedStressUnit", selectedStressUnit.ToString());
+            writer.SetString("SelectedTemperatureUnit", selectedTemperatureUnit.ToString());
+            writer.SetString("SelectedTimeUnit", selectedTimeUnit.ToString());
+            writer.SetString("SelectedAngleUnit", selectedAngleUnit.ToString());
             return base.Write(writer);
         }
 
         public override bool Read(GH_IO.Serialization.GH_IReader reader)
         {
+            if (reader.ItemExists("SelectedLengthUnit"))
+                selectedLengthUnit = (LengthUnit)Enum.Parse(typeof(LengthUnit), reader.GetString("SelectedLengthUnit"));
+            if (reader.ItemExists("SelectedForceUnit"))
+                selectedForceUnit = (ForceUnit)Enum.Parse(typeof(ForceUnit), reader.GetString("SelectedForceUnit"));
+            if (reader.ItemExists("SelectedMomentUnit"))
+                selectedMomentUnit = (MomentUnit)Enum.Parse(typeof(MomentUnit), reader.GetString("SelectedMomentUnit"));
+            if (reader.ItemExists("SelectedStressUnit"))
+                selectedStressUnit = (StressUnit)Enum.Parse(typeof(StressUnit), reader.GetString("SelectedStressUnit"));
+            if (reader.ItemExists("SelectedTemperatureUnit"))
+                selectedTemperatureUnit = (TemperatureUnit)Enum.Parse(typeof(TemperatureUnit), reader.GetString("SelectedTemperatureUnit"));
+            if (reader.ItemExists("SelectedTimeUnit"))
+                selectedTimeUnit = (TimeUnit)Enum.Parse(typeof(TimeUnit), reader.GetString("SelectedTimeUnit"));
+            if (reader.ItemExists("SelectedAngleUnit"))
+                selectedAngleUnit = (AngleUnit)Enum.Parse(typeof(AngleUnit), reader.GetString("SelectedAngleUnit"));
             return base.Read(reader);
         }
 

@@ -58,9 +58,8 @@ namespace GARVEREN.DataAccess.Validation.Custom
 
         private IReadOnlyList<ExcelValidationResult> ValidateType(Type type, ExcelModel model, Dictionary<Type, Dictionary<string, IExcelModuleObject>> dictionaryByTypeAndName)
         {
-            // IsInstanceOfType also matches subclasses, so a base type's subset can include
-            // objects of derived types.
-            var subset = model.Objects.Where(type.IsInstanceOfType).ToArray();
+            // Only objects of exactly this type are matched, so each object is checked once.
+            var subset = model.Objects.Where(obj => obj.GetType() == type).ToArray();
             var configurations = this.objectConfigurator.GetConfiguration(type);
             var propertiesWithReferences = configurations.Properties.Where(property => property.RefersTo != null).ToArray();
 
@@ -90,7 +89,7 @@ namespace GARVEREN.DataAccess.Validation.Custom
                     validationResults.Add(new ExcelValidationResult(obj, validationMessages));
                     // Removing by name makes this object unresolvable for any reference checked
                     // later.
-                    objects[config.ConfiguredType].Remove(name);
+                    objects[obj.GetType()].Remove(name);
                 }
             }
 
@@ -144,7 +143,7 @@ namespace GARVEREN.DataAccess.Validation.Custom
                     var parts = reference.Split(property.ReferencesSeparator);
 
                     foreach (var part in parts)
-                        ValidateReference(property, propertyValue, part, true, objects, validationResults, index: i, name: reference);
+                        ValidateReference(property, propertyValue, part.Trim(), true, objects, validationResults, index: i, name: reference);
                 }
                 else
                     ValidateReference(property, propertyValue, reference, isArray, objects, validationResults, index: i, name: reference); 

@@ -25,9 +25,8 @@ namespace GARVEREN.DataAccess.Validation.Custom
             var types = model.Objects.Select(obj => obj.GetType()).Distinct();
             foreach (var type in types)
             {
-                // Subclasses are matched as well, so an object can show up under both its own type
-                // and a base type that is also present.
-                var objectsOfType = model.Objects.Where(obj => type.IsInstanceOfType(obj)).ToArray();
+                // Only objects of exactly this type are matched, so each object is handled once.
+                var objectsOfType = model.Objects.Where(obj => obj.GetType() == type).ToArray();
 
                 // Types without a unique-name contract pass through unchecked.
                 if (typeof(IExcelHasUniqueName).IsAssignableFrom(type))

@@ -56,10 +56,10 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Custom
             else
             {
                 // The property is looked up on the instance's runtime type by the validated
-                // property name, and its value is set to null, so a blank string is stored as no
-                // colour at all.
+                // property name, and when found its value is set to null, so a blank string is
+                // stored as no colour at all.
                 PropertyInfo property = context.InstanceToValidate.GetType().GetProperty(context.PropertyName);
-                property.SetValue(context.InstanceToValidate, null);
+                property?.SetValue(context.InstanceToValidate, null);
             }
 
             return true;

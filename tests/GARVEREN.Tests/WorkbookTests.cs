@@ -9,10 +9,13 @@ using GARVEREN.DataAccess.Models;
 using GARVEREN.DataAccess.Models.Enums;
 using GARVEREN.DataAccess.Models.Interfaces;
 using GARVEREN.DataAccess.Models.Libraries;
+using GARVEREN.DataAccess.Models.Loads;
 using GARVEREN.DataAccess.Models.StructuralElements;
+using GARVEREN.DataAccess.Models.Subtypes;
 using GARVEREN.Infrastructure.Events;
 using GARVEREN.Infrastructure.Extensions;
 using OfficeOpenXml;
+using UnitsNet;
 using Xunit;
 
 namespace GARVEREN.Tests
@@ -140,6 +143,11 @@ namespace GARVEREN.Tests
         {
             var objects = SampleModel.Objects();
             objects.OfType<ExcelStructuralCrossSection>().First().Material = null;
+            // A trapezoidal vector load that falls to nothing at its end.
+            var load = objects.OfType<ExcelStructuralCurveActionFree>().Single();
+            (load.Distribution, load.Direction, load.Value) = (ExcelCurveDistribution.Trapezoidal, ExcelActionDirection.Vector, null);
+            load.DirectionVector = new ExcelLoadDirectionVector<ForcePerLength> { X = ForcePerLength.FromKilonewtonsPerMeter(-2), Y = ForcePerLength.Zero, Z = ForcePerLength.Zero };
+            load.DirectionVector2 = new ExcelLoadDirectionVector<ForcePerLength> { X = ForcePerLength.Zero, Y = ForcePerLength.Zero, Z = ForcePerLength.Zero };
             var model = new ExcelModel(objects, new List<ExcelValidationResult>(), ExcelSystemOfUnits.Metric);
             var latest = new Version(2, 3, 0);
 
@@ -150,6 +158,7 @@ namespace GARVEREN.Tests
             {
                 Assert.Contains(Messages(validated), m => m.Contains("CS1") && m.Contains("'Material' must not be empty."));
                 Assert.DoesNotContain(validated.Objects, o => o is ExcelStructuralCrossSection cs && cs.Name == "CS1");
+                Assert.Contains(load, validated.Objects);
             }
         }
 

@@ -124,6 +124,12 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation
             var y2 = vector2.Y?.KilonewtonsPerMeter ?? 0;
             var z1 = vector1.Z?.KilonewtonsPerMeter ?? 0;
             var z2 = vector2.Z?.KilonewtonsPerMeter ?? 0;
+            if (x2 == 0 && y2 == 0 && z2 == 0)
+            {
+                // An all-zero second vector is the first one scaled by 0, as long as the first is not all zeros.
+                return x1 != 0 || y1 != 0 || z1 != 0;
+            }
+
             // The ratio is NaN only when both X parts are zero (0/0), and then the Y pair is tried
             // instead.
             var scalar = x1 / x2;

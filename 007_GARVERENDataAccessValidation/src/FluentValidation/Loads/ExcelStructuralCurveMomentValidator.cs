@@ -235,7 +235,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
                 (cmo) => cmo.Radius);
 
             this.CannotHaveValueWhen(
-                (cmo) => cmo.CoordinateDefinition == ExcelCoordinateDefinition.StartDirectionEnd,
+                (cmo) => cmo.CoordinateDefinition == ExcelCoordinateDefinition.StartDirectionEnd && this.ModelObjectConfiguration.OriginUsageVersion17 == ModelObjectConfiguration.OriginConfigurationVersion17.Deprecated,
                 (cmo) => cmo.Origin);
 
             // A missing CoordinateDefinition counts as CoordinateSystemXY, so Extent, StartPoint
@@ -251,7 +251,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
                 Constants.RequiredErrorClass.NotAllowed);
 
             this.CannotHaveValueWhen(
-                (cmo) => cmo.CoordinateDefinition == ExcelCoordinateDefinition.StartDirectionEnd,
+                (cmo) => cmo.CoordinateDefinition == ExcelCoordinateDefinition.StartDirectionEnd && this.ModelObjectConfiguration.OriginUsageVersion17 == ModelObjectConfiguration.OriginConfigurationVersion17.Deprecated,
                 (cmo) => cmo.Origin);
 
             // The Origin rules depend on the model configuration, so they are registered

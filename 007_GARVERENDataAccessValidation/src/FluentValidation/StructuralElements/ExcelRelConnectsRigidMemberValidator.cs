@@ -289,7 +289,7 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.StructuralElements
                 }
 
                 // No double provisions - E and E, iE and iE, or mixing
-                if (edges.Length >= 2 && internalEdgesSpecified || internalEdges.Length >= 2 && edgesSpecified)
+                if (edges.Length + internalEdges.Length > 2)
                 {
                     context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.Edges), "You can only provide two edges or two internal edges or one of each.") { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });
                     context.AddFailure(new ValidationFailure(nameof(ExcelRelConnectsRigidMember.InternalEdges), "You can only provide two edges or two internal edges or one of each.") { ErrorCode = ErrorCodes.ValueNotAllowedErrorCode });

@@ -5,8 +5,8 @@ namespace GARVEREN.DataAccess.Validation.Grouping
     using System.Linq;
 
     /// <summary>
-    /// Tells the winding of a polygon from the signs of its corner cross products, so a few reflex
-    /// corners do not change the result.
+    /// Tells the winding of a polygon from the sign of its signed area, so reflex corners do not
+    /// change the result.
     /// </summary>
     internal class PolygonClockwiseValidator : IPolygonClockWiseValidator
     {
@@ -25,6 +25,7 @@ namespace GARVEREN.DataAccess.Validation.Grouping
             // first determine if polygon points are Clockwise
             int counterClockwise = 0;
             int clockwise = 0;
+            double signedArea = 0;
 
             int count = points.Count;
 
@@ -50,11 +51,13 @@ namespace GARVEREN.DataAccess.Validation.Grouping
                 {
                     clockwise += 1;
                 }
+
+                // Twice the signed area, summed over the edges; positive is counter clockwise.
+                signedArea += (aX * bY) - (bX * aY);
             }
 
-            // Collinear corners count for neither side. A tie, including an empty set of turns, is
-            // treated as not clockwise.
-            return clockwise > counterClockwise;
+            // A zero signed area, such as from only collinear points, is treated as not clockwise.
+            return signedArea < 0;
         }
     }
 }

@@ -101,10 +101,9 @@ namespace GARVEREN.Services
                         comparisonResultDetails.SDS2MemberID = member.Handle.Index;
                         if (matchedCurveMemberPointDetails != null)
                         {
-                            // The indexer throws KeyNotFoundException if the spreadsheet type has
-                            // no entry. Only FormatException is caught below, so a missing entry
-                            // ends the whole comparison.
-                            string mapped = memberTypeMatching[matchedCurveMemberPointDetails.Type].ToString().Replace(" ", string.Empty).ToLower();
+                            // A spreadsheet type with no entry in memberTypeMatching is compared
+                            // under its own name.
+                            string mapped = (memberTypeMatching.TryGetValue(matchedCurveMemberPointDetails.Type, out var mappedMemberType) ? mappedMemberType : matchedCurveMemberPointDetails.Type).Replace(" ", string.Empty).ToLower();
                             // Both sides are compared with spaces removed and in lower case, so
                             // "Vertical Brace" and "verticalbrace" count as the same type.
                             if (mapped != mappedValue.Replace(" ", string.Empty).ToLower())
@@ -500,10 +499,10 @@ namespace GARVEREN.Services
                                                 }
                                                 comparisonResultDetails.MemberDetails.Add(new SDS2MemberDetails { Name = "RIGHT", SDS2Type = SDS2Type.WEAKAXISMOMENTLOAD, PieceMark = member.Piecemark, MemberNumber = member.Number, Status = shearStatus });
                                                 shearStatus = STATUS.UNCHANGED;
-                                                // Unlike the left end, this value is not rounded
-                                                // before the comparison. The stored value on the
-                                                // other side is rounded.
-                                                var columnRightShearLoad = UtilMethods.KiloNewtonsToKips(shearLoadsTo.OrderByDescending(x => x.Vy!.Value.Kilonewtons).First().Vy!.Value.Kilonewtons);
+                                                // Like the left end, this value is rounded to one
+                                                // decimal before the comparison, as is the stored
+                                                // value on the other side.
+                                                var columnRightShearLoad = Math.Round(UtilMethods.KiloNewtonsToKips(shearLoadsTo.OrderByDescending(x => x.Vy!.Value.Kilonewtons).First().Vy!.Value.Kilonewtons), 1);
                                                 if (columnRightShearLoad > shearThreshold && column.Ends[1].ConnectionComponent.InputSpecification.GetType() == typeof(SplicePlateSpecification) && columnRightShearLoad > 0)
                                                 {
                                                     if (!UtilMethods.IsEqual(columnRightShearLoad, Math.Round(column.Ends[1].ShearLoad, 1)) || column.Ends[1].IsAutoShearLoad)
@@ -690,10 +689,9 @@ namespace GARVEREN.Services
                                     GradeMatchingModel gradeMatching = (gradeMapping.Where(x => x.Type == matType)).FirstOrDefault();
                                     if(gradeMatching != null)
                                     {
-                                        // FirstOrDefault().SDS2Object throws
-                                        // NullReferenceException when no selection matches the
-                                        // spreadsheet quality.
-                                        var sd2GradeName = (gradeMatching.GetSelections.Where(x => x.GarverenObject == excelMaterial?.Quality)).FirstOrDefault().SDS2Object;
+                                        // When no selection matches the spreadsheet quality the
+                                        // grade name is null and the material is MODIFIED.
+                                        var sd2GradeName = (gradeMatching.GetSelections.Where(x => x.GarverenObject == excelMaterial?.Quality)).FirstOrDefault()?.SDS2Object;
                                         memberTypeStatus.Status = sd2GradeName == gradeName ? STATUS.UNCHANGED : STATUS.MODIFIED;
                                     }
                                 }

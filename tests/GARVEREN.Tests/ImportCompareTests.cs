@@ -188,14 +188,33 @@ namespace GARVEREN.Tests
         }
 
         [Fact]
+        public void A_workbook_type_or_quality_without_a_mapping_is_compared_as_it_stands()
+        {
+            var (job, path) = JobAndWorkbook(objects => objects.OfType<ExcelStructuralMaterial>().Single(m => m.Name == "A36").Quality = "A572");
+            var types = MemberTypes.Where(type => type.Key != "Column").ToDictionary(type => type.Key, type => type.Value);
+
+            var rows = new CompareService().GetComparisonResult(1, path, job, new Dictionary<string, string>(), types, new Dictionary<string, string>(), Grades, 1, 1, 1, "Bolted", "Shear");
+
+            var byMark = rows.Where(r => r.MemberStatus != STATUS.ADDED).ToDictionary(r => r.PieceMark);
+            Assert.Equal(STATUS.UNCHANGED, byMark["C3"].MemberStatus);
+            Assert.Equal(new[] { "MATERIAL:A36" }, Changes(byMark["B2"]));
+        }
+
+        [Fact]
         public void A_column_listed_top_down_gets_its_end_loads_at_the_host_ends()
         {
-            // The workbook lists C3 top, then bottom: 150 kN tension at the top, 150 kN compression at the bottom.
+            // The workbook lists C3 top, then bottom: 150 kN tension at the top, 150 kN compression at the bottom,
+            // and 20 kN (4.496 kips) of shear at both spliced ends.
             var (job, path) = JobAndWorkbook(objects =>
             {
                 var column = Curve(objects, "C3");
                 column.Nodes = column.Nodes.Reverse().ToArray();
                 EndLoads(objects, column.Name, 0, 0, 150);
+                foreach (var force in objects.OfType<ExcelResultInternalForce1D>()) force.Vy = Force.FromKilonewtons(20);
+            }, editJob =>
+            {
+                foreach (var end in editJob.Members.Select(Member.Get).Single(m => m.Piecemark == "C3").Ends)
+                    end.ConnectionComponent.InputSpecification = new SplicePlateSpecification();
             });
 
             var rows = Compare(job, path);
@@ -205,6 +224,7 @@ namespace GARVEREN.Tests
             var c3 = job.Members.Select(Member.Get).Single(m => m.Piecemark == "C3");
             Assert.Equal((0.0, 33.7), (c3.Ends[0].Location.Z, Math.Round(c3.Ends[0].CompressionLoad, 1)));
             Assert.Equal((120.0, 33.7), (c3.Ends[1].Location.Z, Math.Round(c3.Ends[1].TensionLoad, 1)));
+            Assert.Equal((4.5, 4.5), (c3.Ends[0].ShearLoad, c3.Ends[1].ShearLoad));
             Assert.Equal(STATUS.UNCHANGED, Compare(job, path).Single(r => r.PieceMark == "C3").MemberStatus);
         }
 

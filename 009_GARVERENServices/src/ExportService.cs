@@ -70,6 +70,7 @@ namespace GARVEREN.Services
                // Only exceptions that escape ExportMemberDetails reach here, such as those from
                // the filtering pass or from writing the file. The message is recorded and the
                // details are returned instead of rethrown.
+               garverenExportDetails.Success = false;
                garverenExportDetails.Errors.Add(ex.Message);
             }
             return garverenExportDetails;

@@ -120,7 +120,12 @@ namespace GARVEREN.Services
                     // If the job cannot be locked, nothing from this file is committed.
                     if (action.Lock())
                     { 
-                        Console.WriteLine((bool)action.Commit(true));
+                        var commitResult = action.Commit(true);
+                        if (!commitResult)
+                        {
+                            logDetails.Success = false;
+                            logDetails.Errors.Add(commitResult);
+                        }
                     }
                     else
                     {

@@ -112,9 +112,9 @@ namespace GARVEREN.DataAccess.Implementation.Information
             // configuration with variable columns needs exactly one.
             var masterProperty = properties.Single(property => property.Configuration.IsVariableMasterColumn);
 
-            // The repeat count is the longest master array across all objects. Max throws on an
-            // empty object list, and the cast throws if the master value is not an object array.
-            var maxSize = objects.Max(obj => ((object[])masterProperty.Configuration.GetPropertyValue(obj)).Length);
+            // The repeat count is the longest master array across all objects. An empty object
+            // list gives zero repeats, and the cast throws if the master value is not an object array.
+            var maxSize = objects.Select(obj => ((object[])masterProperty.Configuration.GetPropertyValue(obj)).Length).DefaultIfEmpty(0).Max();
 
             foreach (var property in properties)
             {

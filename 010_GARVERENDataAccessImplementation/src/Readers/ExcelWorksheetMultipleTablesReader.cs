@@ -47,9 +47,9 @@ namespace GARVEREN.DataAccess.Implementation.Readers
             var readObjects = new List<IExcelModuleObject>();
             var validationErrors = new List<ExcelValidationResult>();
 
-            // Columns are resolved against the target version here, unlike the information sheet
+            // Columns are resolved against the source version here, like the information sheet
             // reader, which uses the source version.
-            WorksheetInformation info = this.WorksheetInformationService.GetWorksheetInformationForImport(excelWrapper, objectType, validationErrors, units, targetVersion);
+            WorksheetInformation info = this.WorksheetInformationService.GetWorksheetInformationForImport(excelWrapper, objectType, validationErrors, units, sourceVersion);
 
             // The width of one table is the total number of columns over all its properties; the
             // spacer column is added inside DetermineTableCount.

@@ -325,13 +325,13 @@ namespace GARVEREN.Services
                                     if (matType != null)
                                     {
                                         // The GARVEREN grade name is translated through the mapping for
-                                        // the profile's material type. Without a matching type the
-                                        // name is passed on unchanged.
+                                        // the profile's material type. Without a matching type or
+                                        // selection the name is passed on unchanged.
                                         var gradeMatchingModel = gradeMapping.Where(x => x.Type == matType).FirstOrDefault();
                                         if (gradeMatchingModel != null)
                                         {
                                             var selection = gradeMatchingModel.GetSelections.Where(x => x.GarverenObject == grade).FirstOrDefault();
-                                            grade = selection.SDS2Object;
+                                            grade = selection?.SDS2Object ?? grade;
                                         }
                                     }
                                     if (grade != null)

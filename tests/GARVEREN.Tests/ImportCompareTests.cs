@@ -190,14 +190,23 @@ namespace GARVEREN.Tests
         [Fact]
         public void A_workbook_type_or_quality_without_a_mapping_is_compared_as_it_stands()
         {
-            var (job, path) = JobAndWorkbook(objects => objects.OfType<ExcelStructuralMaterial>().Single(m => m.Name == "A36").Quality = "A572");
+            var (job, path) = JobAndWorkbook(objects =>
+            {
+                var material = objects.OfType<ExcelStructuralMaterial>().Single(m => m.Name == "A36");
+                (material.Name, material.Quality) = ("A572", "A572");
+                foreach (var section in objects.OfType<ExcelStructuralCrossSection>().Where(c => c.Material == "A36")) section.Material = "A572";
+            });
             var types = MemberTypes.Where(type => type.Key != "Column").ToDictionary(type => type.Key, type => type.Value);
 
             var rows = new CompareService().GetComparisonResult(1, path, job, new Dictionary<string, string>(), types, new Dictionary<string, string>(), Grades, 1, 1, 1, "Bolted", "Shear");
 
             var byMark = rows.Where(r => r.MemberStatus != STATUS.ADDED).ToDictionary(r => r.PieceMark);
             Assert.Equal(STATUS.UNCHANGED, byMark["C3"].MemberStatus);
-            Assert.Equal(new[] { "MATERIAL:A36" }, Changes(byMark["B2"]));
+            Assert.Equal(new[] { "MATERIAL:A572" }, Changes(byMark["B2"]));
+
+            var (log, _) = new ImportService().ImportDataWithFilter(job, rows, new Dictionary<string, string>(), Grades, new List<ComparisonResultDetails>(), job, new Dictionary<string, string>(), 1, 1, 1, "Bolted", "Shear");
+            Assert.True(log.Success, string.Join(" | ", log.Errors));
+            Assert.Equal(new[] { "Grade 'A572' is not among the job's Wide flange grades; section 'W12X26' takes 'A992'." }, log.Errors);
         }
 
         [Fact]

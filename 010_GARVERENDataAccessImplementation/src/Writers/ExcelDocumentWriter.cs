@@ -78,9 +78,9 @@ namespace GARVEREN.DataAccess.Implementation.Writers
 		{
 			this.wrapper.CreateWorksheet(config.Worksheet);
 
-			// IsInstanceOfType also picks up subclasses, so a derived object can land on its base
-			// type's sheet as well as its own.
-			var objectsToWrite = objects.Where(obj => config.ConfiguredType.IsInstanceOfType(obj)).ToArray();
+			// Only objects of exactly this type are written, so each object lands on its own type's
+			// sheet once.
+			var objectsToWrite = objects.Where(obj => obj.GetType() == config.ConfiguredType).ToArray();
 			var worksheetWriter = this.writerRepository.Get(config.WorksheetType);
 
 			this.eventService.Publish(LogEvent.Info($"Writing {objectsToWrite.Length} {config.ConfiguredType.Name} object(s) from {sourceVersion} to sheet '{config.Worksheet}' as {targetVersion}"));

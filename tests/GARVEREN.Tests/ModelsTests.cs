@@ -38,7 +38,7 @@ namespace GARVEREN.Tests
         [Fact]
         public void Every_translation_the_designer_names_is_embedded()
         {
-            var designer = File.ReadAllText(Path.Combine(TestPaths.Root, "005_GARVERENDataAccessModels/src/Resources/ExcelEnumTranslations.Designer.cs"));
+            var designer = File.ReadAllText(Path.Combine(TestPaths.Root, "GARVEREN.DataAccess.Models/src/Resources/ExcelEnumTranslations.Designer.cs"));
             var keys = Regex.Matches(designer, "GetString\\(\"([^\"]+)\"").Select(m => m.Groups[1].Value).ToList();
             var set = ExcelEnumTranslations.ResourceManager.GetResourceSet(CultureInfo.InvariantCulture, true, false);
 

@@ -23,8 +23,6 @@ namespace GARVEREN.DataAccess.Validation.Grouping
             }
 
             // first determine if polygon points are Clockwise
-            int counterClockwise = 0;
-            int clockwise = 0;
             double signedArea = 0;
 
             int count = points.Count;
@@ -33,24 +31,9 @@ namespace GARVEREN.DataAccess.Validation.Grouping
             {
                 int a = i;
                 int b = (i + 1) % count;
-                int c = (i + 2) % count;
 
                 (double aX, double aY) = points[a];
                 (double bX, double bY) = points[b];
-                (double cX, double cY) = points[c];
-
-                // This is the z part of the cross product of AB and BC; positive is a left turn.
-                // For example (0,0), (1,0), (1,1) gives 1·1 − 0·0 = 1, a counter clockwise turn.
-                double deltaFochs = ((bX - aX) * (cY - bY)) - ((bY - aY) * (cX - bX));
-
-                if (deltaFochs > 0)
-                {
-                    counterClockwise += 1;
-                }
-                else if (deltaFochs < 0)
-                {
-                    clockwise += 1;
-                }
 
                 // Twice the signed area, summed over the edges; positive is counter clockwise.
                 signedArea += (aX * bY) - (bX * aY);

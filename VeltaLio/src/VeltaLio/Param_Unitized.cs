@@ -162,21 +162,22 @@ namespace VeltaLio
 
         public override bool Read(GH_IO.Serialization.GH_IReader reader)
         {
-            if (reader.ItemExists("SelectedLengthUnit"))
-                selectedLengthUnit = (LengthUnit)Enum.Parse(typeof(LengthUnit), reader.GetString("SelectedLengthUnit"));
-            if (reader.ItemExists("SelectedForceUnit"))
-                selectedForceUnit = (ForceUnit)Enum.Parse(typeof(ForceUnit), reader.GetString("SelectedForceUnit"));
-            if (reader.ItemExists("SelectedMomentUnit"))
-                selectedMomentUnit = (MomentUnit)Enum.Parse(typeof(MomentUnit), reader.GetString("SelectedMomentUnit"));
-            if (reader.ItemExists("SelectedStressUnit"))
-                selectedStressUnit = (StressUnit)Enum.Parse(typeof(StressUnit), reader.GetString("SelectedStressUnit"));
-            if (reader.ItemExists("SelectedTemperatureUnit"))
-                selectedTemperatureUnit = (TemperatureUnit)Enum.Parse(typeof(TemperatureUnit), reader.GetString("SelectedTemperatureUnit"));
-            if (reader.ItemExists("SelectedTimeUnit"))
-                selectedTimeUnit = (TimeUnit)Enum.Parse(typeof(TimeUnit), reader.GetString("SelectedTimeUnit"));
-            if (reader.ItemExists("SelectedAngleUnit"))
-                selectedAngleUnit = (AngleUnit)Enum.Parse(typeof(AngleUnit), reader.GetString("SelectedAngleUnit"));
+            selectedLengthUnit = ReadUnit(reader, "SelectedLengthUnit", selectedLengthUnit);
+            selectedForceUnit = ReadUnit(reader, "SelectedForceUnit", selectedForceUnit);
+            selectedMomentUnit = ReadUnit(reader, "SelectedMomentUnit", selectedMomentUnit);
+            selectedStressUnit = ReadUnit(reader, "SelectedStressUnit", selectedStressUnit);
+            selectedTemperatureUnit = ReadUnit(reader, "SelectedTemperatureUnit", selectedTemperatureUnit);
+            selectedTimeUnit = ReadUnit(reader, "SelectedTimeUnit", selectedTimeUnit);
+            selectedAngleUnit = ReadUnit(reader, "SelectedAngleUnit", selectedAngleUnit);
             return base.Read(reader);
+        }
+
+        /// <summary>
+        /// The unit saved under itemName, or the current one when the document holds none.
+        /// </summary>
+        private static TEnum ReadUnit<TEnum>(GH_IO.Serialization.GH_IReader reader, string itemName, TEnum current) where TEnum : Enum
+        {
+            return reader.ItemExists(itemName) ? (TEnum)Enum.Parse(typeof(TEnum), reader.GetString(itemName)) : current;
         }
 
         public void Dispose()

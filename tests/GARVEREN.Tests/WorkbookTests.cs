@@ -117,6 +117,10 @@ namespace GARVEREN.Tests
             var duplicate = Import(Spoil(workbook, "StructuralPointConnection", 3, "Name", "N1"));
             Assert.Contains("The field 'Name' with value 'N1' has the same value as on row #2", Messages(duplicate)[0]);
 
+            // A spline segment without a readable node count is reported, not thrown.
+            foreach (var spline in new[] { "Spline", "Spline-x" })
+                Assert.Contains(Messages(Import(Spoil(workbook, "StructuralCurveMember", 2, "Segments", spline))), m => m.Contains("Failed to parse the number of nodes of 'Spline'"));
+
             var outOfRange = Import(Spoil(workbook, "StructuralPointSupport", 3, "Position x [m]", 1.5));
             Assert.Contains("The field 'Position X' must be between 0 and 1", Messages(outOfRange)[0]);
 

@@ -60,10 +60,17 @@ namespace GARVEREN.DataAccess.Implementation.Readers.TypeReaders
                     return results.ToArray();
                 }
 
-                // A multi token consumes the next token as its count, so the loop skips it;
-                // int.Parse throws if that token is absent or not a number.
+                // A multi token consumes the next token as its count, so the loop skips it; a count
+                // that is absent or not a number stops parsing as an unknown token does.
+                var count = 0;
+                if (shape == ExcelCurveGeometricalShape.Spline && (++i >= parts.Length || !int.TryParse(parts[i], out count)))
+                {
+                    validationResults.Add(new ExcelValidationResult((IExcelModuleObject)instance, new ExcelValidationMessageBase(property.PropertyName, $"Failed to parse the number of nodes of '{part}'.", nameof(InvalidFormatErrorMessage)), ExcelValidationMessageSeverity.Info));
+                    return results.ToArray();
+                }
+
                 var item = ((shape == ExcelCurveGeometricalShape.Spline)
-                    ? new ExcelCurveShape(new int?(int.Parse(parts[++i])))
+                    ? new ExcelCurveShape(new int?(count))
                     : new ExcelCurveShape(shape));
 
                 results.Add(item);

@@ -79,9 +79,13 @@ namespace GARVEREN.Tests
             var objects = SampleModel.Objects();
             objects.OfType<ExcelModelInformation>().Single().NationalCode = ExcelNationalCode.EC_BS_EN;
 
-            var model = Import(Export(objects, new Version(1, 0, 5)));
+            var workbook = Export(objects, new Version(1, 0, 5));
+            var model = Import(workbook);
 
             Assert.Empty(Messages(model));
+            // Form code 8 has the same number in 1.0.5 files.
+            var formCode8 = Import(Spoil(workbook, "StructuralCrossSection", 2, "Form code", 8));
+            Assert.Equal(8, formCode8.Objects.OfType<ExcelStructuralCrossSection>().Single(cs => cs.Name == "CS1").FormCode);
             Assert.Equal(new Version(1, 0, 5), model.OriginalVersion);
             var expected = new[]
             {

@@ -43,8 +43,7 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility.Libraries
                 return null;
             }
 
-            // Order matters where a code appears under more than one key: 11 is listed under both
-            // 8 and 11, so 11 maps to 8.
+            // Order matters where a code appears under more than one key: the first key wins.
             foreach(var mapping in mappings)
             {
                 if(mapping.Value.Contains(v105FormCode.Value))
@@ -69,7 +68,7 @@ namespace GARVEREN.DataAccess.Implementation.Compatibility.Libraries
             { 5, new[] { 5, 112, 114, 117, 121, 122, 123 } },
             { 6, new[] { 6 } },
             { 7, new[] { 7 } },
-            { 8, new[] { 11 } },
+            { 8, new[] { 8 } },
             { 9, new[] { 9 } },
             { 10, new[] { 10 } },
             { 11, new[] { 11 } },

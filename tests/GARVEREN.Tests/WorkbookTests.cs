@@ -156,10 +156,14 @@ namespace GARVEREN.Tests
             (load.Distribution, load.Direction, load.Value) = (ExcelCurveDistribution.Trapezoidal, ExcelActionDirection.Vector, null);
             load.DirectionVector = new ExcelLoadDirectionVector<ForcePerLength> { X = ForcePerLength.FromKilonewtonsPerMeter(-2), Y = ForcePerLength.Zero, Z = ForcePerLength.Zero };
             load.DirectionVector2 = new ExcelLoadDirectionVector<ForcePerLength> { X = ForcePerLength.Zero, Y = ForcePerLength.Zero, Z = ForcePerLength.Zero };
+            // A beam point load with neither coordinate definition nor position lies at mid-span.
+            var moment = objects.OfType<ExcelStructuralPointMoment>().Single();
+            (moment.CoordinateDefinition, moment.PositionX) = (null, null);
             var model = new ExcelModel(objects, new List<ExcelValidationResult>(), ExcelSystemOfUnits.Metric);
             var latest = new Version(2, 3, 0);
 
             var forExport = InScope(scope => scope.GetService<IExcelValidator>().ValidateForExport(model, latest, latest));
+            Assert.Equal(0.5, moment.PositionX);
             var forImport = InScope(scope => scope.GetService<IExcelValidator>().ValidateForImport(model, latest, latest));
 
             foreach (var validated in new[] { forExport, forImport })

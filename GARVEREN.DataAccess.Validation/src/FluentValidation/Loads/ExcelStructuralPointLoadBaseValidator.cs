@@ -20,9 +20,8 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
         where TDirection : struct, Enum
     {
         /// <summary>
-        /// Rules run in the order they are added here, so defaults for Origin, CoordinateDefinition
-        /// and Repeat are set after PositionX is checked against the values the row held before
-        /// filling in.
+        /// Rules run in the order they are added here, so PositionX and DeltaX are checked after the
+        /// defaults for Origin, CoordinateDefinition and Repeat are filled in.
         /// </summary>
         protected ExcelStructuralPointLoadBaseValidator()
         {
@@ -33,11 +32,6 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
             RuleFor(instance => instance.Type).HasDefaultValue(instance => instance.Type = ExcelActionLoadType.Standard);
 
             RuleFor(instance => instance.ForceAction).NotNull().IsInEnum();
-
-            // An absolute position on a beam must be given; a relative one must lie between 0 and
-            // 1 and is filled with 0.5 (mid-span) when missing.
-            RuleFor(instance => instance.PositionX).IsRequiredWhen(IsOnBeamAndAbsoluteCondition).IsInRange(IsRelativeCoordinateDefinitionCondition, 0d, 1d)
-                .HasDefaultValueWhen(IsOnBeamAndRelativeCondition, instance => instance.PositionX = 0.5);
 
             // Node loads need a reference node and beam loads a reference member; neither field is
             // required for other force actions.
@@ -52,6 +46,11 @@ namespace GARVEREN.DataAccess.Validation.FluentValidation.Loads
             RuleFor(instance => instance.CoordinateDefinition).IsInEnum().HasDefaultValueWhen(instance => instance.ForceAction == ExcelPointForceAction.OnBeam, instance => instance.CoordinateDefinition = ExcelCoordinateDefinition.Relative);
 
             RuleFor(instance => instance.Repeat).HasDefaultValueWhen(instance => instance.ForceAction == ExcelPointForceAction.OnBeam, instance => instance.Repeat = 1);
+
+            // An absolute position on a beam must be given; a relative one must lie between 0 and
+            // 1 and is filled with 0.5 (mid-span) when missing.
+            RuleFor(instance => instance.PositionX).IsRequiredWhen(IsOnBeamAndAbsoluteCondition).IsInRange(IsRelativeCoordinateDefinitionCondition, 0d, 1d)
+                .HasDefaultValueWhen(IsOnBeamAndRelativeCondition, instance => instance.PositionX = 0.5);
 
             // DeltaX is only checked when a beam load repeats more than once, e.g. Repeat 3 with
             // relative DeltaX 0.5 steps half the member each time.

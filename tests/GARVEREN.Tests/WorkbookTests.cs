@@ -190,6 +190,8 @@ namespace GARVEREN.Tests
             Assert.Equal(ExcelSystemOfUnits.Metric, reader.StringToEnum<ExcelSystemOfUnits>("SI"));
             Assert.Equal(ExcelCurveAlignment.Centre, reader.StringToEnum<ExcelCurveAlignment>("center"));
             Assert.Null(reader.StringToEnum<ExcelCurveAlignment?>("nowhere"));
+            // A member whose name begins another's takes only its own texts.
+            Assert.Equal(new[] { "Direction X" }, locator.GetTranslations("ExcelSurfaceDistribution_DirectionX"));
         }
     }
 }

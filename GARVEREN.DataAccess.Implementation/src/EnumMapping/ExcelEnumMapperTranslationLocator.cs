@@ -24,10 +24,9 @@ namespace GARVEREN.DataAccess.Implementation.EnumMapping
         }
 
         /// <summary>
-        /// Collects every invariant-culture resource whose key starts with the given key, so
-        /// "Type_Value" also picks up variants like "Type_Value1". Prefix matching is ordinal and
-        /// case-sensitive, and a key that is a prefix of another value's key also collects that
-        /// value's entries.
+        /// Collects the invariant-culture resource under the given key and its numbered variants, so
+        /// "Type_Value" also picks up "Type_Value_1" but not "Type_ValueOther". Matching is ordinal
+        /// and case-sensitive.
         /// </summary>
         public IReadOnlyList<string> GetTranslations(string key)
         {
@@ -38,7 +37,8 @@ namespace GARVEREN.DataAccess.Implementation.EnumMapping
             var resourceSet = _resourceManager.GetResourceSet(CultureInfo.InvariantCulture, true, false);
             foreach (DictionaryEntry entry in resourceSet)
             {
-                if (entry.Key.ToString().StartsWith(key))
+                var entryKey = entry.Key.ToString();
+                if (entryKey == key || (entryKey.StartsWith(key + "_") && int.TryParse(entryKey.Substring(key.Length + 1), out _)))
                 {
                     result.Add(entry.Value.ToString());
                 }
